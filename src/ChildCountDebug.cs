@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ChildCountDebug : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+		// Counts direct children only, not grandchildren.
+		print("Children: " + transform.childCount);
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ClickEffectItemContainer : SavableItemContainer
+{
+
+    public override bool CanAddItem(Item item)
+    {
+        if (item.hasClickEffect)
+        {
+            return true;
+        }
+
+        return false;
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class EffectSlotUI : SlotUI
+{
+    /// <summary>
+    /// Tints the slot with the icon colour when the base accepts it.
+    /// </summary>
+    public override bool SetIcon(IIcon newIcon)
+    {
+        if(base.SetIcon(newIcon))
+        {
+            rawImageScript.color = newIcon.color;
+        }
+
+        // Always reports failure, whether or not the icon was set.
+        return false;
+
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class EquipableItemContainer : SavableItemContainer {
+
+    public override bool CanAddItem(Item item)
+    {
+        if (item.canActivate)
+        {
+            return true;
+        }
+
+
+        return false;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no behaviour beyond UnitEffect.
+/// </summary>
+public class ExclusiveEffect : UnitEffect {
+
+	
+}

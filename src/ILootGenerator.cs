@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface ILootGenerator {
+
+	// For generating item spawns
+	Item[] GenerateLoot();
+
+}

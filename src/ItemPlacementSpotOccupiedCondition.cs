@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ItemPlacementSpotOccupiedCondition : Condition {
+    public ItemPlacementSpot itemPlacementSpotScript;
+    public bool not;
+
+    public override bool OnCheckCondition(object o)
+    {
+        // Tries the inspector reference, then the parameter, then this object's component.
+        ItemPlacementSpot spot = itemPlacementSpotScript;
+        if (spot == null)
+        {
+            spot = o as ItemPlacementSpot;
+            if (spot == null)
+            {
+                spot = GetComponent<ItemPlacementSpot>();
+            }
+        }
+        if (spot)
+        {
+            if (spot.itemPlaced)
+            {
+                return !not;
+            }
+            return not;
+        }
+        // With no spot found it fails even when not is set.
+        return false;
+    }
+}

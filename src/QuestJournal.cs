@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class QuestJournal : PlayerJournal 
+{
+    public KeyTreeRoot questJournalTree;
+
+    public void GenerateMainSection()
+    {
+        
+    }
+}

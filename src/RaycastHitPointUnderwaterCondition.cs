@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RaycastHitPointUnderwaterCondition : Condition {
+	public bool not;
+
+	public override bool OnCheckCondition (object o) {
+		if (!(o is RaycastHit)) {
+			return false;
+		}
+		var hit = (RaycastHit)o;
+		// The ocean height at the hit point is compared with this object's own y, not with the hit
+		// point's y.
+		var oceanHeight = OceanMaster.HeightAtGlobalLoc(hit.point);
+		return (oceanHeight > transform.position.y) ^ not;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty practice component.
+/// </summary>
+public class SaveLearning : MonoBehaviour 
+{
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets a bool on the camera animator and does nothing if either is missing.
+/// </summary>
+public class SetCameraAnimatorBoolAction : MonoBehaviour, IAction
+{
+    public string varName;
+    public bool val = false;
+
+    public void DoAction(object o)
+    {
+        if(PlayerCameraAnimation.instance && PlayerCameraAnimation.instance.animator)
+        {
+            var animate = PlayerCameraAnimation.instance.animator;
+            animate.SetBool(varName, val);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class SparkActionsOnControllerActivated : ActionSparker
+{
+    public bool sparkOnDeactivated;
+
+    void OnGamepadActiveStateChanged(bool newState)
+    {
+        // XOR: with sparkOnDeactivated false this sparks on activation; with it true, on
+        // deactivation.
+        if (newState ^ sparkOnDeactivated)
+        {
+            SparkAction();
+        }
+    }
+
+    protected override void Start()
+    {
+        base.Start();
+
+        InputMode.instance.gamepadActiveStateChangedEvent += OnGamepadActiveStateChanged;
+    }
+}

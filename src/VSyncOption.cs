@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class VSyncOption : MonoBehaviour {
+	void SetOption (bool bloomVal){
+		// True means one vsync per frame, false disables vsync.
+		if (bloomVal){
+			QualitySettings.vSyncCount = 1;
+		} else {
+			QualitySettings.vSyncCount = 0;
+		}
+	}
+	
+	void updateGraphics(){
+		SetOption (GameOptionsMaster.instance.vSync);
+	}
+	void Start () {
+		GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
+		updateGraphics();
+	}
+}
