@@ -1,0 +1,19 @@
+using System;
+
+namespace Play {
+    /// <summary>
+    /// Starts the game as the engine would: the first scene, then frames driven by typed lines.
+    /// </summary>
+    public static class Program {
+        public static int Main(string[] args) {
+            var session = new Session(Console.Out);
+            session.Start();
+            Console.WriteLine("Type 'help' for the commands.");
+            string line;
+            while (!session.quit && (line = Console.ReadLine()) != null) {
+                session.Execute(line);
+            }
+            return 0;
+        }
+    }
+}

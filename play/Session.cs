@@ -1,0 +1,127 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Play {
+    /// <summary>
+    /// The player's hands: each typed line holds or presses an input, clicks or types into a scene
+    /// object, lets time pass, or prints what is on the screen.
+    /// </summary>
+    public class Session {
+        const string Help =
+@"press NAME [FRAMES]   press an engine input name (Jump, Fire1, Cancel...) or a key (Escape, E...) for some frames
+hold NAME [VALUE]     hold an input (an axis at VALUE, 1 by default) until released
+release NAME          let go of a held input
+mouse X Y             move the mouse
+click OBJECT          click the scene object of that name
+frames N              run N frames
+wait SECONDS          let time pass
+screen                print the scene and what is on the screen
+quit                  leave";
+
+        readonly TextWriter _out;
+        public bool quit;
+
+        public Session(TextWriter output) {
+            _out = output;
+        }
+
+        /// <summary>
+        /// Loads the first scene and runs its first frame.
+        /// </summary>
+        public void Start() {
+            Scenes.RegisterAll();
+            SceneManager.LoadScene(Scenes.First);
+            EngineLoop.Step();
+            PrintScreen();
+        }
+
+        public void Execute(string line) {
+            var words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) {
+                return;
+            }
+            string scene = SceneManager.GetActiveScene().name;
+            switch (words[0].ToLowerInvariant()) {
+                case "press":
+                    SetInput(words[1], 1);
+                    EngineLoop.Run(words.Length > 2 ? int.Parse(words[2]) : 1);
+                    SetInput(words[1], 0);
+                    EngineLoop.Step();
+                    break;
+                case "hold":
+                    SetInput(words[1], words.Length > 2 ? Number(words[2]) : 1);
+                    EngineLoop.Step();
+                    break;
+                case "release":
+                    SetInput(words[1], 0);
+                    EngineLoop.Step();
+                    break;
+                case "mouse":
+                    Input.SetMousePosition(new Vector3(Number(words[1]), Number(words[2]), 0));
+                    EngineLoop.Step();
+                    break;
+                case "click":
+                    Click(string.Join(" ", words.Skip(1)));
+                    EngineLoop.Step();
+                    break;
+                case "frames":
+                    EngineLoop.Run(int.Parse(words[1]));
+                    break;
+                case "wait":
+                    EngineLoop.RunSeconds(Number(words[1]));
+                    break;
+                case "screen":
+                    PrintScreen();
+                    break;
+                case "quit":
+                    quit = true;
+                    break;
+                default:
+                    _out.WriteLine(Help);
+                    break;
+            }
+            if (Application.quitRequested) {
+                quit = true;
+            }
+            if (SceneManager.GetActiveScene().name != scene) {
+                _out.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
+            }
+        }
+
+        static float Number(string word) {
+            return float.Parse(word, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// An engine input name (button and axis at once), and the key of that name where there is one.
+        /// </summary>
+        static void SetInput(string name, float value) {
+            KeyCode key;
+            if (Enum.TryParse(name, true, out key) && !int.TryParse(name, out _)) {
+                Input.SetKey(key, value != 0);
+            }
+            Input.SetButton(name, value != 0);
+            Input.SetAxis(name, value);
+        }
+
+        void Click(string objectName) {
+            var target = GameObject.Find(objectName);
+            if (target == null) {
+                _out.WriteLine("Nothing called " + objectName + " on the screen.");
+                return;
+            }
+            target.SendMessage("OnButtonPressed", SendMessageOptions.DontRequireReceiver);
+        }
+
+        public void PrintScreen() {
+            _out.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
+            foreach (var go in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) {
+                _out.WriteLine("  " + go.name);
+            }
+        }
+    }
+}
