@@ -10,9 +10,11 @@ public class AISound {
 }
 
 /// <summary>
-/// Regular and Stealth sounds are distinguished only by this field; nothing shown here reads it.
+/// Regular, Stealth and IndirectThreat sounds are distinguished only by this field; nothing shown
+/// here reads it.
 /// </summary>
 public enum AISoundType { 
 	Regular,
-	Stealth
+	Stealth,
+	IndirectThreat
 }

@@ -10,7 +10,7 @@ public static class ActionHelper
     /// </summary>
     /// <param name="go">Template game object with IActions attached.</param>
     /// <param name="data">Data to pass along to each IAction</param>
-    public static void RunActions(GameObject go, object data)
+    public static void RunActions(this GameObject go, object data)
     {
         // Null or destroyed objects are skipped with no error.
         if (go)
@@ -30,7 +30,7 @@ public static class ActionHelper
     ///     Runs all actions on the given game object if present.
     /// </summary>
     /// <param name="go"></param>
-    public static void RunActions(GameObject go)
+    public static void RunActions(this GameObject go)
     {
         RunActions(go, null);
     }

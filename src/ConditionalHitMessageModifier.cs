@@ -23,7 +23,7 @@ public abstract class ConditionalHitMessageModifier : MonoBehaviour {
         if (scalar != 1f)
             hit.ScalePowers(scalar);
 
-        hit += hitMod;
+        hit.Add(hitMod);
     }
 
 

@@ -34,7 +34,7 @@ public class HandheldItem : MonoBehaviour, IActivatableModel, IDescription {
 	}
 	
 	public void OnActivateItem () {
-		if (handType == HandType.Right) {
+		if (handType == HandType.RightHand) {
 			Player.SetHandPosition(localHandPosition);
 			Player.SetHandRotation(localHandRotation);	
 			// The model is reset to the hand's origin. The hand itself takes the item's offset.

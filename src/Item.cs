@@ -444,7 +444,7 @@ public class Item : MonoBehaviour, IIntID, IItem, ISavableData, ISaveDataEvent, 
         data.intData["stackSize"] = stackSize;
 
         // The hotkey is only saved when one is set.
-        if(_hotkeyInput != default(InputCommand))
+        if(_hotkeyInput != InputCommand.none)
             data.objectData["hotkey"] = new InputCommandWrapper(_hotkeyInput);
 
         return data;

@@ -100,6 +100,10 @@ public abstract class ItemHolder : Conditional, ISaveData
     }
 
     private Item _placedItem;
+    /// <summary>
+    /// True while an item sits in the holder.
+    /// </summary>
+    public bool itemPlaced { get { return _placedItem != null; } }
     protected abstract Item GetItemFromPlayer();
 
     protected override void Start()

@@ -1,19 +1,19 @@
 using UnityEngine;
 
 public class ItemPlacementSpotOccupiedCondition : Condition {
-    public ItemPlacementSpot itemPlacementSpotScript;
+    public ItemHolder itemPlacementSpotScript;
     public bool not;
 
     public override bool OnCheckCondition(object o)
     {
         // Tries the inspector reference, then the parameter, then this object's component.
-        ItemPlacementSpot spot = itemPlacementSpotScript;
+        ItemHolder spot = itemPlacementSpotScript;
         if (spot == null)
         {
-            spot = o as ItemPlacementSpot;
+            spot = o as ItemHolder;
             if (spot == null)
             {
-                spot = GetComponent<ItemPlacementSpot>();
+                spot = GetComponent<ItemHolder>();
             }
         }
         if (spot)

@@ -59,9 +59,8 @@ public class MapMouseInteraction : MonoBehaviour
     void Update()
     {
         Vector2 newMouseGridPosition = GetMouseGridPosition();
-        // The cast truncates toward zero, so fractional negative positions round up toward 0 and
-        // not down.
-        GridPosition conversion = new GridPosition((int)newMouseGridPosition.x, (int)newMouseGridPosition.y);
+        // Floored, so a negative position such as -0.5 falls in cell -1, the cell the button is put on.
+        GridPosition conversion = new GridPosition(Mathf.FloorToInt(newMouseGridPosition.x), Mathf.FloorToInt(newMouseGridPosition.y));
         //if changed
         if (conversion != currentMouseGridPosition)
         {
@@ -123,32 +122,7 @@ public class MapMouseInteraction : MonoBehaviour
 
     string ConvertGridPosToText(GridPosition gridPosition)
     {
-        string ewIndicator;
-        string nsIndicator;
-        int NSconvert = 1;
-        int EWconvert = 1;
-        if (gridPosition.x >= 0)
-        {
-            ewIndicator = "E";
-        }
-        else
-        {
-            ewIndicator = "W";
-            EWconvert = -1;
-        }
-        if (gridPosition.y >= 0)
-        {
-            nsIndicator = "N";
-        }
-        else
-        {
-            nsIndicator = "S";
-            NSconvert = -1;
-        }
-        //x/y text output thing
-        string newUIText = gridPosition.x * EWconvert + ewIndicator + ", " + gridPosition.y * NSconvert + nsIndicator;
-
-        return newUIText;
+        return gridPosition.ToStringCardinal();
     }
 
     void AddNewNode()

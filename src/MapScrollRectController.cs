@@ -47,27 +47,28 @@ public class MapScrollRectController : MonoBehaviour {
         float anchorY = rectTransform.anchoredPosition.y;
 
 
-        // Past one node of drag, the data shifts one cell and the scroll position resets, so
-        // content stays within about a node of centre.
+        // Past one node of drag, the data shifts one cell and the scroll position resets to the
+        // middle (normalized 0.5, the content on its anchor), so content stays within about a node
+        // of centre.
         if (anchorX > gridController.nodeWidth)
         {
-            scrollRect.CustomSetHorizontalNormalizedPosition(rectTransform.anchoredPosition.x / gridController.nodeWidth);
+            scrollRect.CustomSetHorizontalNormalizedPosition(0.5f);
             gridController.ShiftGridLeft(1);
         }
         else if (anchorX < -gridController.nodeWidth)
         {
-            scrollRect.CustomSetHorizontalNormalizedPosition(rectTransform.anchoredPosition.x / gridController.nodeWidth);
+            scrollRect.CustomSetHorizontalNormalizedPosition(0.5f);
             gridController.ShiftGridRight(1);
         }
 
         if (anchorY > gridController.nodeHeight)
         {
-            scrollRect.CustomSetVerticalNormalizedPosition(rectTransform.anchoredPosition.y / gridController.nodeHeight);
+            scrollRect.CustomSetVerticalNormalizedPosition(0.5f);
             gridController.ShiftGridDown(1);
         }
         else if (anchorY < -gridController.nodeHeight)
         {
-            scrollRect.CustomSetVerticalNormalizedPosition(rectTransform.anchoredPosition.y / gridController.nodeHeight);
+            scrollRect.CustomSetVerticalNormalizedPosition(0.5f);
             gridController.ShiftGridUp(1);
         }
     }
@@ -164,7 +165,7 @@ public class MapScrollRectController : MonoBehaviour {
 
     public void CenterScrollRectInViewport()
     {
-        scrollRect.CustomSetHorizontalNormalizedPosition(rectTransform.anchoredPosition.x / gridController.nodeWidth);
-        scrollRect.CustomSetVerticalNormalizedPosition(rectTransform.anchoredPosition.y / gridController.nodeHeight);
+        scrollRect.CustomSetHorizontalNormalizedPosition(0.5f);
+        scrollRect.CustomSetVerticalNormalizedPosition(0.5f);
     }
 }

@@ -203,6 +203,8 @@ public class NodeEditPanel : MonoBehaviour {
             Button button = buttonObj.GetComponent<Button>();
 
             button.targetGraphic = iconObj.GetComponent<RawImage>();
+            // A click puts the icon on the selected island, or takes it off.
+            button.onClick.AddListener(() => { gridController.ToggleMark(selectedGridNode, iconObj.iconID); RefreshEditPanel(); });
 			iconButtons.Add(button);
             i++;
 		}

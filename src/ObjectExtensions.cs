@@ -53,4 +53,20 @@ public static class ObjectExtensions
 	{
 		return GetOrFindComponent<T>(obj, false, true);
 	}
+
+	/// <summary>
+	/// obj itself when it is a GameObject, the GameObject of a Component, otherwise null.
+	/// </summary>
+	public static GameObject GetGameObject(this object obj)
+	{
+		GameObject go = obj as GameObject;
+		if(go != null)
+			return go;
+
+		Component component = obj as Component;
+		if(component != null)
+			return component.gameObject;
+
+		return null;
+	}
 }

@@ -38,6 +38,8 @@ public class PatchySmoothAddon : Addon
             }
         }
         CopyGrid(tDataWrapper.heightMap, smoothedTerrain, gridSize);
+        tData.SetHeights(0, 0, tDataWrapper.heightMap);
+        RunComplete();
     }
 
     private float SmoothPoint(int x, int y, float[,] grid, int size, float intensity, int radius)

@@ -73,8 +73,8 @@ public class PerlinBumpAddon : IslandGenTreeNode
 
     private void RandomizePerlins(Vector3 position)
     {
-        // Octaves, persistance and zoom are seeded by position, but the shifts use
-        // UnityEngine.Random and differ on every run.
+        // Every setting, the shifts too, is drawn from the position-seeded iterator, so the same
+        // spot always gets the same noise.
         RandomLibraryIterator rand = new RandomLibraryIterator(position.x, position.z);
         perlin1.octaves = rand.NextRange(1, 5);
         perlin2.octaves = rand.NextRange(3, 6);
@@ -83,8 +83,8 @@ public class PerlinBumpAddon : IslandGenTreeNode
         perlin1.zoom = rand.NextRange(20f, 40f);
         perlin2.zoom = rand.NextRange(10f, 30f);
         mixMask.zoom = rand.NextRange(25f, 55f);
-        perlin1.shift.x = Random.Range(-10000, 10000);
-        perlin2.shift.y = Random.Range(-10000, 10000);
-        mixMask.shift.x = Random.Range(-10000, 10000);
+        perlin1.shift.x = rand.NextRange(-10000, 10000);
+        perlin2.shift.y = rand.NextRange(-10000, 10000);
+        mixMask.shift.x = rand.NextRange(-10000, 10000);
     }
 }

@@ -80,6 +80,8 @@ public class PlayerJournal : MonoBehaviour
 		if(this.AssertNotNull(sectionContainer))
 		{
 			sectionContainer.TurnPage(direction);
+			// Turning a page changes no section, so the journal is told here to show the new pages.
+			OnUpdateJournal();
 		}
 	}
 

@@ -10,9 +10,9 @@ public class SetCameraAnimatorBoolAction : MonoBehaviour, IAction
 
     public void DoAction(object o)
     {
-        if(PlayerCameraAnimation.instance && PlayerCameraAnimation.instance.animator)
+        if(Player.instance && Player.instance.cameraAnimator)
         {
-            var animate = PlayerCameraAnimation.instance.animator;
+            var animate = Player.instance.cameraAnimator;
             animate.SetBool(varName, val);
         }
     }

@@ -56,6 +56,7 @@ namespace UnityEngine
                 Time.fixedNow += Time.fixedDeltaTime;
                 Time.inFixedStep = true;
                 RunAll(l => l.FixedUpdate);
+                Physics.FixedStep();
                 fixedStepCount++;
                 Coroutine.RunPhase(Coroutine.Wait.FixedUpdate);
                 Time.inFixedStep = false;

@@ -48,6 +48,8 @@ namespace UnityEngine
         public static Color operator *(Color a, float f) { return new Color(a.r * f, a.g * f, a.b * f, a.a * f); }
 
         // Equal when closer than about 1e-5 as an RGBA vector, like the engine.
+        public static Color operator /(Color a, float d) { return new Color(a.r / d, a.g / d, a.b / d, a.a / d); }
+
         public static bool operator ==(Color lhs, Color rhs)
         {
             float dr = lhs.r - rhs.r;

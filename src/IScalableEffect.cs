@@ -1,0 +1,7 @@
+/// <summary>
+/// An effect whose strength a ScalableEffectModifier can scale.
+/// </summary>
+public interface IScalableEffect
+{
+    void ScaleEffect(float scalar);
+}

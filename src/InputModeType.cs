@@ -1,0 +1,4 @@
+/// <summary>
+/// Default while playing; Gui while an animated GUI window is open.
+/// </summary>
+public enum InputModeType { Default, Gui }

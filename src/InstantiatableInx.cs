@@ -1,0 +1,4 @@
+// Namespace imported by PositionHandOnActivate and PrintOnClickEffect; they use nothing from it.
+namespace InstantiatableInx
+{
+}

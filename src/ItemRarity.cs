@@ -1,0 +1,10 @@
+/// <summary>
+/// How rare an item is; Common is the default.
+/// </summary>
+public enum ItemRarity
+{
+    Common,
+    Uncommon,
+    Rare,
+    Legendary
+}

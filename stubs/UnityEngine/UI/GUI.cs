@@ -1,0 +1,81 @@
+// Stand-in for the engine's immediate-mode GUI (GUI, GUIStyle, GUITexture): nothing is drawn; GUI.Button sees clicks set by GUI.SetClick.
+using System;
+
+namespace UnityEngine
+{
+    public class GUI
+    {
+        static Vector2 clickPoint;
+        static int clickFrame = -1;
+
+        protected GUI()
+        {
+        }
+
+        public static Color color = Color.white;
+        public static int depth;
+
+        // Stand-in's own: the texts that GUI.Label drew in the OnGUI pass of frame drawnFrame, for the start program's screen.
+        public static readonly System.Collections.Generic.List<string> drawnTexts = new System.Collections.Generic.List<string>();
+        public static int drawnFrame = -1;
+
+        public static void Label(Rect position, string text)
+        {
+            if (drawnFrame != Time.frameCount)
+            {
+                drawnTexts.Clear();
+                drawnFrame = Time.frameCount;
+            }
+            drawnTexts.Add(text);
+        }
+
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+            Label(position, text);
+        }
+
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
+        {
+        }
+
+        // Stand-in's own: a left click at this point in GUI coordinates (pixels from the top-left corner),
+        // seen by the first GUI.Button whose rect holds it during the next frame's OnGUI pass.
+        public static void SetClick(Vector2 guiPoint)
+        {
+            clickPoint = guiPoint;
+            clickFrame = Time.frameCount + 1;
+        }
+
+        // True once, for the button under a click set with SetClick.
+        public static bool Button(Rect position, string text)
+        {
+            if (clickFrame != Time.frameCount)
+                return false;
+            if (clickPoint.x < position.xMin || clickPoint.x >= position.xMax || clickPoint.y < position.yMin || clickPoint.y >= position.yMax)
+                return false;
+            clickFrame = -1;
+            return true;
+        }
+    }
+
+    [Serializable]
+    public sealed class GUIStyleState
+    {
+        public Color textColor = Color.black;
+    }
+
+    [Serializable]
+    public sealed class GUIStyle
+    {
+        public Font font;
+        public int fontSize;
+        public TextAnchor alignment = TextAnchor.UpperLeft;
+        public GUIStyleState normal = new GUIStyleState();
+    }
+
+    // Nothing is drawn; only the enabled flag and the transform matter.
+    public sealed class GUITexture : Behaviour
+    {
+        public Texture texture;
+    }
+}
