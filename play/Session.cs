@@ -17,6 +17,7 @@ hold NAME [VALUE]     hold an input (an axis at VALUE, 1 by default) until relea
 release NAME          let go of a held input
 mouse X Y             move the mouse
 click OBJECT          click the scene object of that name
+type OBJECT TEXT      type TEXT into the input field of that name
 frames N              run N frames
 wait SECONDS          let time pass
 screen                print the scene and what is on the screen
@@ -68,6 +69,13 @@ quit                  leave";
                     Click(string.Join(" ", words.Skip(1)));
                     EngineLoop.Step();
                     break;
+                case "type":
+                    var field = GameObject.Find(words[1]);
+                    if (field == null || !UIInput.Type(field, string.Join(" ", words.Skip(2)))) {
+                        _out.WriteLine("No input field called " + words[1] + " on the screen.");
+                    }
+                    EngineLoop.Step();
+                    break;
                 case "frames":
                     EngineLoop.Run(int.Parse(words[1]));
                     break;
@@ -114,14 +122,41 @@ quit                  leave";
                 _out.WriteLine("Nothing called " + objectName + " on the screen.");
                 return;
             }
-            target.SendMessage("OnButtonPressed", SendMessageOptions.DontRequireReceiver);
+            // A uGUI control takes the click as the input module would hand it; a legacy button hears it by message.
+            if (!UIInput.Click(target)) {
+                target.SendMessage("OnButtonPressed", SendMessageOptions.DontRequireReceiver);
+            }
         }
 
+        /// <summary>
+        /// The scene, its shown windows, and the texts that are visible: uGUI texts under a visible canvas
+        /// group, and what the legacy GUI drew in the last frame.
+        /// </summary>
         public void PrintScreen() {
             _out.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
-            foreach (var go in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) {
-                _out.WriteLine("  " + go.name);
+            foreach (var window in UnityEngine.Object.FindObjectsOfType<UIElement>().Where(w => w.shownState)) {
+                _out.WriteLine("  [" + window.name + "]");
             }
+            foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Where(Visible)) {
+                if (!string.IsNullOrEmpty(text.text)) {
+                    _out.WriteLine("  " + text.name + ": " + text.text);
+                }
+            }
+            if (GUI.drawnFrame == Time.frameCount) {
+                foreach (var text in GUI.drawnTexts) {
+                    _out.WriteLine("  " + text);
+                }
+            }
+        }
+
+        static bool Visible(Component c) {
+            for (var t = c.transform; t != null; t = t.parent) {
+                var group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.alpha <= 0) {
+                    return false;
+                }
+            }
+            return true;
         }
     }
 }

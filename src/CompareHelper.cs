@@ -7,7 +7,7 @@ using System.Linq;
 /// </summary>
 public static class CompareHelper
 {
-    public static bool Compare(float value, float threshold, CompareType compareType)
+    public static bool Compare(this float value, float threshold, CompareType compareType)
     {
         switch (compareType)
         {
@@ -27,7 +27,7 @@ public static class CompareHelper
         return false;
     }
 
-    public static bool Compare(int value, int threshold, CompareType compareType)
+    public static bool Compare(this int value, int threshold, CompareType compareType)
     {
         switch (compareType)
         {

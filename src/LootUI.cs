@@ -11,6 +11,7 @@ public class LootUI : UIElement
     public static LootUI instance;
 
     private ItemContainer _container;
+    private bool _transferToInventory;
 
     /// <summary>
     /// With transferToInventory set, clicking an item moves it into the inventory instead of using
@@ -22,6 +23,7 @@ public class LootUI : UIElement
         ReleaseContainer();
 
         _container = container;
+        _transferToInventory = transferToInventory;
 
         if (transferToInventory)
         {
@@ -57,7 +59,7 @@ public class LootUI : UIElement
 
     private void ReleaseContainer()
     {
-        if (_container)
+        if (_container && _transferToInventory)
         {
             _container.tempTransferContainer = null;
         }

@@ -47,8 +47,8 @@ public class ObjectUpgradeSlot : MonoBehaviour {
     /// </summary>
     /// <returns><c>true</c>, if this slot accepts upgrades , <c>false</c> otherwise.</returns>
     public bool CanAddUpgrade() {
-        // Only OnlyOne caps the slot; any other count value accepts without limit.
-        if (_upgrades.Count > 0 && upgradeSlotCount == UpgradeSlotCount.OnlyOne) {
+        // Only One caps the slot; any other count value accepts without limit.
+        if (_upgrades.Count > 0 && upgradeSlotCount == UpgradeSlotCount.One) {
             return false;
         }
         return true;

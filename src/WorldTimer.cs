@@ -39,6 +39,30 @@ public class WorldTimer : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Keeps the length, the time counted so far and the pause state under the prefix.
+    /// </summary>
+    public void Save(string prefix) {
+        PlayerPrefs.SetFloat(prefix + "length", (float)timerLength.primaryTime);
+        PlayerPrefs.SetFloat(prefix + "elapsed", (float)elapsedTime.primaryTime);
+        PlayerPrefs.SetInt(prefix + "paused", paused ? 1 : 0);
+    }
+
+    public void Load(string prefix) {
+        if (!PlayerPrefs.HasKey(prefix + "length")) {
+            return;
+        }
+        InitTimer(PlayerPrefs.GetFloat(prefix + "length"));
+        elapsedTime = new TimeObject((double)PlayerPrefs.GetFloat(prefix + "elapsed"));
+        paused = PlayerPrefs.GetInt(prefix + "paused") == 1;
+    }
+
+    public void DeleteSave(string prefix) {
+        PlayerPrefs.DeleteKey(prefix + "length");
+        PlayerPrefs.DeleteKey(prefix + "elapsed");
+        PlayerPrefs.DeleteKey(prefix + "paused");
+    }
+
     void Update() {
         if (paused || _ended) {
             return;
