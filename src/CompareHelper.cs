@@ -29,22 +29,7 @@ public static class CompareHelper
 
     public static bool Compare(this int value, int threshold, CompareType compareType)
     {
-        switch (compareType)
-        {
-            case CompareType.Less:
-                return value < threshold;
-            case CompareType.Greater:
-                return value > threshold;
-            case CompareType.Equal:
-                return value == threshold;
-            case CompareType.LessEqual:
-                return value <= threshold;
-            case CompareType.GreaterEqual:
-                return value >= threshold;
-            case CompareType.NotEqual:
-                return value != threshold;
-        }
-        return false;
+        return Compare((float)value, (float)threshold, compareType);
     }
 
     /// <summary>
