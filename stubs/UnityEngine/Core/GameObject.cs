@@ -52,11 +52,6 @@ namespace UnityEngine
             get { return this; }
         }
 
-        public bool activeSelf
-        {
-            get { return activeFlag; }
-        }
-
         public bool activeInHierarchy
         {
             get { return inHierarchy; }

@@ -41,23 +41,9 @@ namespace UnityEngine
                 keysHeld.Remove(key);
         }
 
-        public static void SetMouseButton(int button, bool held)
-        {
-            if (held)
-                mouseHeld.Add(button);
-            else
-                mouseHeld.Remove(button);
-        }
-
         public static void SetMousePosition(Vector3 position)
         {
             mousePos = position;
-        }
-
-        // Text typed before the next frame; it is seen during that one frame.
-        public static void SetInputString(string text)
-        {
-            pendingString = text ?? "";
         }
 
         // Called by EngineLoop at the start of each frame: this frame's state becomes the previous one.
@@ -132,16 +118,6 @@ namespace UnityEngine
             return keysNow.Contains(key);
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return keysNow.Contains(key) && !keysPrev.Contains(key);
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return !keysNow.Contains(key) && keysPrev.Contains(key);
-        }
-
         public static bool GetMouseButton(int button)
         {
             return mouseNow.Contains(button);
@@ -155,11 +131,6 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button)
         {
             return !mouseNow.Contains(button) && mousePrev.Contains(button);
-        }
-
-        public static bool anyKey
-        {
-            get { return keysNow.Count > 0 || mouseNow.Count > 0 || buttonsNow.Count > 0; }
         }
 
         public static bool anyKeyDown

@@ -79,11 +79,6 @@ namespace UnityEngine
             get { return m_Velocity; }
         }
 
-        public CollisionFlags collisionFlags
-        {
-            get { return m_Flags; }
-        }
-
         // The capsule at a given object position: the centers of its end spheres and its radius.
         void Capsule(Vector3 position, out Vector3 bottom, out Vector3 top, out float r)
         {

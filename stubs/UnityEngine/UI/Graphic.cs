@@ -121,12 +121,6 @@ namespace UnityEngine.UI
             set { m_FontSize = value; }
         }
 
-        public FontStyle fontStyle
-        {
-            get { return m_FontStyle; }
-            set { m_FontStyle = value; }
-        }
-
         public TextAnchor alignment
         {
             get { return m_Alignment; }
@@ -192,11 +186,6 @@ namespace UnityEngine.UI
             set { m_Texture = value; }
         }
 
-        public Rect uvRect
-        {
-            get { return m_UVRect; }
-            set { m_UVRect = value; }
-        }
     }
 
     [RequireComponent(typeof(Canvas))]

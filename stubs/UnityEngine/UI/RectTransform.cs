@@ -15,18 +15,6 @@ namespace UnityEngine
         {
         }
 
-        public Vector2 anchorMin
-        {
-            get { return m_AnchorMin; }
-            set { m_AnchorMin = value; }
-        }
-
-        public Vector2 anchorMax
-        {
-            get { return m_AnchorMax; }
-            set { m_AnchorMax = value; }
-        }
-
         public Vector2 pivot
         {
             get { return m_Pivot; }
@@ -61,20 +49,6 @@ namespace UnityEngine
             {
                 Vector2 a = AnchorPoint();
                 localPosition = new Vector3(a.x + value.x, a.y + value.y, localPosition.z);
-            }
-        }
-
-        public Vector3 anchoredPosition3D
-        {
-            get
-            {
-                Vector2 ap = anchoredPosition;
-                return new Vector3(ap.x, ap.y, localPosition.z);
-            }
-            set
-            {
-                Vector2 a = AnchorPoint();
-                localPosition = new Vector3(a.x + value.x, a.y + value.y, value.z);
             }
         }
 
@@ -116,19 +90,6 @@ namespace UnityEngine
         {
             Horizontal = 0,
             Vertical = 1
-        }
-
-        // Sets the rect's size along one axis, keeping the anchors.
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            Vector2 parentSize = ParentRect().size;
-            int i = (int)axis;
-            float anchorSpan = i == 0 ? m_AnchorMax.x - m_AnchorMin.x : m_AnchorMax.y - m_AnchorMin.y;
-            float delta = size - (i == 0 ? parentSize.x : parentSize.y) * anchorSpan;
-            if (i == 0)
-                m_SizeDelta = new Vector2(delta, m_SizeDelta.y);
-            else
-                m_SizeDelta = new Vector2(m_SizeDelta.x, delta);
         }
 
         // Lower-left, upper-left, upper-right, lower-right, in local space.

@@ -35,18 +35,6 @@ namespace UnityEngine
             return pressed != null;
         }
 
-        public static bool ClickAt(Vector2 screenPoint)
-        {
-            EventSystem es = EventSystem.current;
-            if (es == null)
-                return false;
-            PointerEventData probe = new PointerEventData(es);
-            probe.position = screenPoint;
-            List<RaycastResult> hits = new List<RaycastResult>();
-            es.RaycastAll(probe, hits);
-            return hits.Count > 0 && Click(hits[0].gameObject);
-        }
-
         public static bool Submit(GameObject go)
         {
             if (go == null)
