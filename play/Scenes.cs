@@ -24,18 +24,19 @@ namespace Play {
 
         static void BuildMainMenu() {
             AddInputManager();
-            new GameObject("MainMenu");
+            MainMenuScene.Build();
         }
 
         static void BuildGame() {
             AddInputManager();
+            GameScene.Build();
         }
 
         /// <summary>
         /// The input manager with a mapping from each engine input name to the game input of the same
         /// name, and the two halves of the D-pad axes to their directions.
         /// </summary>
-        static void AddInputManager() {
+        public static void AddInputManager() {
             var go = new GameObject("SaltInputManager");
             go.SetActive(false);
             var manager = go.AddComponent<SaltInputManager>();
