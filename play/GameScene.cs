@@ -1,12 +1,192 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Play {
     /// <summary>
     /// What the game scene ("DevTestScene") holds: the world's services, then the player.
+    /// SaveMaster comes first, as it must wake before anything registers a savable with it.
     /// </summary>
     public static class GameScene {
+        /// <summary>
+        /// The home island's side: it lies within the player's dock, below the dock's top.
+        /// </summary>
+        public const float IslandSize = 16f;
+
         public static void Build() {
-            PlayerRig.Build();
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+
+            // The save system and the services it calls while loading.
+            var saveMasterGO = new GameObject("SaveMaster");
+            var saveMaster = saveMasterGO.AddComponent<SaveMaster>();
+            saveMaster.loadOnStart = true;
+            saveMaster.newGameFirstLoadActions = NewGameActions(saveMasterGO.transform);
+
+            new GameObject("GameOptionsMaster").AddComponent<GameOptionsMaster>();
+            new GameObject("PerformanceMaster").AddComponent<PerformanceMaster>();
+            new GameObject("SaltLoom").AddComponent<SaltLoom>();
+            new GameObject("EventMaster").AddComponent<EventMaster>();
+            new GameObject("InputMaster").AddComponent<InputMaster>();
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+
+            // The world's saved state.
+            var globalState = new GameObject("GlobalState");
+            globalState.AddComponent<GlobalState>();
+            saveMaster.prioritySavables.Add(globalState);
+            new GameObject("WorldState").AddComponent<WorldState>();
+            new GameObject("SaveFlags").AddComponent<SaveFlags>();
+            new GameObject("TimeMaster").AddComponent<TimeMaster>();
+
+            // The recentred world root, and the islands placed around the player.
+            var world = new GameObject("World").AddComponent<VirtualPosition>();
+            var placementGO = new GameObject("IslandPlacement");
+            var placement = placementGO.AddComponent<IslandPlacement>();
+            placement.placementVersion = 2;
+            placement.gridSquareSize = 32;
+            placement.globalThreshold = 0f;
+            placement.homeIsland = IslandPrefab(prefabs.transform);
+            var constraints = new GameObject("PlainIslands");
+            constraints.transform.SetParent(placementGO.transform, false);
+            var plain = constraints.AddComponent<IslandSpawnConstraints>();
+            plain.islandGenPrefab = placement.homeIsland;
+            plain.baseWeight = 1f;
+            plain.size = 1;
+            // Recentred on a grid change once the player is this far out, so a swim from the dock shows it.
+            placementGO.AddComponent<VirtualPositionRepositionOnGridLocChange>().minimumShiftMeters = 50f;
+
+            // The screens: loading, the yes/no dialog, the info text and the save and load buttons.
+            var canvas = new GameObject("Canvas");
+            canvas.AddComponent<Canvas>();
+            var loading = Panel("LoadingScreen", canvas.transform);
+            saveMaster.loadingScreenUI = loading.AddComponent<LoadingScreenUI>();
+            Label("LoadingText", loading.transform, "Loading...");
+
+            var guiMaster = new GameObject("GUIMaster").AddComponent<GUIMaster>();
+            guiMaster.guiTextures = new GUITexture[0];
+            guiMaster.guiObjects = new GUIObject[0];
+            var info = new GameObject("InfoText").AddComponent<GUIWindow>();
+            info.appearance.draw = false;
+            info.text.textShadow = false;
+            guiMaster.infoGUI = info;
+            Dialog(canvas.transform);
+
+            var saveButton = ButtonObject("SaveButton", canvas.transform, "Save");
+            var save = saveButton.AddComponent<SaveButtonAction>();
+            saveButton.GetComponent<Button>().onClick.AddListener(save.OnButtonPressed);
+            var loadButton = ButtonObject("LoadButton", canvas.transform, "Load");
+            var load = loadButton.AddComponent<LoadButtonAction>();
+            loadButton.GetComponent<Button>().onClick.AddListener(load.OnButtonPressed);
+
+            // The player; the world recentres on them, and they keep their place in it when it moves.
+            var player = PlayerRig.Build();
+            player.AddComponent<VirtualPositionCharacter>();
+            world.characterTransform = player.transform;
+        }
+
+        /// <summary>
+        /// What a new game does once, on its first load: a flag and a world-state value for the
+        /// start of the story.
+        /// </summary>
+        static GameObject NewGameActions(Transform parent) {
+            var go = new GameObject("NewGameFirstLoadActions");
+            go.transform.SetParent(parent, false);
+            go.AddComponent<SaveFlagAction>().flag = "NewGameStarted";
+            var state = go.AddComponent<SetWorldStateIntAction>();
+            state.keys = new[] { "StoryChapter" };
+            state.newValue = 1;
+            return go;
+        }
+
+        /// <summary>
+        /// A plain island: its terrain tree raises seeded Perlin bumps, pins the edges and applies
+        /// the heights; its general tree blankets the land with placeholder rocks.
+        /// </summary>
+        static GameObject IslandPrefab(Transform holder) {
+            var island = new GameObject("PlainIsland");
+            island.transform.SetParent(holder, false);
+            var generator = island.AddComponent<IslandGenerator>();
+            generator.terrainDimensions = new Vector3(IslandSize, 4f, IslandSize);
+            generator.heightmapResolution = 33;
+
+            var terrainTree = Child<AsyncTree>(island, "TerrainTree");
+            var bump = Node<PerlinBumpAddon>(terrainTree.gameObject, "PerlinBump");
+            bump.randomize = true;
+            bump.perlin1 = new PerlinNoiseParameters();
+            bump.perlin2 = new PerlinNoiseParameters();
+            bump.mixMask = new PerlinNoiseParameters();
+            var pin = Node<PinEdgesAddon>(terrainTree.gameObject, "PinEdges");
+            var apply = Node<ApplyBumpMapAddon>(terrainTree.gameObject, "ApplyBumpMap");
+            terrainTree.children = new AsyncTreeNode[] { bump, pin, apply };
+            generator.terrainGenStartAddon = terrainTree;
+
+            var generalTree = Child<AsyncTree>(island, "GeneralTree");
+            var rocks = Node<BlanketPrefabsAddon>(generalTree.gameObject, "Rocks");
+            rocks.randomizeString = "Rocks";
+            rocks.prefab = new GameObject("Rock");
+            rocks.prefab.transform.SetParent(holder, false);
+            rocks.radius = 0.5f;
+            rocks.spread = 2f;
+            rocks.scatter = 1f;
+            rocks.minAltitude = 0.3f;
+            rocks.steepnessThreshold = 60f;
+            rocks.markAsUnwalkable = false;
+            rocks.perlinParams = new PerlinNoiseParameters();
+            rocks.exclusiveBlankets = new BlanketPrefabsAddon[0];
+            generalTree.children = new AsyncTreeNode[] { rocks };
+            generator.normalGenTree = generalTree;
+            return island;
+        }
+
+        static T Child<T>(GameObject parent, string name) where T : Component {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go.AddComponent<T>();
+        }
+
+        static T Node<T>(GameObject parent, string name) where T : AsyncTreeNode {
+            var node = Child<T>(parent, name);
+            node.children = new AsyncTreeNode[0];
+            return node;
+        }
+
+        static GameObject Panel(string name, Transform parent) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            go.AddComponent<RectTransform>();
+            go.AddComponent<CanvasGroup>().alpha = 0f;
+            return go;
+        }
+
+        static Text Label(string name, Transform parent, string text) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            var label = go.AddComponent<Text>();
+            label.text = text;
+            return label;
+        }
+
+        static GameObject ButtonObject(string name, Transform parent, string text) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            go.AddComponent<RectTransform>();
+            go.AddComponent<Button>();
+            Label(name + "Label", go.transform, text);
+            return go;
+        }
+
+        /// <summary>
+        /// The yes/no dialog that GUIMaster.OpenDialog shows, its buttons wired to its answers.
+        /// </summary>
+        static void Dialog(Transform parent) {
+            var go = Panel("Dialog", parent);
+            go.AddComponent<UIElement>();
+            var dialog = go.AddComponent<DialogUI>();
+            dialog.bodyLabel = Label("DialogText", go.transform, string.Empty);
+            dialog.yesButton = ButtonObject("DialogYes", go.transform, "Yes").GetComponent<Button>();
+            dialog.yesButton.onClick.AddListener(() => dialog.SelectOption(true));
+            dialog.noButton = ButtonObject("DialogNo", go.transform, "No").GetComponent<Button>();
+            dialog.noButton.onClick.AddListener(() => dialog.SelectOption(false));
         }
     }
 }

@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class PlayerTests : GameTest {
+    /// <summary>
+    /// The game scene entered on a fresh slot, as the main menu loads it, until its load is done.
+    /// </summary>
+    void EnterGame() {
+        session.Start();
+        SceneManager.LoadScene("DevTestScene");
+        Play("frames 1");
+        for (int i = 0; i < 600 && SaveMaster.isLoading; i++) {
+            Play("frames 1");
+        }
+        Play("wait 1");
+    }
+
+    static float Speed {
+        get { return new Vector2(PlayerMovement.velocity.x, PlayerMovement.velocity.z).magnitude; }
+    }
+
+    static float Stat(UnitStat stat) {
+        return Player.unitStats.GetStat(stat);
+    }
+
+    [Fact]
+    public void SprintCrouchDodgeAndSwim() {
+        EnterGame();
+        Play("hold Vertical 1", "wait 1");
+        float walk = Speed;
+        Play("press Sprint", "wait 1");
+        Assert.True(Speed > walk + 1);
+        Assert.True(Stat(UnitStat.CombatStamina) < 99);
+        Play("press Crouch", "wait 1");
+        Assert.True(Speed < walk - 1);
+
+        // A sideways dodge: a burst of speed, stamina spent, and hits blocked for a moment.
+        Play("press Crouch", "release Vertical", "hold Horizontal 1", "wait 1");
+        float stamina = Stat(UnitStat.CombatStamina);
+        Play("press Jump");
+        Assert.True(Stat(UnitStat.CombatStamina) <= stamina - 29);
+        var hit = new HitMessage();
+        hit.components.Add(new HitMessageComponent(HitMessageTag.Slash, 10));
+        Assert.False(Player.gameUnit.OnGameUnitHit(hit));
+        Assert.Equal(100, Stat(UnitStat.Health));
+        Play("wait 0.5");
+        Assert.Empty(Player.gameUnit.hitMessageFilters);
+
+        // Off the island into the sea: the player floats at the surface instead of sinking.
+        Play("release Horizontal", "hold Vertical 1", "wait 20");
+        Assert.True(PlayerSwim.instance.timeSinceInWater < 1);
+        Assert.InRange(Player.instance.transform.position.y, OceanMaster.seaLevel - 2, OceanMaster.seaLevel);
+    }
+
+    static float Bar(string name) {
+        return GameObject.Find(name).GetComponent<UnityEngine.UI.Slider>().value;
+    }
+
+    [Fact]
+    public void StaminaRegeneratesFromFoodAndIsSaved() {
+        EnterGame();
+        Assert.Equal(1, Bar("HealthBar"));
+        Assert.Equal(1, Bar("StaminaBar"));
+        float food = Stat(UnitStat.Food);
+        Assert.Equal(food / 100, Bar("FoodBar"), 3);
+
+        // Sprinting spends combat stamina; walking and the stamina won back cost food.
+        Play("hold Vertical 1", "press Sprint", "wait 2");
+        float spent = Stat(UnitStat.CombatStamina);
+        Assert.True(spent < 95);
+        Assert.Equal(spent / 100, Bar("StaminaBar"), 3);
+        Play("release Vertical", "wait 3");
+        Assert.True(Stat(UnitStat.CombatStamina) > spent);
+        Assert.True(Stat(UnitStat.Food) < food - 1);
+        Assert.Equal(Stat(UnitStat.Food) / 100, Bar("FoodBar"), 3);
+
+        // Saved, then eaten into, then loaded back.
+        Play("click SaveButton", "click DialogYes");
+        float saved = Stat(UnitStat.Food);
+        Play("hold Vertical 1", "wait 3", "release Vertical");
+        Assert.True(Stat(UnitStat.Food) < saved - 1);
+        Play("click LoadButton", "click DialogYes");
+        Assert.Equal(saved, Stat(UnitStat.Food), 1);
+        Assert.Equal(saved / 100, Bar("FoodBar"), 2);
+    }
+}

@@ -1,0 +1,120 @@
+using System.Linq;
+using Play;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class WorldTests : GameTest {
+    /// <summary>
+    /// Slot 0 as the main menu's new game leaves it, made current; then the game scene loaded as the
+    /// menu loads it, and frames run until the load is done (island work may be on a worker thread).
+    /// </summary>
+    void EnterWorld(Session play, int seed) {
+        if (seed != 0) {
+            PlayerPrefs.SetString("0Name", "Castaway");
+            PlayerPrefs.SetInt("0Seed", seed);
+            PlayerPrefs.SetInt("0Initialized", 0);
+            PlayerPrefs.SetInt("0SaveVersion", 2);
+            SaveMaster.currentSaveID = 0;
+        }
+        play.Start();
+        SceneManager.LoadScene("DevTestScene");
+        WaitForLoad(play);
+    }
+
+    /// <summary>
+    /// Frames until the load is done: the island's terrain work runs on a worker thread, which takes
+    /// real time however fast the frames go.
+    /// </summary>
+    static void WaitForLoad(Session play) {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        do {
+            play.Execute("frames 1");
+        } while (SaveMaster.isLoading && clock.Elapsed.TotalSeconds < 20);
+        Assert.False(SaveMaster.isLoading);
+    }
+
+    /// <summary>
+    /// A new run of the program on the same PlayerPrefs file.
+    /// </summary>
+    Session NewRun() {
+        EngineLoop.Reset();
+        PlayerPrefs.Reload();
+        return new Session(output);
+    }
+
+    static IslandGenerator Island() {
+        return Object.FindObjectsOfType<IslandGenerator>().Single();
+    }
+
+    [Fact]
+    public void EnteringTheWorldLoadsTheSlotSpawnsTheIslandAndRecentresOnTravel() {
+        EnterWorld(session, 1234);
+        Play("screen");
+
+        Assert.Equal(1234, RandomLibrary.xOrg);
+        Assert.Equal(1, PlayerPrefs.GetInt("0Initialized"));
+        Assert.True(SaveFlags.instance.HasFlag("NewGameStarted"));
+        Assert.Equal(islandGenerationStage.Complete, Island().stage);
+        Assert.True(Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().Max() > 0f);
+        Assert.DoesNotContain("[LoadingScreen]", output.ToString());
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Player.instance.GetComponent<CharacterMotor>().enabled);
+
+        // Swim out from the dock: past the shift distance, the next grid line recentres the world.
+        Play("hold Vertical 1", "wait 60");
+        var player = Player.instance.transform;
+        var shift = VirtualPosition.position;
+        Assert.True(new Vector2(shift.x, shift.z).magnitude > 49f);
+        Assert.True(player.position.magnitude < player.GetVirtualPosition().magnitude);
+        Assert.Equal(shift, Island().transform.position);
+    }
+
+    [Fact]
+    public void SavingThenLoadingOrANewRunGivesBackTheSavedState() {
+        EnterWorld(session, 1234);
+        Play("wait 10", "click SaveButton", "screen");
+        Assert.Contains("[Dialog]", output.ToString());
+        Play("click DialogYes", "screen");
+        Assert.Contains("Game Saved", output.ToString());
+        double saved = TimeMaster.primaryTime;
+        Assert.Equal(1, PlayerPrefs.GetInt("0HasManualSave"));
+
+        // Unsaved hours pass, then the load button takes the game back to the save.
+        Play("wait 10", "click LoadButton", "click DialogYes");
+        WaitForLoad(session);
+        Assert.InRange(TimeMaster.primaryTime - saved, -60, 600);
+        Assert.Equal(islandGenerationStage.Complete, Island().stage);
+
+        // A new run of the program reads back the same world.
+        EnterWorld(NewRun(), 0);
+        Assert.InRange(TimeMaster.primaryTime - saved, -60, 600);
+        Assert.Equal(1, WorldState.instance.GetInt("StoryChapter"));
+        Assert.True(SaveFlags.instance.HasFlag("NewGameStarted"));
+        Assert.Equal(1234, RandomLibrary.xOrg);
+    }
+
+    [Fact]
+    public void TheSameSeedGivesTheSameIsland() {
+        EnterWorld(session, 1234);
+        var heights = Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray();
+        var rocks = Rocks();
+        Assert.NotEmpty(rocks);
+
+        EnterWorld(NewRun(), 0);
+        Assert.Equal(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
+        Assert.Equal(rocks, Rocks());
+
+        EnterWorld(NewRun(), 777);
+        Assert.NotEqual(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
+    }
+
+    /// <summary>
+    /// The placed rocks, once the frames that instantiate them have run.
+    /// </summary>
+    Vector3[] Rocks() {
+        Play("frames 3");
+        return Island().GetComponentsInChildren<Transform>()
+            .Where(t => t.name == "Rock(Clone)").Select(t => t.localPosition).ToArray();
+    }
+}
