@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace Play {
     /// <summary>
@@ -12,6 +13,10 @@ namespace Play {
             string line;
             while (!session.quit && (line = Console.ReadLine()) != null) {
                 session.Execute(line);
+            }
+            // Closing the window quits the game as the engine would, writing what PlayerPrefs hold.
+            if (!Application.quitRequested) {
+                Application.Quit();
             }
             return 0;
         }

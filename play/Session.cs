@@ -86,7 +86,7 @@ quit                  leave";
                     PrintScreen();
                     break;
                 case "quit":
-                    quit = true;
+                    Application.Quit();
                     break;
                 default:
                     _out.WriteLine(Help);

@@ -33,12 +33,21 @@ namespace UnityEngine
             axesHeld[name] = value;
         }
 
+        // The mouse key codes (Mouse0...) are the mouse buttons too, as in the engine.
         public static void SetKey(KeyCode key, bool held)
         {
+            int mouseButton = key - KeyCode.Mouse0;
             if (held)
                 keysHeld.Add(key);
             else
                 keysHeld.Remove(key);
+            if (mouseButton >= 0 && mouseButton <= 6)
+            {
+                if (held)
+                    mouseHeld.Add(mouseButton);
+                else
+                    mouseHeld.Remove(mouseButton);
+            }
         }
 
         public static void SetMousePosition(Vector3 position)

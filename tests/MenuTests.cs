@@ -1,0 +1,50 @@
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : GameTest {
+    void OldSaves() {
+        PlayerPrefs.SetString("0Name", "Old Raft");
+        PlayerPrefs.SetInt("0SaveVersion", 1);
+        PlayerPrefs.SetString("1Name", "Harbour");
+        PlayerPrefs.SetInt("1SaveVersion", 2);
+        PlayerPrefs.SetInt("CurrentSaveID", 1);
+    }
+
+    [Fact]
+    public void NewGameFillsAFreeSlotAndStartsIt() {
+        OldSaves();
+        session.Start();
+        Play("press Jump", "click NewGameButton", "type SaveNameField My Island", "click HardcoreToggle", "click CreateGameButton", "frames 1");
+        Assert.Equal("DevTestScene", Scene);
+        Assert.Equal(2, SaveMaster.currentSaveID);
+        Assert.Equal("My Island", PlayerPrefs.GetString("2Name"));
+        Assert.Equal(1, PlayerPrefs.GetInt("2Hardcore"));
+        Assert.Equal(2, PlayerPrefs.GetInt("2SaveVersion"));
+    }
+
+    [Fact]
+    public void LoadListsTheSlotsAndConvertsAnOldSaveBeforePlayingIt() {
+        OldSaves();
+        session.Start();
+        Play("press Jump", "click LoadGameButton", "screen", "click Slot0", "click DialogYes", "frames 1");
+        Assert.Contains("Slot0Label: Old Raft", output.ToString());
+        Assert.Contains("Slot1Label: Harbour", output.ToString());
+        Assert.Equal("DevTestScene", Scene);
+        Assert.Equal(0, SaveMaster.currentSaveID);
+        Assert.Equal(2, PlayerPrefs.GetInt("0SaveVersion"));
+    }
+
+    [Fact]
+    public void DeleteBlanksTheSlotAndClearWipesEverything() {
+        OldSaves();
+        session.Start();
+        Play("press Jump", "click LoadGameButton", "click DeleteSlot1", "click DialogNo");
+        Assert.Equal("Harbour", PlayerPrefs.GetString("1Name"));
+        Play("click DeleteSlot1", "click DialogYes", "screen");
+        Assert.Equal(string.Empty, PlayerPrefs.GetString("1Name"));
+        Assert.DoesNotContain("Harbour", output.ToString().Substring(output.ToString().LastIndexOf("Scene: MainMenu")));
+        Play("click ClearSavesButton", "click DialogYes");
+        Assert.False(PlayerPrefs.HasKey("0Name"));
+        Assert.Equal("MainMenu", Scene);
+    }
+}
