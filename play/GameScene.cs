@@ -13,9 +13,18 @@ namespace Play {
         /// </summary>
         public const float IslandSize = 16f;
 
+        /// <summary>
+        /// The scene's canvas, the inactive holder of its prefabs, and the player, for the parts
+        /// built after them.
+        /// </summary>
+        public static Transform canvas;
+        public static Transform prefabs;
+        public static GameObject player;
+
         public static void Build() {
-            var prefabs = new GameObject("Prefabs");
-            prefabs.SetActive(false);
+            var prefabsGO = new GameObject("Prefabs");
+            prefabsGO.SetActive(false);
+            prefabs = prefabsGO.transform;
 
             // The save system and the services it calls while loading.
             var saveMasterGO = new GameObject("SaveMaster");
@@ -45,7 +54,7 @@ namespace Play {
             placement.placementVersion = 2;
             placement.gridSquareSize = 32;
             placement.globalThreshold = 0f;
-            placement.homeIsland = IslandPrefab(prefabs.transform);
+            placement.homeIsland = IslandPrefab(prefabs);
             var constraints = new GameObject("PlainIslands");
             constraints.transform.SetParent(placementGO.transform, false);
             var plain = constraints.AddComponent<IslandSpawnConstraints>();
@@ -56,11 +65,12 @@ namespace Play {
             placementGO.AddComponent<VirtualPositionRepositionOnGridLocChange>().minimumShiftMeters = 50f;
 
             // The screens: loading, the yes/no dialog, the info text and the save and load buttons.
-            var canvas = new GameObject("Canvas");
-            canvas.AddComponent<Canvas>();
-            var loading = Panel("LoadingScreen", canvas.transform);
+            var canvasGO = new GameObject("Canvas");
+            canvasGO.AddComponent<Canvas>();
+            canvas = canvasGO.transform;
+            var loading = SceneUI.Panel("LoadingScreen", canvas, false);
             saveMaster.loadingScreenUI = loading.AddComponent<LoadingScreenUI>();
-            Label("LoadingText", loading.transform, "Loading...");
+            SceneUI.Label("LoadingText", loading.transform, "Loading...");
 
             var guiMaster = new GameObject("GUIMaster").AddComponent<GUIMaster>();
             guiMaster.guiTextures = new GUITexture[0];
@@ -69,19 +79,26 @@ namespace Play {
             info.appearance.draw = false;
             info.text.textShadow = false;
             guiMaster.infoGUI = info;
-            Dialog(canvas.transform);
+            SceneUI.Dialog(canvas);
 
-            var saveButton = ButtonObject("SaveButton", canvas.transform, "Save");
-            var save = saveButton.AddComponent<SaveButtonAction>();
-            saveButton.GetComponent<Button>().onClick.AddListener(save.OnButtonPressed);
-            var loadButton = ButtonObject("LoadButton", canvas.transform, "Load");
-            var load = loadButton.AddComponent<LoadButtonAction>();
-            loadButton.GetComponent<Button>().onClick.AddListener(load.OnButtonPressed);
+            var saveButton = SceneUI.ButtonObject("SaveButton", canvas, "Save");
+            var save = saveButton.gameObject.AddComponent<SaveButtonAction>();
+            saveButton.onClick.AddListener(save.OnButtonPressed);
+            var loadButton = SceneUI.ButtonObject("LoadButton", canvas, "Load");
+            var load = loadButton.gameObject.AddComponent<LoadButtonAction>();
+            loadButton.onClick.AddListener(load.OnButtonPressed);
 
             // The player; the world recentres on them, and they keep their place in it when it moves.
-            var player = PlayerRig.Build();
+            player = PlayerRig.Build();
             player.AddComponent<VirtualPositionCharacter>();
             world.characterTransform = player.transform;
+
+            // What the player finds in the world, each part of the scene in its own builder.
+            GameItems.Build();
+            GameEnvironment.Build();
+            GameCreatures.Build();
+            GameMenus.Build();
+            GameMap.Build();
         }
 
         /// <summary>
@@ -148,45 +165,6 @@ namespace Play {
             var node = Child<T>(parent, name);
             node.children = new AsyncTreeNode[0];
             return node;
-        }
-
-        static GameObject Panel(string name, Transform parent) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>();
-            go.AddComponent<CanvasGroup>().alpha = 0f;
-            return go;
-        }
-
-        static Text Label(string name, Transform parent, string text) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            var label = go.AddComponent<Text>();
-            label.text = text;
-            return label;
-        }
-
-        static GameObject ButtonObject(string name, Transform parent, string text) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>();
-            go.AddComponent<Button>();
-            Label(name + "Label", go.transform, text);
-            return go;
-        }
-
-        /// <summary>
-        /// The yes/no dialog that GUIMaster.OpenDialog shows, its buttons wired to its answers.
-        /// </summary>
-        static void Dialog(Transform parent) {
-            var go = Panel("Dialog", parent);
-            go.AddComponent<UIElement>();
-            var dialog = go.AddComponent<DialogUI>();
-            dialog.bodyLabel = Label("DialogText", go.transform, string.Empty);
-            dialog.yesButton = ButtonObject("DialogYes", go.transform, "Yes").GetComponent<Button>();
-            dialog.yesButton.onClick.AddListener(() => dialog.SelectOption(true));
-            dialog.noButton = ButtonObject("DialogNo", go.transform, "No").GetComponent<Button>();
-            dialog.noButton.onClick.AddListener(() => dialog.SelectOption(false));
         }
     }
 }

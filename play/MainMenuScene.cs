@@ -32,23 +32,23 @@ namespace Play {
             var canvas = new GameObject("Canvas");
             canvas.AddComponent<Canvas>();
             var menuController = canvas.AddComponent<MainMenuController>();
-            Dialog(canvas.transform);
+            SceneUI.Dialog(canvas.transform);
 
             // The new-game window: shown while the legacy slide that NewGameButtonAction toggles is open.
             var newGame = new GameObject("NewGameWindow");
             newGame.transform.SetParent(canvas.transform, false);
             newGame.AddComponent<RectTransform>();
             var create = newGame.AddComponent<CreateNewGameButtonActionBeta>();
-            create.nameTextbox = Field("SaveNameField", newGame.transform);
-            create.seedbox = Field("SeedField", newGame.transform);
-            create.customSeedToggle = ToggleObject("CustomSeedToggle", newGame.transform, "Custom seed");
-            create.hardcoreToggle = ToggleObject("HardcoreToggle", newGame.transform, "Hardcore");
-            ButtonObject("CreateGameButton", newGame.transform, "Start").onClick.AddListener(create.OnButtonPressed);
+            create.nameTextbox = SceneUI.Field("SaveNameField", newGame.transform);
+            create.seedbox = SceneUI.Field("SeedField", newGame.transform);
+            create.customSeedToggle = SceneUI.ToggleObject("CustomSeedToggle", newGame.transform, "Custom seed");
+            create.hardcoreToggle = SceneUI.ToggleObject("HardcoreToggle", newGame.transform, "Hardcore");
+            SceneUI.ButtonObject("CreateGameButton", newGame.transform, "Start").onClick.AddListener(create.OnButtonPressed);
             newGame.SetActive(false);
             var slide = NewGameSlide(newGame);
 
             // The load window: a button per slot to play it, one to delete it, one to upgrade its islands.
-            var loadWindow = Panel("LoadGameWindow", canvas.transform, false);
+            var loadWindow = SceneUI.Window("LoadGameWindow", canvas.transform, false);
             loadWindow.AddComponent<ConvertToSaveVersion2>();
             var islandGenVersion = loadWindow.AddComponent<IslandGenVersion>();
             var loadGame = loadWindow.AddComponent<LoadGameController>();
@@ -57,30 +57,30 @@ namespace Play {
             islandGenVersion.UpgradeButtonElements = new UIElement[Slots];
             for (int i = 0; i < Slots; i++) {
                 int slot = i;
-                loadGame.saveButtons[i] = ButtonObject("Slot" + i, loadWindow.transform, string.Empty);
+                loadGame.saveButtons[i] = SceneUI.ButtonObject("Slot" + i, loadWindow.transform, string.Empty);
                 loadGame.saveButtons[i].onClick.AddListener(() => loadGame.LoadGame(slot));
-                ButtonObject("DeleteSlot" + i, loadWindow.transform, "Delete").onClick.AddListener(() => loadGame.DeleteGameConfirmation(slot));
-                var upgrade = Panel("UpgradeSlot" + i, loadWindow.transform, false);
+                SceneUI.ButtonObject("DeleteSlot" + i, loadWindow.transform, "Delete").onClick.AddListener(() => loadGame.DeleteGameConfirmation(slot));
+                var upgrade = SceneUI.Window("UpgradeSlot" + i, loadWindow.transform, false);
                 islandGenVersion.UpgradeButtonElements[i] = upgrade.GetComponent<UIElement>();
-                var upgradeButton = ButtonObject("UpgradeSlot" + i + "Button", upgrade.transform, "Upgrade islands");
+                var upgradeButton = SceneUI.ButtonObject("UpgradeSlot" + i + "Button", upgrade.transform, "Upgrade islands");
                 upgradeButton.onClick.AddListener(() => islandGenVersion.SetIslandGenVersion2(slot));
                 upgradeButton.onClick.AddListener(loadGame.RefreshGUI);
             }
 
             // The menu's own buttons.
-            var menu = Panel("MainMenuWindow", canvas.transform, true);
+            var menu = SceneUI.Window("MainMenuWindow", canvas.transform, true);
             var actions = menu.AddComponent<NewGameButtonAction>();
             actions.guiAnimation = slide;
             actions.maxSaves = Slots;
-            ButtonObject("NewGameButton", menu.transform, "New Game").onClick.AddListener(actions.OnButtonPressed);
+            SceneUI.ButtonObject("NewGameButton", menu.transform, "New Game").onClick.AddListener(actions.OnButtonPressed);
             var continueAction = menu.AddComponent<ContinueButtonAction>();
             continueAction.loadGameController = loadGame;
-            ButtonObject("ContinueButton", menu.transform, "Continue").onClick.AddListener(continueAction.OnButtonPressed);
-            var loadButton = ButtonObject("LoadGameButton", menu.transform, "Load Game");
+            SceneUI.ButtonObject("ContinueButton", menu.transform, "Continue").onClick.AddListener(continueAction.OnButtonPressed);
+            var loadButton = SceneUI.ButtonObject("LoadGameButton", menu.transform, "Load Game");
             loadButton.onClick.AddListener(() => menuController.OpenThisWindow(loadWindow));
             loadButton.onClick.AddListener(loadGame.Open);
             var clear = menu.AddComponent<ClearSavesButtonAction>();
-            ButtonObject("ClearSavesButton", menu.transform, "Clear Saves").onClick.AddListener(clear.OnButtonPressed);
+            SceneUI.ButtonObject("ClearSavesButton", menu.transform, "Clear Saves").onClick.AddListener(clear.OnButtonPressed);
 
             LegacyLoadDialog(slide.GetComponent<GUIWindow>());
         }
@@ -147,72 +147,6 @@ namespace Play {
         static GUIToggle LegacyToggle(string name, Transform parent, Rect inset, params string[] values) {
             var toggle = Legacy<GUIToggleButton>(name, parent, values[0], inset, true);
             toggle.values = values;
-            return toggle;
-        }
-
-        /// <summary>
-        /// The yes/no dialog that GUIMaster.OpenDialog and the load window show, its buttons wired to
-        /// its answers.
-        /// </summary>
-        static void Dialog(Transform parent) {
-            var go = Panel("Dialog", parent, false);
-            var dialog = go.AddComponent<DialogUI>();
-            dialog.bodyLabel = Label("DialogText", go.transform, string.Empty);
-            dialog.yesButton = ButtonObject("DialogYes", go.transform, "Yes");
-            dialog.yesButton.onClick.AddListener(() => dialog.SelectOption(true));
-            dialog.noButton = ButtonObject("DialogNo", go.transform, "No");
-            dialog.noButton.onClick.AddListener(() => dialog.SelectOption(false));
-        }
-
-        /// <summary>
-        /// A panel whose UIElement and canvas group show or hide it.
-        /// </summary>
-        static GameObject Panel(string name, Transform parent, bool shown) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>();
-            var group = go.AddComponent<CanvasGroup>();
-            group.alpha = shown ? 1f : 0f;
-            group.interactable = shown;
-            group.blocksRaycasts = shown;
-            go.AddComponent<UIElement>().initialState = shown;
-            return go;
-        }
-
-        static Text Label(string name, Transform parent, string text) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>();
-            var label = go.AddComponent<Text>();
-            label.text = text;
-            return label;
-        }
-
-        static Button ButtonObject(string name, Transform parent, string text) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>();
-            var button = go.AddComponent<Button>();
-            Label(name + "Label", go.transform, text);
-            return button;
-        }
-
-        static InputField Field(string name, Transform parent) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>();
-            var field = go.AddComponent<InputField>();
-            field.textComponent = Label(name + "Text", go.transform, string.Empty);
-            return field;
-        }
-
-        static Toggle ToggleObject(string name, Transform parent, string text) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>();
-            var toggle = go.AddComponent<Toggle>();
-            toggle.isOn = false;
-            Label(name + "Label", go.transform, text);
             return toggle;
         }
     }
