@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Play;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,6 +31,39 @@ public abstract class GameTest : IDisposable {
         foreach (var line in lines) {
             session.Execute(line);
         }
+    }
+
+    /// <summary>
+    /// Slot 0 as the main menu's new game leaves it, made current; then the game scene loaded as the
+    /// menu loads it, and frames run until the load is done (island work may be on a worker thread).
+    /// </summary>
+    protected static void EnterGame(Session play, int seed) {
+        if (seed != 0) {
+            PlayerPrefs.SetString("0Name", "Castaway");
+            PlayerPrefs.SetInt("0Seed", seed);
+            PlayerPrefs.SetInt("0Initialized", 0);
+            PlayerPrefs.SetInt("0SaveVersion", 2);
+            SaveMaster.currentSaveID = 0;
+        }
+        play.Start();
+        SceneManager.LoadScene("DevTestScene");
+        WaitForLoad(play);
+    }
+
+    /// <summary>
+    /// Frames until the load is done: the island's terrain work runs on a worker thread, which takes
+    /// real time however fast the frames go.
+    /// </summary>
+    protected static void WaitForLoad(Session play) {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        do {
+            play.Execute("frames 1");
+        } while (SaveMaster.isLoading && clock.Elapsed.TotalSeconds < 20);
+        Assert.False(SaveMaster.isLoading);
+    }
+
+    protected void EnterGame() {
+        EnterGame(session, 0);
     }
 
     public void Dispose() {

@@ -3,19 +3,6 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class PlayerTests : GameTest {
-    /// <summary>
-    /// The game scene entered on a fresh slot, as the main menu loads it, until its load is done.
-    /// </summary>
-    void EnterGame() {
-        session.Start();
-        SceneManager.LoadScene("DevTestScene");
-        Play("frames 1");
-        for (int i = 0; i < 600 && SaveMaster.isLoading; i++) {
-            Play("frames 1");
-        }
-        Play("wait 1");
-    }
-
     static float Speed {
         get { return new Vector2(PlayerMovement.velocity.x, PlayerMovement.velocity.z).magnitude; }
     }
@@ -27,6 +14,7 @@ public class PlayerTests : GameTest {
     [Fact]
     public void SprintCrouchDodgeAndSwim() {
         EnterGame();
+        Play("wait 1");
         Play("hold Vertical 1", "wait 1");
         float walk = Speed;
         Play("press Sprint", "wait 1");
@@ -60,6 +48,7 @@ public class PlayerTests : GameTest {
     [Fact]
     public void StaminaRegeneratesFromFoodAndIsSaved() {
         EnterGame();
+        Play("wait 1");
         Assert.Equal(1, Bar("HealthBar"));
         Assert.Equal(1, Bar("StaminaBar"));
         float food = Stat(UnitStat.Food);

@@ -6,35 +6,6 @@ using Xunit;
 
 public class WorldTests : GameTest {
     /// <summary>
-    /// Slot 0 as the main menu's new game leaves it, made current; then the game scene loaded as the
-    /// menu loads it, and frames run until the load is done (island work may be on a worker thread).
-    /// </summary>
-    void EnterWorld(Session play, int seed) {
-        if (seed != 0) {
-            PlayerPrefs.SetString("0Name", "Castaway");
-            PlayerPrefs.SetInt("0Seed", seed);
-            PlayerPrefs.SetInt("0Initialized", 0);
-            PlayerPrefs.SetInt("0SaveVersion", 2);
-            SaveMaster.currentSaveID = 0;
-        }
-        play.Start();
-        SceneManager.LoadScene("DevTestScene");
-        WaitForLoad(play);
-    }
-
-    /// <summary>
-    /// Frames until the load is done: the island's terrain work runs on a worker thread, which takes
-    /// real time however fast the frames go.
-    /// </summary>
-    static void WaitForLoad(Session play) {
-        var clock = System.Diagnostics.Stopwatch.StartNew();
-        do {
-            play.Execute("frames 1");
-        } while (SaveMaster.isLoading && clock.Elapsed.TotalSeconds < 20);
-        Assert.False(SaveMaster.isLoading);
-    }
-
-    /// <summary>
     /// A new run of the program on the same PlayerPrefs file.
     /// </summary>
     Session NewRun() {
@@ -49,7 +20,7 @@ public class WorldTests : GameTest {
 
     [Fact]
     public void EnteringTheWorldLoadsTheSlotSpawnsTheIslandAndRecentresOnTravel() {
-        EnterWorld(session, 1234);
+        EnterGame(session, 1234);
         Play("screen");
 
         Assert.Equal(1234, RandomLibrary.xOrg);
@@ -72,7 +43,7 @@ public class WorldTests : GameTest {
 
     [Fact]
     public void SavingThenLoadingOrANewRunGivesBackTheSavedState() {
-        EnterWorld(session, 1234);
+        EnterGame(session, 1234);
         Play("wait 10", "click SaveButton", "screen");
         Assert.Contains("[Dialog]", output.ToString());
         Play("click DialogYes", "screen");
@@ -87,7 +58,7 @@ public class WorldTests : GameTest {
         Assert.Equal(islandGenerationStage.Complete, Island().stage);
 
         // A new run of the program reads back the same world.
-        EnterWorld(NewRun(), 0);
+        EnterGame(NewRun(), 0);
         Assert.InRange(TimeMaster.primaryTime - saved, -60, 600);
         Assert.Equal(1, WorldState.instance.GetInt("StoryChapter"));
         Assert.True(SaveFlags.instance.HasFlag("NewGameStarted"));
@@ -96,16 +67,16 @@ public class WorldTests : GameTest {
 
     [Fact]
     public void TheSameSeedGivesTheSameIsland() {
-        EnterWorld(session, 1234);
+        EnterGame(session, 1234);
         var heights = Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray();
         var rocks = Rocks();
         Assert.NotEmpty(rocks);
 
-        EnterWorld(NewRun(), 0);
+        EnterGame(NewRun(), 0);
         Assert.Equal(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
         Assert.Equal(rocks, Rocks());
 
-        EnterWorld(NewRun(), 777);
+        EnterGame(NewRun(), 777);
         Assert.NotEqual(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
     }
 
