@@ -1,0 +1,57 @@
+using Play;
+using UnityEngine;
+using Xunit;
+
+public class MenusInGameTests : GameTest {
+    [Fact]
+    public void TheFishermansOptionsRunAndHisTradeAsksYesOrNo() {
+        EnterGame();
+        Play("click TalkButton", "screen");
+        Assert.Contains("NPCDialogText: Ahoy! The fish are biting today.", output.ToString());
+        Assert.Contains("DialogOptionButtonLabel: Any advice?", output.ToString());
+        Play("click DialogOptionButton(Clone)", "screen");
+        Assert.Contains("NPCDialogText: Keep clear of the reef", output.ToString());
+        Play("click DialogOptionButton(Clone)", "screen");
+        Assert.Contains("DialogText: Give the fisherman your hat?", output.ToString());
+        Play("click DialogNo", "wait 0.5", "screen");
+        Assert.Contains("The fisherman shrugs.", output.ToString());
+        Play("click DialogOptionButton(Clone)", "click DialogYes", "wait 3", "screen");
+        Assert.Contains("The fisherman hands you a fish.", output.ToString());
+    }
+
+    [Fact]
+    public void OptionsAppliedFromThePauseMenuComeBackOnTheNextRun() {
+        EnterGame();
+        Play("press Escape", "click OptionsButton", "click VSyncToggle", "click ShadowsToggle", "click InvertYToggle",
+            "click FOVSlider", "press Horizontal", "click OptionsApplyButton");
+        Assert.Equal(0, QualitySettings.vSyncCount);
+        Assert.Equal(0, QualitySettings.shadowDistance);
+        Assert.Equal(70, Camera.main.fieldOfView);
+
+        EngineLoop.Reset();
+        PlayerPrefs.Reload();
+        QualitySettings.vSyncCount = 1;
+        EnterGame(new Session(output), 0);
+        Assert.Equal(0, QualitySettings.vSyncCount);
+        Assert.Equal(70, Camera.main.fieldOfView);
+        Assert.Equal(-1, Camera.main.GetComponent<MouseLook>().inversionScalar);
+    }
+
+    [Fact]
+    public void TheBookTurnsItsPagesItsHelpShowsOnceAndTheCompassHasATooltip() {
+        EnterGame();
+        Play("click JournalButton", "click BookNextPage", "screen");
+        Assert.Contains("BookLeftPage: Day 3: built a raft.", output.ToString());
+        Assert.Contains("HelpNotificationSubject: Books", output.ToString());
+        Play("click HelpNotificationButton", "screen");
+        Assert.Contains("HelpBody: Use the page buttons", output.ToString());
+        Play("click HelpCloseButton", "click BookClose", "click JournalButton");
+        Assert.False(HelpSystemUI.instance.helpNotificationUI.shownState);
+
+        Play("mouse 900 60");
+        Assert.True(TooltipUI.instance.shownState);
+        Assert.Equal("Compass: the needle points north.", TooltipUI.instance.textUI.text);
+        Play("mouse 100 100");
+        Assert.False(TooltipUI.instance.shownState);
+    }
+}
