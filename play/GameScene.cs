@@ -99,6 +99,10 @@ namespace Play {
             GameCreatures.Build();
             GameMenus.Build();
             GameMap.Build();
+            GameQuests.Build();
+            GameEvents.Build();
+            GameBoats.Build();
+            GameCamp.Build();
         }
 
         /// <summary>
