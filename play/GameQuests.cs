@@ -1,9 +1,183 @@
+using UnityEngine;
+using UnityEngine.UI;
+
 namespace Play {
     /// <summary>
-    /// The quests and the journal.
+    /// The quests and the journal: a treasure hunter on the dock who is given a quest when he
+    /// spawns, the quest window, the record of finished quests, and the quest journal whose entries
+    /// the quests write.
     /// </summary>
     public static class GameQuests {
+        /// <summary>Money is the stackable item with this id (Inventory.money).</summary>
+        public const int GoldID = 58;
+
         public static void Build() {
+            var canvas = GameScene.canvas;
+            // Where quests finished at a place are recorded.
+            new GameObject("StaticPositionalSaveMaster").AddComponent<StaticPositionalSaveMaster>();
+
+            var journal = Journal(canvas);
+            var questGUI = QuestWindow(canvas);
+            var hunter = TreasureHunter();
+
+            // Speaking to the hunter: the button stands for reaching him in the world.
+            SceneUI.ButtonObject("AskQuestButton", canvas, "Talk to the treasure hunter").onClick.AddListener(() => hunter.RunActions());
+            // Digging where his map shows the X: the button stands for the spade at that spot.
+            var dig = new GameObject("DigSpot");
+            dig.transform.position = new Vector3(-24, 2.8f, -3);
+            dig.AddComponent<SaveFlagAction>().flag = "DugUpChest";
+            dig.AddComponent<InfoTextAction>().infoText = "You dig up an old chest.";
+            SceneUI.ButtonObject("DigButton", canvas, "Dig at the X").onClick.AddListener(() => dig.RunActions());
+        }
+
+        /// <summary>
+        /// The quest journal: a key tree of entries (saved with the game), the section container
+        /// that makes its pages from the active entries, the player's journal, and its window with
+        /// two pages and the page buttons.
+        /// </summary>
+        static PlayerJournalUI Journal(Transform canvas) {
+            var treeGO = new GameObject("QuestJournal");
+            var tree = treeGO.AddComponent<QuestJournalEntryTree>();
+            tree.key = "QuestJournal";
+            tree.nodeActive = true;
+            var main = Entry(treeGO.transform, "Journal", "Journal", true, false);
+            Entry(main.transform, "Arrival", "Washed up beside a small island.", true, false);
+            Entry(main.transform, "MetHunter", "An old treasure hunter on the dock wants his chest dug up.", false, true);
+            Entry(main.transform, "ChestFound", "Dug up the hunter's chest at [[location]]; he paid me in gold.", false, true);
+
+            var containerGO = new GameObject("QuestJournalSection");
+            var container = containerGO.AddComponent<KeyTreeJournalSectionContainer>();
+            container.rootNode = tree;
+            container.firstSection = main;
+            container.playerEditable = false;
+            var playerJournal = new GameObject("PlayerJournal").AddComponent<PlayerJournal>();
+            playerJournal.initialSectionContainer = container;
+
+            var windowGO = SceneUI.Panel("JournalWindow", canvas, false);
+            var ui = windowGO.AddComponent<PlayerJournalUI>();
+            ui.initialState = false;
+            ui.playerJournal = playerJournal;
+            ui.leftPage = Page(windowGO.transform, "JournalLeftPage");
+            ui.rightPage = Page(windowGO.transform, "JournalRightPage");
+            ui.currentInkColor = Color.black;
+            // A line of a page: a button, so a line that opens a section opens it when clicked.
+            var line = new GameObject("JournalLine");
+            line.transform.SetParent(GameScene.prefabs, false);
+            line.AddComponent<RectTransform>();
+            line.AddComponent<Button>();
+            SceneUI.Label("JournalLineText", line.transform, string.Empty);
+            line.AddComponent<JournalElementUI>();
+            ui.elementPrefab = line;
+            var added = new GameObject("JournalEntryAdded");
+            added.transform.SetParent(windowGO.transform.parent, false);
+            added.AddComponent<InfoTextAction>().infoText = "Journal updated";
+            ui.journalEntryAddedUI = added;
+
+            var prev = SceneUI.ButtonObject("JournalPrevPage", windowGO.transform, "<");
+            prev.onClick.AddListener(() => playerJournal.TurnPage(-1));
+            var next = SceneUI.ButtonObject("JournalNextPage", windowGO.transform, ">");
+            next.onClick.AddListener(() => playerJournal.TurnPage(1));
+            SceneUI.ButtonObject("JournalBackButton", windowGO.transform, "Back").onClick.AddListener(playerJournal.PreviousSection);
+            SceneUI.ButtonObject("JournalCloseButton", windowGO.transform, "Close").onClick.AddListener(ui.Hide);
+            ui.defaultSelection = next.gameObject;
+            SceneUI.ButtonObject("QuestJournalButton", canvas, "Quest journal").onClick.AddListener(ui.ToggleState);
+            return ui;
+        }
+
+        static QuestJournalEntryNode Entry(Transform parent, string key, string text, bool active, bool newPage) {
+            var go = new GameObject(key);
+            go.transform.SetParent(parent, false);
+            var node = go.AddComponent<QuestJournalEntryNode>();
+            node.key = key;
+            node.entryText = text;
+            node.nodeActive = active;
+            node.placeOnNewPage = newPage;
+            return node;
+        }
+
+        static JournalPageUI Page(Transform parent, string name) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            go.AddComponent<RectTransform>();
+            return go.AddComponent<JournalPageUI>();
+        }
+
+        /// <summary>
+        /// The quest window: the quest's name and text, and the complete and close buttons.
+        /// </summary>
+        static QuestGUI QuestWindow(Transform canvas) {
+            var go = new GameObject("QuestGUI");
+            go.transform.SetParent(canvas, false);
+            var gui = go.AddComponent<QuestGUI>();
+            var window = SceneUI.Panel("QuestWindow", go.transform, true);
+            window.SetActive(false);
+            gui.guiGameObject = window;
+            gui.questNameUI = SceneUI.Label("QuestName", window.transform, string.Empty);
+            gui.textUI = SceneUI.Label("QuestText", window.transform, string.Empty);
+            gui.completeButton = SceneUI.ButtonObject("QuestCompleteButton", window.transform, "Complete");
+            gui.completeButton.onClick.AddListener(gui.OnCompleteButtonPressed);
+            SceneUI.ButtonObject("QuestCloseButton", window.transform, "Close").onClick.AddListener(gui.Hide);
+            return gui;
+        }
+
+        /// <summary>
+        /// The treasure hunter's quest master picks his quest from its selector tree; the hunter
+        /// takes one when he spawns, and talking to him shows it and writes him into the journal.
+        /// </summary>
+        static GameObject TreasureHunter() {
+            var masterGO = new GameObject("TreasureHunterQuestMaster");
+            masterGO.AddComponent<ConditionTree>();
+            masterGO.AddComponent<PrefabSelectorTree>().positionBasedChoice = true;
+            masterGO.AddComponent<TreasureHunterQuestMaster>();
+            var node = new GameObject("BuriedChestNode");
+            node.transform.SetParent(masterGO.transform, false);
+            var choice = node.AddComponent<PrefabSelectorTreeNode>();
+            choice.weight = 1f;
+            choice.prefab = BuriedChestQuest(GameScene.prefabs);
+
+            var hunter = new GameObject("TreasureHunter");
+            hunter.transform.position = new Vector3(-20, 2.8f, -3);
+            hunter.AddComponent<AddTreasureHunterQuestOnSpawn>();
+            hunter.AddComponent<QuestGUIAction>();
+            hunter.AddComponent<QuestJournalEntryAction>().nodeKey = "MetHunter";
+            return hunter;
+        }
+
+        /// <summary>
+        /// Done once the chest is dug up: pays gold, sets a flag and writes the find, with the
+        /// player's grid cell, into the journal.
+        /// </summary>
+        static GameObject BuriedChestQuest(Transform holder) {
+            var go = new GameObject("BuriedChestQuest");
+            go.transform.SetParent(holder, false);
+            var quest = go.AddComponent<Quest>();
+            quest.id = 1;
+            quest.questName = "The Buried Chest";
+            quest.questText = new TextAsset("My old chest lies buried by the dock. Dig it up and I'll pay you in gold.");
+            quest.repeatability = Quest.QuestRepeatability.RepeatableElsewhere;
+            go.AddComponent<SaveFlagCondition>().flag = "DugUpChest";
+
+            var reward = go.AddComponent<GivePlayerItemsAction>();
+            reward.items = new[] { new ItemCount(Gold(holder), 25) };
+            go.AddComponent<SaveFlagAction>().flag = "TreasureHunterPaid";
+            var entry = go.AddComponent<CurrentLocationQuestJournalEntryAction>();
+            entry.nodeKey = "ChestFound";
+            entry.replacementKeys = new[] { "location" };
+            return go;
+        }
+
+        /// <summary>A plain stack of gold coins, the player's money.</summary>
+        static GameObject Gold(Transform holder) {
+            var go = new GameObject("Gold");
+            go.transform.SetParent(holder, false);
+            var item = go.AddComponent<Item>();
+            item.id = GoldID;
+            item.title = "Gold";
+            item.flareText = string.Empty;
+            item.icon = new Texture2D(1, 1);
+            item.childSaveData = new GameObject[0];
+            item.maxStackSize = 1000;
+            return go;
         }
     }
 }
