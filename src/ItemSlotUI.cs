@@ -23,6 +23,11 @@ public class ItemSlotUI : SlotUI
         {
             Item newItem = newIcon as Item;
             SetStackSizeText(newItem != null && newItem.isStackable ? newItem.stackSize.ToString() : string.Empty);
+            if (newItem != null)
+            {
+                // The count follows the stack while shown, e.g. as food is eaten from it.
+                newItem.stackCountChangeEvent += OnStackCountChanged;
+            }
             return true;
         }
         return false;
@@ -30,8 +35,17 @@ public class ItemSlotUI : SlotUI
 
     public override void RemoveIcon()
     {
+        if (item != null)
+        {
+            item.stackCountChangeEvent -= OnStackCountChanged;
+        }
         base.RemoveIcon();
         SetStackSizeText(string.Empty);
+    }
+
+    private void OnStackCountChanged(Item changed, int stackSize)
+    {
+        SetStackSizeText(stackSize.ToString());
     }
 
     private void SetStackSizeText(string newText)

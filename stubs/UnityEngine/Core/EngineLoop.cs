@@ -65,6 +65,7 @@ namespace UnityEngine
             RunAll(l => l.Update);
             RunInvokes();
             Coroutine.RunPhase(Coroutine.Wait.NextFrame, Coroutine.Wait.Seconds, Coroutine.Wait.Other);
+            Animation.SampleAll();
             RunAll(l => l.LateUpdate);
             RunAll(l => l.OnGUI);
             inEndOfFrame = true;
