@@ -103,6 +103,10 @@ namespace Play {
             GameEvents.Build();
             GameBoats.Build();
             GameCamp.Build();
+            GameCrafting.Build();
+            GameLoot.Build();
+            GameTrade.Build();
+            GameFishing.Build();
         }
 
         /// <summary>
