@@ -14,7 +14,8 @@ namespace Play {
             BuildSea();
             BuildDock();
 
-            var player = new GameObject("Player");
+            // Named as the game looks it up (SaveAndRest finds it by this name).
+            var player = new GameObject("SaltPlayer");
             player.tag = "Player";
             player.layer = LayerMask.NameToLayer("Player");
             player.transform.position = DockStart;

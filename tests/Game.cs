@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.IO;
 using Play;
@@ -60,6 +61,13 @@ public abstract class GameTest : IDisposable {
             play.Execute("frames 1");
         } while (SaveMaster.isLoading && clock.Elapsed.TotalSeconds < 20);
         Assert.False(SaveMaster.isLoading);
+    }
+
+    /// <summary>
+    /// The name of the inventory slot that shows the item of that title.
+    /// </summary>
+    protected static string SlotOf(string title) {
+        return UnityEngine.Object.FindObjectsOfType<ItemSlotUI>().First(s => s.item != null && s.item.title == title).name;
     }
 
     protected void EnterGame() {

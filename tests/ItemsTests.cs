@@ -4,11 +4,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class ItemsTests : GameTest {
-    /// <summary>The slot the player sees an item in, by the item's title.</summary>
-    static string SlotOf(string title) {
-        return Object.FindObjectsOfType<ItemSlotUI>().First(s => s.item != null && s.item.title == title).name;
-    }
-
     static Item Held(string title) {
         return Inventory.instance.items.FirstOrDefault(i => i.title == title);
     }
