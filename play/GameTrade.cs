@@ -1,9 +1,122 @@
+using UnityEngine;
+using UnityEngine.UI;
+
 namespace Play {
     /// <summary>
     /// A merchant to buy from and sell to, and the trade window.
     /// </summary>
     public static class GameTrade {
+        public const int BreadID = 400;
+
         public static void Build() {
+            var canvas = GameScene.canvas.transform;
+            // Money is the stackable gold item (id 58) that Inventory.money counts.
+            var gold = Plain("Gold", GameQuests.GoldID, 1000, 1);
+            Inventory0().moneyPrefab = gold;
+            var bread = Plain("Bread", BreadID, 20, 1);
+
+            // The merchant on the dock: his wares (a stack of bread, sold for gold at its price) and a
+            // word for the quest button.
+            var merchant = new GameObject("Merchant");
+            merchant.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            merchant.transform.position = new Vector3(-22f, 2.5f, -8f);
+            merchant.AddComponent<WorldInteractable>();
+            var wares = merchant.AddComponent<MerchantItemContainer>();
+            wares.moneyPrefab = gold;
+            merchant.AddComponent<ItemTradeChart>().initialEntries = new ItemTradeChartEntry[0];
+            var stock = Object.Instantiate(bread).GetComponent<Item>();
+            stock.stackSize = 5;
+            stock.transform.SetParent(merchant.transform, false);
+            stock.NotifyOfChangedItemContainer(wares);
+            wares.items.Add(stock);
+            merchant.AddComponent<Merchant>().itemContainers = new ItemContainer[] { wares };
+            var word = new GameObject("MerchantWord");
+            word.transform.SetParent(merchant.transform, false);
+            word.AddComponent<NPCDialog>().text = "Fresh bread, a coin a loaf.";
+
+            // The trade window: the merchant's slots (MerchantSlot0... along y = 300), a quest button
+            // and a close button.
+            var windowGO = SceneUI.Panel("MerchantWindow", canvas, false);
+            var ui = windowGO.AddComponent<MerchantUI>();
+            ui.merchantContainerUI = SlotsUI(windowGO.transform);
+            ui.questButton = SceneUI.ButtonObject("MerchantQuestButton", windowGO.transform, "Talk");
+            SceneUI.ButtonObject("MerchantCloseButton", windowGO.transform, "Close").onClick.AddListener(ui.Hide);
+
+            // The buy/sell count dialog.
+            var inspectGO = SceneUI.Window("MerchantInspection", canvas, false);
+            var inspect = inspectGO.AddComponent<MerchantItemInspectionUI>();
+            var icon = new GameObject("MerchantInspectIcon");
+            icon.transform.SetParent(inspectGO.transform, false);
+            inspect.iconRawImage = icon.AddComponent<RawImage>();
+            inspect.itemNameText = SceneUI.Label("MerchantInspectName", inspectGO.transform, string.Empty);
+            inspect.priceText = SceneUI.Label("MerchantInspectPrice", inspectGO.transform, string.Empty);
+            inspect.countText = SceneUI.Label("MerchantInspectCount", inspectGO.transform, string.Empty);
+            var count = inspectGO.AddComponent<Count>();
+            inspect.countScript = count;
+            SceneUI.ButtonObject("MerchantCountUp", inspectGO.transform, "+").onClick.AddListener(count.Increment);
+            SceneUI.ButtonObject("MerchantCountDown", inspectGO.transform, "-").onClick.AddListener(count.Decrement);
+            var submit = SceneUI.ButtonObject("MerchantSubmitButton", inspectGO.transform, string.Empty);
+            inspect.buttonLabelText = submit.GetComponentInChildren<Text>();
+            submit.onClick.AddListener(inspect.Submit);
+            SceneUI.ButtonObject("MerchantInspectClose", inspectGO.transform, "Cancel").onClick.AddListener(inspect.Hide);
+
+            // Speaking to him: the trade button stands for reaching him in the world.
+            var reach = merchant.GetComponent<WorldInteractable>();
+            SceneUI.ButtonObject("TradeButton", canvas, "Trade with the merchant").onClick.AddListener(reach.Interact);
+
+            // A crate of bread by his stall, bought whole for 2 gold after a yes; its button stands for
+            // reaching it in the world.
+            var crate = new GameObject("BreadCrate");
+            crate.transform.SetParent(merchant.transform, false);
+            var crateReach = crate.AddComponent<WorldInteractable>();
+            var buyable = crate.AddComponent<BuyableInteractable>();
+            buyable.price = 2;
+            var bought = new GameObject("CrateBought");
+            bought.transform.SetParent(crate.transform, false);
+            bought.AddComponent<GivePlayerItemsAction>().items = new[] { new ItemCount(bread, 10) };
+            buyable.purchaseActions = bought;
+            SceneUI.ButtonObject("BuyCrateButton", canvas, "Buy the bread crate").onClick.AddListener(crateReach.Interact);
+        }
+
+        static Inventory Inventory0() {
+            return GameScene.player.GetComponentInChildren<Inventory>();
+        }
+
+        static GameObject Plain(string name, int id, int maxStack, int price) {
+            var go = new GameObject(name);
+            go.transform.SetParent(GameScene.prefabs, false);
+            var item = go.AddComponent<Item>();
+            item.id = id;
+            item.title = name;
+            item.flareText = string.Empty;
+            item.icon = new Texture2D(1, 1);
+            item.childSaveData = new GameObject[0];
+            item.maxStackSize = maxStack;
+            item.price = price;
+            return go;
+        }
+
+        static ItemContainerUI SlotsUI(Transform parent) {
+            var go = new GameObject("MerchantSlots");
+            go.transform.SetParent(parent, false);
+            go.AddComponent<RectTransform>();
+            var ui = go.AddComponent<ItemContainerUI>();
+            ui.slots = new SlotUI[4];
+            for (int i = 0; i < ui.slots.Length; i++) {
+                var slot = new GameObject("MerchantSlot" + i);
+                slot.transform.SetParent(go.transform, false);
+                var rect = slot.AddComponent<RectTransform>();
+                rect.sizeDelta = new Vector2(60, 60);
+                rect.anchoredPosition = new Vector2(100 + 70 * i, 300);
+                slot.AddComponent<Image>();
+                var slotUI = slot.AddComponent<ItemSlotUI>();
+                var image = new GameObject("MerchantSlot" + i + "Icon");
+                image.transform.SetParent(slot.transform, false);
+                slotUI.rawImageScript = image.AddComponent<RawImage>();
+                slotUI.stackSizeText = SceneUI.Label("MerchantSlot" + i + "Count", slot.transform, string.Empty);
+                ui.slots[i] = slotUI;
+            }
+            return ui;
         }
     }
 }
