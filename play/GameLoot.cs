@@ -1,9 +1,100 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
 namespace Play {
     /// <summary>
     /// Containers and bodies to loot, and the loot window.
     /// </summary>
     public static class GameLoot {
+        public const int CoinsID = 350;
+        public const int RopeID = 351;
+        public const int GemID = 352;
+
         public static void Build() {
+            var coins = LootItemPrefab("Coins", CoinsID, 50);
+            var rope = LootItemPrefab("Rope", RopeID, 0);
+            var gem = LootItemPrefab("Gem", GemID, 0);
+            BuildWindow();
+
+            // A sea chest at eye height by the dock's right edge, a long walk right of the player. Its loot
+            // is rolled the first time it is opened: two draws weighted 3 to 1 between a few coins and a
+            // rope, then one even draw between a gem and a rope, so it always holds two things or more.
+            var chest = new GameObject("SeaChest");
+            chest.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            chest.transform.position = new Vector3(-13f, 2.8f, -6.5f);
+            chest.AddComponent<BoxCollider>().size = new Vector3(1f, 0.6f, 0.5f);
+            chest.AddComponent<WorldInteractable>();
+            chest.AddComponent<ItemContainer>();
+            var lootable = chest.AddComponent<LootableObject>();
+            lootable.lootGroups = new List<LootGroup> {
+                new LootGroup {
+                    count = 2,
+                    items = new List<LootItem> {
+                        new LootItem { prefab = coins, chance = 3, minStackSize = 3, maxStackSize = 8 },
+                        new LootItem { prefab = rope, chance = 1 },
+                    },
+                },
+                new LootGroup {
+                    items = new List<LootItem> {
+                        new LootItem { prefab = gem, chance = 1 },
+                        new LootItem { prefab = rope, chance = 1 },
+                    },
+                },
+            };
+        }
+
+        /// <summary>
+        /// The loot window on its own canvas: the shown container's slots (LootSlot0... along y = 300, a
+        /// click takes that item into the pack) and the Loot All button.
+        /// </summary>
+        static void BuildWindow() {
+            var canvasGO = new GameObject("LootCanvas");
+            canvasGO.AddComponent<Canvas>();
+            canvasGO.AddComponent<GraphicRaycaster>();
+            var window = SceneUI.Panel("LootWindow", canvasGO.transform, false);
+            var lootUI = window.AddComponent<LootUI>();
+            lootUI.containerUI = ContainerUI("LootContainerUI", window.transform, "LootSlot", 4, 300);
+
+            var lootAll = SceneUI.ButtonObject("LootAllButton", window.transform, "Loot All");
+            lootAll.gameObject.AddComponent<LootAllAction>();
+            lootAll.onClick.AddListener(lootAll.gameObject.AddComponent<ActionSparker>().SparkAction);
+        }
+
+        static ItemContainerUI ContainerUI(string name, Transform parent, string slotName, int count, float y) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            go.AddComponent<RectTransform>();
+            var ui = go.AddComponent<ItemContainerUI>();
+            ui.slots = new SlotUI[count];
+            for (int i = 0; i < count; i++) {
+                var slot = new GameObject(slotName + i);
+                slot.transform.SetParent(go.transform, false);
+                var rect = slot.AddComponent<RectTransform>();
+                rect.sizeDelta = new Vector2(60, 60);
+                rect.anchoredPosition = new Vector2(100 + 70 * i, y);
+                slot.AddComponent<Image>();
+                var slotUI = slot.AddComponent<ItemSlotUI>();
+                var image = new GameObject(slotName + i + "Icon");
+                image.transform.SetParent(slot.transform, false);
+                slotUI.rawImageScript = image.AddComponent<RawImage>();
+                slotUI.stackSizeText = SceneUI.Label(slotName + i + "Count", slot.transform, string.Empty);
+                ui.slots[i] = slotUI;
+            }
+            return ui;
+        }
+
+        static GameObject LootItemPrefab(string name, int id, int maxStack) {
+            var go = new GameObject(name);
+            go.transform.SetParent(GameScene.prefabs, false);
+            var item = go.AddComponent<Item>();
+            item.id = id;
+            item.title = name;
+            item.flareText = string.Empty;
+            item.icon = new Texture2D(1, 1);
+            item.childSaveData = new GameObject[0];
+            item.maxStackSize = maxStack;
+            return go;
         }
     }
 }
