@@ -24,8 +24,8 @@ namespace Play {
             // fine knife.
             var flint = Component(holder, "Flint", FlintID, "Blade", 2);
             var stick = Component(holder, "Stick", StickID, "Handle", 1);
-            var knife = NewItem(holder, "Knife", KnifeID).gameObject;
-            var fineKnife = NewItem(holder, "Fine Knife", FineKnifeID).gameObject;
+            var knife = GameItems.NewItem(holder, "Knife", KnifeID).gameObject;
+            var fineKnife = GameItems.NewItem(holder, "Fine Knife", FineKnifeID).gameObject;
             fineKnife.AddComponent<PlayerStatAffix>().statChanges = new[] { new UnitStatValue(UnitStat.Strength, 5) };
 
             var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
@@ -156,20 +156,8 @@ namespace Play {
             return group;
         }
 
-        static Item NewItem(Transform holder, string name, int id) {
-            var go = new GameObject(name);
-            go.transform.SetParent(holder, false);
-            var item = go.AddComponent<Item>();
-            item.id = id;
-            item.title = name;
-            item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
-            item.childSaveData = new GameObject[0];
-            return item;
-        }
-
         static GameObject Component(Transform holder, string name, int id, string tag, int power) {
-            var item = NewItem(holder, name, id);
+            var item = GameItems.NewItem(holder, name, id);
             var crafting = item.gameObject.AddComponent<CraftingItem>();
             crafting.componentTags.stringTags.Add(tag);
             crafting.craftingPowers.Add(new CraftingPower { power = power });

@@ -30,16 +30,9 @@ namespace Play {
         }
 
         static GameObject Fish(string name, int id) {
-            var go = new GameObject(name);
-            go.transform.SetParent(GameScene.prefabs, false);
-            var item = go.AddComponent<Item>();
-            item.id = id;
-            item.title = name;
-            item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
-            item.childSaveData = new GameObject[0];
+            var item = GameItems.NewItem(GameScene.prefabs, name, id);
             item.maxStackSize = 10;
-            return go;
+            return item.gameObject;
         }
 
         static void FishNode(Transform master, GameObject fish, float weight, FishingStat stat) {

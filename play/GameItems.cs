@@ -122,7 +122,10 @@ namespace Play {
             destroy.onClick.AddListener(inspect.DestroyItem);
         }
 
-        static ItemContainerUI ContainerUI(string name, Transform parent, string slotName, int count, float y) {
+        /// <summary>
+        /// A row of item slots (slotName0, slotName1...) at height y that shows one container.
+        /// </summary>
+        public static ItemContainerUI ContainerUI(string name, Transform parent, string slotName, int count, float y) {
             var go = new GameObject(name);
             go.transform.SetParent(parent, false);
             go.AddComponent<RectTransform>();
@@ -145,7 +148,10 @@ namespace Play {
             return ui;
         }
 
-        static Item NewItem(Transform holder, string name, int id) {
+        /// <summary>
+        /// A plain item prefab under the holder: its title is its name, with a blank icon.
+        /// </summary>
+        public static Item NewItem(Transform holder, string name, int id) {
             var go = new GameObject(name);
             go.transform.SetParent(holder, false);
             var item = go.AddComponent<Item>();

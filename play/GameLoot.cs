@@ -54,47 +54,17 @@ namespace Play {
             canvasGO.AddComponent<GraphicRaycaster>();
             var window = SceneUI.Panel("LootWindow", canvasGO.transform, false);
             var lootUI = window.AddComponent<LootUI>();
-            lootUI.containerUI = ContainerUI("LootContainerUI", window.transform, "LootSlot", 4, 300);
+            lootUI.containerUI = GameItems.ContainerUI("LootContainerUI", window.transform, "LootSlot", 4, 300);
 
             var lootAll = SceneUI.ButtonObject("LootAllButton", window.transform, "Loot All");
             lootAll.gameObject.AddComponent<LootAllAction>();
             lootAll.onClick.AddListener(lootAll.gameObject.AddComponent<ActionSparker>().SparkAction);
         }
 
-        static ItemContainerUI ContainerUI(string name, Transform parent, string slotName, int count, float y) {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            go.AddComponent<RectTransform>();
-            var ui = go.AddComponent<ItemContainerUI>();
-            ui.slots = new SlotUI[count];
-            for (int i = 0; i < count; i++) {
-                var slot = new GameObject(slotName + i);
-                slot.transform.SetParent(go.transform, false);
-                var rect = slot.AddComponent<RectTransform>();
-                rect.sizeDelta = new Vector2(60, 60);
-                rect.anchoredPosition = new Vector2(100 + 70 * i, y);
-                slot.AddComponent<Image>();
-                var slotUI = slot.AddComponent<ItemSlotUI>();
-                var image = new GameObject(slotName + i + "Icon");
-                image.transform.SetParent(slot.transform, false);
-                slotUI.rawImageScript = image.AddComponent<RawImage>();
-                slotUI.stackSizeText = SceneUI.Label(slotName + i + "Count", slot.transform, string.Empty);
-                ui.slots[i] = slotUI;
-            }
-            return ui;
-        }
-
         static GameObject LootItemPrefab(string name, int id, int maxStack) {
-            var go = new GameObject(name);
-            go.transform.SetParent(GameScene.prefabs, false);
-            var item = go.AddComponent<Item>();
-            item.id = id;
-            item.title = name;
-            item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
-            item.childSaveData = new GameObject[0];
+            var item = GameItems.NewItem(GameScene.prefabs, name, id);
             item.maxStackSize = maxStack;
-            return go;
+            return item.gameObject;
         }
     }
 }

@@ -83,17 +83,10 @@ namespace Play {
         }
 
         static GameObject Plain(string name, int id, int maxStack, int price) {
-            var go = new GameObject(name);
-            go.transform.SetParent(GameScene.prefabs, false);
-            var item = go.AddComponent<Item>();
-            item.id = id;
-            item.title = name;
-            item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
-            item.childSaveData = new GameObject[0];
+            var item = GameItems.NewItem(GameScene.prefabs, name, id);
             item.maxStackSize = maxStack;
             item.price = price;
-            return go;
+            return item.gameObject;
         }
 
         static ItemContainerUI SlotsUI(Transform parent) {
