@@ -21,6 +21,8 @@ public abstract class GameTest : IDisposable {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", _prefsFile);
         EngineLoop.Reset();
         PlayerPrefs.Reload();
+        // The engine's shared random numbers start the same in every test.
+        UnityEngine.Random.seed = 1;
         session = new Session(output);
     }
 
