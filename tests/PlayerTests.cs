@@ -35,10 +35,14 @@ public class PlayerTests : GameTest {
         Play("wait 0.5");
         Assert.Empty(Player.gameUnit.hitMessageFilters);
 
-        // Off the island into the sea: the player floats at the surface instead of sinking.
-        Play("release Horizontal", "hold Vertical 1", "wait 20");
+        // Off the island into the sea with the sword in hand: the player floats at the surface
+        // instead of sinking, and the sword is put away.
+        Play("release Horizontal", "click " + SlotOf("Sword"), "wait 1");
+        Assert.Contains(Inventory.instance.activeItemContainer.items, i => i.title == "Sword");
+        Play("hold Vertical 1", "wait 20");
         Assert.True(PlayerSwim.instance.timeSinceInWater < 1);
         Assert.InRange(Player.instance.transform.position.y, OceanMaster.seaLevel - 2, OceanMaster.seaLevel);
+        Assert.DoesNotContain(Inventory.instance.activeItemContainer.items, i => i.title == "Sword");
     }
 
     static float Bar(string name) {
