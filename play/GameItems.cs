@@ -173,22 +173,30 @@ namespace Play {
         }
 
         /// <summary>
-        /// A melee weapon held in the right hand: its model swings on Fire1, and the blade's cast
-        /// point hits what it passes through during the swing's damage period.
+        /// An item held in the right hand, with its model (name + "Model") under it.
         /// </summary>
-        static GameObject Sword(Transform holder) {
-            var item = NewItem(holder, "Sword", SwordID);
+        static HandheldItem Handheld(Transform holder, string name, int id) {
+            var item = NewItem(holder, name, id);
             item.canActivate = true;
             item.tags.Add(ItemTag.MainHand);
             var handheld = item.gameObject.AddComponent<HandheldItem>();
             handheld.handType = HandType.RightHand;
             handheld.audioSources = new AudioSource[0];
             handheld.localHandPosition = new Vector3(0.3f, -0.3f, 0.5f);
-            handheld.localHandRotation = Vector3.zero;
-
-            var model = new GameObject("SwordModel");
+            var model = new GameObject(name + "Model");
             model.transform.SetParent(item.transform, false);
             handheld.model = model.transform;
+            return handheld;
+        }
+
+        /// <summary>
+        /// A melee weapon held in the right hand: its model swings on Fire1, and the blade's cast
+        /// point hits what it passes through during the swing's damage period.
+        /// </summary>
+        static GameObject Sword(Transform holder) {
+            var handheld = Handheld(holder, "Sword", SwordID);
+            var item = handheld.GetComponent<Item>();
+            var model = handheld.model.gameObject;
             var controller = model.AddComponent<HandheldActionController>();
             controller.handType = HandType.RightHand;
             controller.handheldItem = handheld;
@@ -214,17 +222,9 @@ namespace Play {
         /// strength for a minute) passes to the player, and the emptied bottle is gone.
         /// </summary>
         static GameObject Tonic(Transform holder) {
-            var item = NewItem(holder, "Tonic", TonicID);
-            item.canActivate = true;
-            item.tags.Add(ItemTag.MainHand);
-            var handheld = item.gameObject.AddComponent<HandheldItem>();
-            handheld.handType = HandType.RightHand;
-            handheld.audioSources = new AudioSource[0];
-            handheld.localHandPosition = new Vector3(0.3f, -0.3f, 0.5f);
-
-            var model = new GameObject("TonicModel");
-            model.transform.SetParent(item.transform, false);
-            handheld.model = model.transform;
+            var handheld = Handheld(holder, "Tonic", TonicID);
+            var item = handheld.GetComponent<Item>();
+            var model = handheld.model.gameObject;
             var drink = model.AddComponent<HandheldDrinkable>();
             drink.handType = HandType.RightHand;
             drink.handheldItem = handheld;

@@ -43,9 +43,9 @@ public class CharacterMotorMovingPlatform
     [NonSerialized] internal Quaternion activeLocalRotation = Quaternion.identity;
 }
 
+// What the two motors share: the settings, the input an input script sets, and the step that moves.
 [RequireComponent(typeof(CharacterController))]
-[AddComponentMenu("Character/Character Motor")]
-public class CharacterMotor : MonoBehaviour
+public abstract class CharacterMotorBehaviour : MonoBehaviour
 {
     public bool canControl = true;
     public CharacterMotorMovement movement = new CharacterMotorMovement();
@@ -71,34 +71,16 @@ public class CharacterMotor : MonoBehaviour
     }
 }
 
-[RequireComponent(typeof(CharacterController))]
-[AddComponentMenu("Character/Character Motor C")]
-public class CharacterMotorC : MonoBehaviour
+[AddComponentMenu("Character/Character Motor")]
+public class CharacterMotor : CharacterMotorBehaviour
 {
-    public bool canControl = true;
-    public CharacterMotorMovement movement = new CharacterMotorMovement();
-    public CharacterMotorJumping jumping = new CharacterMotorJumping();
-    public CharacterMotorMovingPlatform movingPlatform = new CharacterMotorMovingPlatform();
-
-    [NonSerialized] public Vector3 inputMoveDirection = Vector3.zero;
-    [NonSerialized] public bool inputJump;
-    [NonSerialized] public bool grounded;
-
-    [NonSerialized] CharacterMotorCore core = new CharacterMotorCore();
-
-    void Update()
-    {
-        core.NoteJump(inputJump);
-    }
-
-    void FixedUpdate()
-    {
-        core.NoteJump(inputJump);
-        core.Step(this, canControl, inputMoveDirection, inputJump, ref grounded, movement, jumping, movingPlatform);
-    }
 }
 
-// The motor's own state and step, shared by both motor components.
+[AddComponentMenu("Character/Character Motor C")]
+public class CharacterMotorC : CharacterMotorBehaviour
+{
+}
+
 internal sealed class CharacterMotorCore
 {
     // A press this recent still starts a jump on landing.
