@@ -92,6 +92,9 @@ namespace Play {
             go.AddComponent<WorldInteractable>();
             var campfire = go.AddComponent<Campfire>();
             campfire.hoursDuration = 24;
+            // The rest speeds the clock up to restSpeed times the rest's length over the minutes a day
+            // lasts; with the scene's day of a real minute, this much ends the rest on the hour chosen.
+            campfire.restSpeed = 0.003f;
             campfire.fireLight = go.AddComponent<Light>();
             campfire.fireLight.range = 8;
             campfire.fire = go.AddComponent<ParticleEmitter>();

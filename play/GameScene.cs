@@ -44,11 +44,15 @@ namespace Play {
             globalState.AddComponent<GlobalState>();
             saveMaster.prioritySavables.Add(globalState);
             new GameObject("WorldState").AddComponent<WorldState>();
-            new GameObject("SaveFlags").AddComponent<SaveFlags>();
+            var saveFlags = new GameObject("SaveFlags").AddComponent<SaveFlags>();
             new GameObject("TimeMaster").AddComponent<TimeMaster>();
 
             // The recentred world root, and the islands placed around the player.
             var world = new GameObject("World").AddComponent<VirtualPosition>();
+            // The world's offset (the player's place) is loaded first, so that what is placed at a saved
+            // spot lands there; the flags are saved last, after the spawn groups have written theirs.
+            saveMaster.prioritySavables.Add(world.gameObject);
+            saveMaster.prioritySavables.Add(saveFlags.gameObject);
             var placementGO = new GameObject("IslandPlacement");
             var placement = placementGO.AddComponent<IslandPlacement>();
             placement.placementVersion = 2;
@@ -107,6 +111,12 @@ namespace Play {
             GameLoot.Build();
             GameTrade.Build();
             GameFishing.Build();
+
+            // The world and the player shifted together so that the player stands over the world's origin,
+            // as the world root expects of them: a loaded offset then puts the player where they were saved.
+            var start = new Vector3(player.transform.position.x, 0, player.transform.position.z);
+            world.transform.position -= start;
+            player.transform.position -= start;
         }
 
         /// <summary>

@@ -19,10 +19,13 @@ public class CampTests : GameTest {
         Assert.NotSame(placed, loaded);
         Assert.True(Vector3.Distance(offset, loaded.transform.position - Player.instance.transform.position) < 0.1f);
 
-        // Resting at it for the 5 hours offered.
+        // Resting at it for the 5 hours offered: the rest takes under a second, and the clock runs on
+        // at a day a minute for the rest of it.
+        Play("press Interact", "frames 2");
         double before = TimeMaster.instance.time.primaryTime;
-        Play("press Interact", "frames 2", "click RestButton", "wait 3", "screen");
-        Assert.True(TimeMaster.instance.time.primaryTime - before >= 5 * 3600);
+        Play("click RestButton", "wait 1");
+        Assert.InRange(TimeMaster.instance.time.primaryTime - before, 5 * 3600, 5 * 3600 + 1440);
+        Play("wait 2", "screen");
         Assert.Contains("5 hours later...", output.ToString());
     }
 }
