@@ -7,8 +7,11 @@ namespace Play {
     public static class GameBoats {
         public const int BoatID = 201;
 
-        /// <summary>Where a new game's boat lies: in the water just past the dock's end, bow to the open sea.</summary>
-        public static readonly Vector3 BoatStart = new Vector3(-20, 0.1f, 34);
+        /// <summary>
+        /// Where a new game's boat lies: washed up hull-up on the home island's north shore, across the
+        /// shore, a push from the sea.
+        /// </summary>
+        public static readonly Vector3 BoatStart = new Vector3(6, 1.6f, 13.5f);
 
         public static GameObject boatItemPrefab, boatPrefab;
 
@@ -16,15 +19,25 @@ namespace Play {
             var holder = GameScene.prefabs;
             boatPrefab = BoatPrefab(holder);
 
+            // The boat in the pack: clicked, it places the boat where the player looks on the water
+            // (Fire1 places, Q/E turn it), through the boat master, which moves the one boat there.
             var itemGO = new GameObject("BoatItem");
             itemGO.transform.SetParent(holder, false);
-            var item = itemGO.AddComponent<BoatItem>();
+            var item = itemGO.AddComponent<Item>();
             item.id = BoatID;
             item.title = "Boat";
             item.flareText = string.Empty;
             item.icon = new Texture2D(1, 1);
             item.childSaveData = new GameObject[0];
-            item.boatPrefab = boatPrefab;
+            item.hasClickEffect = true;
+            var preview = new GameObject("BoatPreview");
+            preview.transform.SetParent(holder, false);
+            preview.AddComponent<MeshRenderer>();
+            var place = itemGO.AddComponent<PlayerPlaceBoat>();
+            place.referenceModel = preview;
+            place.maxDistance = 30;
+            // The boat stays in the pack once placed.
+            itemGO.AddComponent<PlaceObjectOnClick>().consumeOnEffect = false;
             boatItemPrefab = itemGO;
             var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
             if (table != null) {
@@ -42,6 +55,7 @@ namespace Play {
             starter.SetActive(false);
             starter.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
             starter.transform.position = BoatStart;
+            starter.transform.rotation = Quaternion.Euler(0, 90, 180);
             var replace = starter.AddComponent<ReplaceWithShipItem>();
             replace.boatItemPrefab = itemGO;
             replace.boatRootTransform = starter.transform;
@@ -57,6 +71,10 @@ namespace Play {
             var boat = new GameObject("Boat");
             boat.transform.SetParent(holder, false);
             boat.AddComponent<BoxCollider>().size = new Vector3(3, 1, 6);
+            // The hull: a swimmer boards it, a player on land pushes it, and it is righted when upside down.
+            boat.AddComponent<WorldInteractable>();
+            var deck = Part(boat, "Deck", new Vector3(0, 1.6f, -1.5f)).transform;
+            boat.AddComponent<BoatInteractionModel>().teleportLoc = deck;
             var body = boat.AddComponent<Rigidbody>();
             body.mass = 10f;
             body.drag = 0.5f;
@@ -80,7 +98,7 @@ namespace Play {
             var boarding = Part(boat, "BoatBoarding", new Vector3(0, 2, -2.9f));
             boarding.AddComponent<BoxCollider>().size = new Vector3(2, 4, 0.2f);
             boarding.AddComponent<WorldInteractable>();
-            boarding.AddComponent<BoatInteractionModel>().teleportLoc = Part(boat, "Deck", new Vector3(0, 1.6f, -1.5f)).transform;
+            boarding.AddComponent<BoatInteractionModel>().teleportLoc = deck;
 
             var mast = Part(boat, "Sail", new Vector3(0, 2.5f, 0.5f));
             mast.AddComponent<BoxCollider>().size = new Vector3(0.3f, 4, 0.3f);
@@ -102,6 +120,21 @@ namespace Play {
             wheel.targetRigidbody = body;
             wheel.rudder = rudder;
             wheel.rotationSpeed = 20f;
+
+            // An oar in its lock on the port side: held with Interact, Horizontal turns it round, and its
+            // blade drives the boat while it sweeps back through the water.
+            var oarlock = Part(boat, "Oarlock", new Vector3(-1.8f, 0.6f, -0.5f));
+            oarlock.transform.localRotation = Quaternion.Euler(0, 0, -90);
+            oarlock.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
+            oarlock.AddComponent<WorldInteractable>();
+            oarlock.AddComponent<RotateWithController>().rotationSpeed = 3f;
+            var oar = new GameObject("Oar");
+            oar.transform.SetParent(oarlock.transform, false);
+            oar.transform.localPosition = new Vector3(1.2f, 0, 0);
+            var blade = oar.AddComponent<Oar>();
+            blade.targetRigidbody = body;
+            blade.forceScalar = 600f;
+            blade.forwardScalar = 0f;
             return boat;
         }
 

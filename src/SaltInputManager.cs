@@ -28,6 +28,16 @@ public class SaltInputManager : MonoBehaviour {
         if (defaultContext == null) {
             defaultContext = gameObject.AddComponent<InputContext>();
         }
+        FPSInputController.getAxis = MovementAxis;
+    }
+
+    /// <summary>
+    /// The walk reads its axes here: nothing while a context above the default one takes them, as
+    /// the ship's wheel does while it is held.
+    /// </summary>
+    float MovementAxis(string axisName) {
+        var receiver = GetReceiver(new InputCommand((InputName)System.Enum.Parse(typeof(InputName), axisName)));
+        return receiver == null || receiver == defaultContext ? Input.GetAxis(axisName) : 0;
     }
 
     void Update() {

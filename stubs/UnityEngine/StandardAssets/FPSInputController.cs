@@ -7,6 +7,9 @@ public class FPSInputController : MonoBehaviour
 {
     CharacterMotor motor;
 
+    // Where the movement axes are read: the engine's input, unless the game routes them through its own input.
+    public static System.Func<string, float> getAxis = Input.GetAxis;
+
     void Awake()
     {
         motor = GetComponent<CharacterMotor>();
@@ -15,7 +18,7 @@ public class FPSInputController : MonoBehaviour
     // The axes as a local direction, its length squared (capped at 1) for finer slow control, turned by the facing.
     void Update()
     {
-        Vector3 direction = new Vector3(Input.GetAxis("Horizontal"), 0f, Input.GetAxis("Vertical"));
+        Vector3 direction = new Vector3(getAxis("Horizontal"), 0f, getAxis("Vertical"));
         if (direction != Vector3.zero)
         {
             float length = direction.magnitude;
