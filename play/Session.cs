@@ -15,8 +15,8 @@ namespace Play {
 @"press NAME [FRAMES]   press an engine input name (Jump, Fire1, Cancel...) or a key (Escape, E...) for some frames
 hold NAME [VALUE]     hold an input (an axis at VALUE, 1 by default) until released
 release NAME          let go of a held input
-mouse X Y             move the mouse
-click OBJECT          click the scene object of that name
+mouse X Y             move the mouse to that screen point (the view turns with it)
+click OBJECT          click the scene object of that name, if it is on the screen
 type OBJECT TEXT      type TEXT into the input field of that name
 frames N              run N frames
 wait SECONDS          let time pass
@@ -46,6 +46,20 @@ quit                  leave";
                 return;
             }
             string scene = SceneManager.GetActiveScene().name;
+            try {
+                Run(words);
+            } catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is OverflowException) {
+                _out.WriteLine(Help);
+            }
+            if (Application.quitRequested) {
+                quit = true;
+            }
+            if (SceneManager.GetActiveScene().name != scene) {
+                _out.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
+            }
+        }
+
+        void Run(string[] words) {
             switch (words[0].ToLowerInvariant()) {
                 case "press":
                     SetInput(words[1], 1);
@@ -67,14 +81,9 @@ quit                  leave";
                     break;
                 case "click":
                     Click(string.Join(" ", words.Skip(1)));
-                    EngineLoop.Step();
                     break;
                 case "type":
-                    var field = GameObject.Find(words[1]);
-                    if (field == null || !UIInput.Type(field, string.Join(" ", words.Skip(2)))) {
-                        _out.WriteLine("No input field called " + words[1] + " on the screen.");
-                    }
-                    EngineLoop.Step();
+                    Type(words[1], string.Join(" ", words.Skip(2)));
                     break;
                 case "frames":
                     EngineLoop.Run(int.Parse(words[1]));
@@ -91,12 +100,6 @@ quit                  leave";
                 default:
                     _out.WriteLine(Help);
                     break;
-            }
-            if (Application.quitRequested) {
-                quit = true;
-            }
-            if (SceneManager.GetActiveScene().name != scene) {
-                _out.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
             }
         }
 
@@ -116,15 +119,51 @@ quit                  leave";
             Input.SetAxis(name, value);
         }
 
+        /// <summary>
+        /// A uGUI control takes the click in the frame's event system pass, as the input module hands it;
+        /// a legacy GUI object sees the mouse pressed and released over the place where it is drawn.
+        /// </summary>
         void Click(string objectName) {
             var target = GameObject.Find(objectName);
-            if (target == null) {
+            var legacy = target == null ? null : target.GetComponent<GUIObject>();
+            if (legacy != null && legacy.isDrawingInHierarchy) {
+                LegacyClick(legacy);
+            } else if (legacy != null || !UIInput.Shown(target)) {
                 _out.WriteLine("Nothing called " + objectName + " on the screen.");
-                return;
+                EngineLoop.Step();
+            } else {
+                EngineLoop.Step(() => UIInput.Click(target));
             }
-            // A uGUI control takes the click as the input module would hand it; a legacy button hears it by message.
-            if (!UIInput.Click(target)) {
-                target.SendMessage("OnButtonPressed", SendMessageOptions.DontRequireReceiver);
+        }
+
+        static readonly System.Reflection.FieldInfo LegacyRect = typeof(GUIObject).GetField("_screenRect",
+            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        static void LegacyClick(GUIObject target) {
+            var rect = (Rect)LegacyRect.GetValue(target);
+            Input.SetMousePosition(new Vector3(rect.x + rect.width / 2, Screen.height - (rect.y + rect.height / 2), 0));
+            Input.SetKey(KeyCode.Mouse0, true);
+            EngineLoop.Step();
+            Input.SetKey(KeyCode.Mouse0, false);
+            EngineLoop.Step();
+        }
+
+        /// <summary>
+        /// A uGUI input field takes the text in the event system pass; a legacy text field is clicked to
+        /// focus it and then reads the typed characters.
+        /// </summary>
+        void Type(string objectName, string text) {
+            var target = GameObject.Find(objectName);
+            var legacy = target == null ? null : target.GetComponent<GUITextField>();
+            if (legacy != null && legacy.isDrawingInHierarchy) {
+                LegacyClick(legacy);
+                Input.SetInputString(text);
+                EngineLoop.Step();
+            } else if (target != null && target.GetComponent<UnityEngine.UI.InputField>() != null && UIInput.Shown(target)) {
+                EngineLoop.Step(() => UIInput.Type(target, text));
+            } else {
+                _out.WriteLine("No input field called " + objectName + " on the screen.");
+                EngineLoop.Step();
             }
         }
 

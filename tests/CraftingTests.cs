@@ -11,7 +11,12 @@ public class CraftingTests : GameTest {
     [Fact]
     public void PutInFlintAndStickThenCraftTheListedKnife() {
         EnterGame();
-        Play("wait 1", "click CraftingButton", "click " + PackSlotOf("Flint"));
+        // The crafting window's slots take no click until the window is shown.
+        string flint = PackSlotOf("Flint");
+        Play("wait 1", "click " + flint);
+        Assert.Contains("Nothing called " + flint + " on the screen.", output.ToString());
+        Assert.Contains(Inventory.instance.items, i => i.title == "Flint");
+        Play("click CraftingButton", "click " + flint);
         Play("click " + PackSlotOf("Stick"));
         var recipe = (CraftingRecipe)GameObject.Find("RecipeSlot0").GetComponent<SlotUI>().icon;
         Assert.Equal("Knife", recipe.title);

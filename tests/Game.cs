@@ -66,10 +66,10 @@ public abstract class GameTest : IDisposable {
     }
 
     /// <summary>
-    /// The name of the inventory slot that shows the item of that title.
+    /// The name of the inventory slot on the screen that shows the item of that title.
     /// </summary>
     protected static string SlotOf(string title) {
-        return UnityEngine.Object.FindObjectsOfType<ItemSlotUI>().First(s => s.item != null && s.item.title == title).name;
+        return UnityEngine.Object.FindObjectsOfType<ItemSlotUI>().First(s => s.item != null && s.item.title == title && UIInput.Shown(s.gameObject)).name;
     }
 
     protected void EnterGame() {

@@ -20,6 +20,18 @@ public class MenuTests : GameTest {
         Assert.Equal("My Island", PlayerPrefs.GetString("2Name"));
         Assert.Equal(1, PlayerPrefs.GetInt("2Hardcore"));
         Assert.Equal(2, PlayerPrefs.GetInt("2SaveVersion"));
+        // Written in the click's frame before the game scene replaced the menu: no upgrade is offered.
+        Assert.Equal(2, GlobalState.instance.GetInt("2IslandGenVersion"));
+    }
+
+    [Fact]
+    public void TheLegacyFieldsTakeTheTypedNameAndSeed() {
+        session.Start();
+        Play("press Jump", "click NewGameButton", "type NameText Tortuga", "type SeedText tortuga",
+            "click LegacySeedToggle", "click LegacyCreateButton", "frames 1");
+        Assert.Equal("DevTestScene", Scene);
+        Assert.Equal("Tortuga", PlayerPrefs.GetString("0Name"));
+        Assert.Equal("tortuga", PlayerPrefs.GetString("0SeedString"));
     }
 
     [Fact]

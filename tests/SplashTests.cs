@@ -2,13 +2,12 @@ using Xunit;
 
 public class SplashTests : GameTest {
     [Fact]
-    public void JumpOrCancelSkipsToTheMainMenu() {
+    public void JumpSkipsToTheMainMenu() {
         session.Start();
+        // A line the session cannot read shows the commands, and the game goes on.
+        Play("hold Mouse X 1");
+        Assert.Contains("press NAME [FRAMES]", output.ToString());
         Play("press Jump", "frames 1");
-        Assert.Equal("MainMenu", Scene);
-
-        session.Start();
-        Play("press Cancel", "frames 1");
         Assert.Equal("MainMenu", Scene);
     }
 

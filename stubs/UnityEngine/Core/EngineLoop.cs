@@ -44,9 +44,11 @@ namespace UnityEngine
         // Seconds of unscaled time that one Step() advances.
         public static float frameTime = 1f / 60f;
 
-        // One frame: scene load, input, time, fixed steps, Start, Update, Invoke, coroutines, LateUpdate,
-        // OnGUI, end-of-frame coroutines, then deferred Destroys.
-        public static void Step()
+        // One frame: scene load, input, time, fixed steps, Start, the event system's clicks (ui) and the Start of what
+        // they made, Update, Invoke,
+        // coroutines, LateUpdate, OnGUI, end-of-frame coroutines, then deferred Destroys. A scene load asked for
+        // during the frame takes effect at the start of the next one.
+        public static void Step(Action ui = null)
         {
             SceneManager.LoadPending();
             Input.BeginFrame();
@@ -62,6 +64,11 @@ namespace UnityEngine
                 Time.inFixedStep = false;
             }
             RunStarts();
+            if (ui != null)
+            {
+                ui();
+                RunStarts();
+            }
             RunAll(l => l.Update);
             RunInvokes();
             Coroutine.RunPhase(Coroutine.Wait.NextFrame, Coroutine.Wait.Seconds, Coroutine.Wait.Other);
@@ -91,8 +98,8 @@ namespace UnityEngine
         }
 
         // Destroys every object and clears all loop state, input and time (frameTime back to 1/60);
-        // registered scenes stay unless clearScenes. PlayerPrefs are not touched.
-        public static void Reset(bool clearScenes = false)
+        // registered scenes stay. PlayerPrefs are not touched.
+        public static void Reset()
         {
             foreach (GameObject go in gameObjects.ToArray())
             {
@@ -112,7 +119,7 @@ namespace UnityEngine
             frameTime = 1f / 60f;
             Time.Reset();
             Input.Reset();
-            SceneManager.Reset(clearScenes);
+            SceneManager.Reset();
             Application.Reset();
         }
 

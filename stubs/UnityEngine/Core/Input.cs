@@ -1,5 +1,6 @@
 // Stand-in for the engine's Input: reads held buttons, axes, keys and mouse state that the start program sets
-// through the stand-in's own setters; Down/Up come from comparing this frame with the previous one.
+// through the stand-in's own setters; Down/Up come from comparing this frame with the previous one. The "Mouse X" and
+// "Mouse Y" axes are the mouse's movement since the last frame (pixels times 0.1), unless held at a value.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,8 +17,9 @@ namespace UnityEngine
         static Dictionary<string, float> axesNow = new Dictionary<string, float>();
         static HashSet<KeyCode> keysNow = new HashSet<KeyCode>(), keysPrev = new HashSet<KeyCode>();
         static HashSet<int> mouseNow = new HashSet<int>(), mousePrev = new HashSet<int>();
-        static Vector3 mousePos;
+        static Vector3 mousePos, mousePosPrev;
         static string frameString = "";
+        const float MouseAxisPerPixel = 0.1f;
 
         // Stand-in's own setters.
         public static void SetButton(string name, bool held)
@@ -55,12 +57,21 @@ namespace UnityEngine
             mousePos = position;
         }
 
+        // Characters typed before the next frame, read back by inputString during it.
+        public static void SetInputString(string typed)
+        {
+            pendingString += typed;
+        }
+
         // Called by EngineLoop at the start of each frame: this frame's state becomes the previous one.
         public static void BeginFrame()
         {
             buttonsPrev = buttonsNow;
             buttonsNow = new HashSet<string>(buttonsHeld);
             axesNow = new Dictionary<string, float>(axesHeld);
+            MouseAxis("Mouse X", mousePos.x - mousePosPrev.x);
+            MouseAxis("Mouse Y", mousePos.y - mousePosPrev.y);
+            mousePosPrev = mousePos;
             foreach (KeyValuePair<string, float> axis in axesHeld)
             {
                 if (axis.Value != 0f)
@@ -72,6 +83,13 @@ namespace UnityEngine
             mouseNow = new HashSet<int>(mouseHeld);
             frameString = pendingString;
             pendingString = "";
+        }
+
+        static void MouseAxis(string name, float pixels)
+        {
+            float held;
+            if (!axesHeld.TryGetValue(name, out held) || held == 0f)
+                axesNow[name] = pixels * MouseAxisPerPixel;
         }
 
         internal static void Reset()
@@ -89,6 +107,7 @@ namespace UnityEngine
             mouseNow = new HashSet<int>();
             mousePrev = new HashSet<int>();
             mousePos = Vector3.zero;
+            mousePosPrev = Vector3.zero;
             frameString = "";
         }
 

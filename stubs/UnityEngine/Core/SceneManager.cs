@@ -54,15 +54,10 @@ namespace UnityEngine.SceneManagement
             EngineLoop.BuildScene(builders[name]);
         }
 
-        internal static void Reset(bool clearScenes)
+        internal static void Reset()
         {
             pending = null;
             activeName = "";
-            if (clearScenes)
-            {
-                names.Clear();
-                builders.Clear();
-            }
         }
     }
 }

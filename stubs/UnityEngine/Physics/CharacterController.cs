@@ -256,17 +256,23 @@ namespace UnityEngine
                     c.BoundingSphere(out bc, out br);
                     if ((bc - mid).sqrMagnitude > (br + reach) * (br + reach))
                         continue;
+                    // Out by the deepest sphere's push alone: the spheres overlap, so adding up theirs overshoots.
+                    Vector3 deepest = Vector3.zero;
                     foreach (Vector4 s in spheres)
                     {
                         Vector3 sc = new Vector3(s.x, s.y, s.z) + (pos - from);
                         Vector3 n;
                         float d = c.Distance(sc, out n);
-                        if (d >= r)
-                            continue;
                         Vector3 push = Shapes.Horizontal(n);
-                        if (push.sqrMagnitude < 1e-6f)
+                        if (d >= r || push.sqrMagnitude < 1e-6f)
                             continue;
-                        pos += push.normalized * (r - d);
+                        push = push.normalized * (r - d);
+                        if (push.sqrMagnitude > deepest.sqrMagnitude)
+                            deepest = push;
+                    }
+                    if (deepest != Vector3.zero)
+                    {
+                        pos += deepest;
                         pushed = true;
                         any = true;
                     }

@@ -49,7 +49,7 @@ namespace UnityEngine
             return (layerMask & (1 << (c.gameObject.layer & 31))) != 0;
         }
 
-        // Triggers are not hit; a ray starting inside a collider does not hit that collider.
+        // Triggers are hit, as the engine's queries do by default; a ray starting inside a collider does not hit that collider.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             return Cast(origin, direction, maxDistance, layerMask, null, out hitInfo);
@@ -60,7 +60,8 @@ namespace UnityEngine
             return Cast(ray.origin, ray.direction, maxDistance, layerMask, null, out hitInfo);
         }
 
-        // The nearest hit, leaving out triggers and the colliders of ignoreRoot's subtree.
+        // The nearest hit, leaving out the colliders of ignoreRoot's subtree, and triggers when a character sweeps
+        // (ignoreRoot set).
         internal static bool Cast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, Transform ignoreRoot, out RaycastHit hit)
         {
             hit = new RaycastHit();
@@ -73,9 +74,9 @@ namespace UnityEngine
             Vector3 foundNormal = Vector3.up;
             foreach (Collider c in colliders)
             {
-                if (!c.IsActive || c.isTrigger || !InMask(c, layerMask))
+                if (!c.IsActive || !InMask(c, layerMask))
                     continue;
-                if ((object)ignoreRoot != null && c.transform.IsChildOf(ignoreRoot))
+                if ((object)ignoreRoot != null && (c.isTrigger || c.transform.IsChildOf(ignoreRoot)))
                     continue;
                 Vector3 bc;
                 float br;
@@ -101,13 +102,13 @@ namespace UnityEngine
             return true;
         }
 
-        // The solid colliders touching or inside the sphere.
+        // The colliders, triggers too, touching or inside the sphere.
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
         {
             List<Collider> found = new List<Collider>();
             foreach (Collider c in colliders)
             {
-                if (!c.IsActive || c.isTrigger || !InMask(c, layerMask))
+                if (!c.IsActive || !InMask(c, layerMask))
                     continue;
                 Vector3 n;
                 if (c.Distance(position, out n) <= radius)

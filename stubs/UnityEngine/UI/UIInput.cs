@@ -3,11 +3,10 @@
 //                            selection deselects; down goes to the first pointer-down handler from go upwards
 //                            (a Selectable there selects itself), up and click to the pressed object, so a
 //                            Button invokes onClick, a Toggle flips, an InputField takes focus, and any
-//                            IPointerClickHandler script runs. False when nothing handled the click.
-//   UIInput.Submit(go)       selects go and sends the submit event to it (Button onClick, Toggle flip, ISubmitHandler).
+//                            IPointerClickHandler script runs. False when nothing handled the click, or when go is
+//                            not shown: inactive, or under a canvas group at alpha 0 or not blocking raycasts.
 //   UIInput.Type(go, text)   selects go's InputField, sets its text (onValueChanged when it changes) and ends the
-//                            edit (onEndEdit with the text). False when the field is inactive or not interactable.
-//   UIInput.ClickAt(point)   Click on the topmost UI element under a screen point (what the UI raycast hits), if any.
+//                            edit. False when the field is hidden, inactive or not interactable.
 // The selection goes through EventSystem.current; without one, the events still run.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -19,7 +18,7 @@ namespace UnityEngine
     {
         public static bool Click(GameObject go)
         {
-            if (go == null)
+            if (!Shown(go))
                 return false;
             EventSystem es = EventSystem.current;
             PointerEventData data = new PointerEventData(es);
@@ -35,16 +34,6 @@ namespace UnityEngine
             return pressed != null;
         }
 
-        public static bool Submit(GameObject go)
-        {
-            if (go == null)
-                return false;
-            EventSystem es = EventSystem.current;
-            if (es != null && !es.alreadySelecting)
-                es.SetSelectedGameObject(go);
-            return ExecuteEvents.Execute(go, new BaseEventData(es), ExecuteEvents.submitHandler);
-        }
-
         public static bool Type(GameObject go, string text)
         {
             InputField field = go == null ? null : go.GetComponent<InputField>();
@@ -53,7 +42,7 @@ namespace UnityEngine
                 Debug.LogError("UIInput.Type: " + go + " has no InputField.");
                 return false;
             }
-            if (!field.IsActive() || !field.IsInteractable())
+            if (!Shown(go) || !field.IsActive() || !field.IsInteractable())
                 return false;
             EventSystem es = EventSystem.current;
             if (es != null && !es.alreadySelecting)
@@ -61,6 +50,22 @@ namespace UnityEngine
             field.ActivateInputField();
             field.text = text;
             field.DeactivateInputField();
+            return true;
+        }
+
+        // Active, and under no canvas group that hides it from the pointer.
+        public static bool Shown(GameObject go)
+        {
+            if (go == null || !go.activeInHierarchy)
+                return false;
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.enabled && (group.alpha <= 0f || !group.blocksRaycasts))
+                    return false;
+                if (group != null && group.enabled && group.ignoreParentGroups)
+                    break;
+            }
             return true;
         }
 
