@@ -105,8 +105,8 @@ namespace Play {
             mast.AddComponent<WorldInteractable>();
             mast.AddComponent<AudioSource>();
             var sail = mast.AddComponent<Sail>();
-            sail.sailPower = 5f;
-            sail.windPower = 30f;
+            sail.sailPower = 20f;
+            sail.windPower = 60f;
             sail.toggleSound = AudioClip.Create("SailToggle", 44100, 1, 44100, false);
 
             var rudder = Part(boat, "Rudder", new Vector3(0, -0.3f, -3f)).AddComponent<TurnRudder>();
@@ -123,9 +123,9 @@ namespace Play {
 
             // An oar in its lock on the port side: held with Interact, Horizontal turns it round, and its
             // blade drives the boat while it sweeps back through the water.
-            var oarlock = Part(boat, "Oarlock", new Vector3(-1.8f, 0.6f, -0.5f));
+            var oarlock = Part(boat, "Oarlock", new Vector3(-1.8f, 0.6f, -1.5f));
             oarlock.transform.localRotation = Quaternion.Euler(0, 0, -90);
-            oarlock.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
+            oarlock.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
             oarlock.AddComponent<WorldInteractable>();
             oarlock.AddComponent<RotateWithController>().rotationSpeed = 3f;
             var oar = new GameObject("Oar");
@@ -133,7 +133,7 @@ namespace Play {
             oar.transform.localPosition = new Vector3(1.2f, 0, 0);
             var blade = oar.AddComponent<Oar>();
             blade.targetRigidbody = body;
-            blade.forceScalar = 600f;
+            blade.forceScalar = 10000f;
             blade.forwardScalar = 0f;
             return boat;
         }

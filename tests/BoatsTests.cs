@@ -1,6 +1,5 @@
 using Play;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class BoatsTests : GameTest {
@@ -8,37 +7,71 @@ public class BoatsTests : GameTest {
         get { return BoatMaster.instance.GetSpawnedBoatByID(GameBoats.BoatID).transform; }
     }
 
+    static Transform Me {
+        get { return Player.instance.transform; }
+    }
+
+    static bool OnBoard {
+        get { var p = Boat.InverseTransformPoint(Me.position); return Mathf.Abs(p.x) < 1.5f && Mathf.Abs(p.z) < 3f && p.y > 0.5f; }
+    }
+
+    /// <summary>How far the boat turns to starboard in the seconds given (the sine of the angle).</summary>
+    float Turn(string seconds) {
+        var heading = Boat.forward;
+        Play("wait " + seconds);
+        return Vector3.Cross(heading, Boat.forward).y;
+    }
+
     [Fact]
-    public void BoardSailSteerAndReloadTheBoatByTheDock() {
-        // A new game: the boat lies afloat past the dock's end, and its item is in the pack.
+    public void PlaceBoardRowSailSteerAndReloadTheBoat() {
+        // Along the dock, the boat placed from the pack on the water just past its end, looking down at it.
         EnterGame(session, 1);
-        Play("wait 2");
-        Assert.InRange(Boat.position.y, -0.5f, 0.5f);
+        Play("wait 1", "hold Vertical 1", "wait 9", "release Vertical", "wait 0.5");
+        Play("click " + SlotOf("Boat"), "mouse 0 -87", "frames 3", "press Fire1", "wait 1");
+        Assert.InRange(Boat.position.z - Me.position.z, 5, 6.5);
         Assert.True(Inventory.instance.ContainsItem(GameBoats.boatItemPrefab.GetComponent<Item>()));
 
-        // Along the dock to its end, Interact at the boat's stern post boards it.
-        Play("hold Vertical 1", "wait 9", "release Vertical", "wait 0.5", "press Interact", "wait 0.5");
-        Assert.True(Vector3.Distance(Player.instance.transform.position, Boat.Find("Deck").position) < 0.5f);
+        // Looking up, Interact at its stern post boards it from the dock.
+        Play("mouse 0 0", "press Interact", "wait 0.5");
+        Assert.True(OnBoard);
 
-        // Interact at the mast raises the sail; wind and sail carry the boat and its rider forward.
-        float z = Boat.position.z;
-        Play("press Interact", "wait 4");
+        // Turned to the oar on the port side and looking down at it, Interact held while Horizontal turns it rows.
+        var before = Boat.position;
+        Play("mouse -300 -143", "hold Interact", "hold Horizontal 1", "wait 3", "release Horizontal", "release Interact");
+        Assert.True(Vector3.Dot(Boat.position - before, Boat.forward) > 1);
+        Assert.True(OnBoard);
+
+        // Over the starboard side into the sea, then back aboard: Interact at the hull, swimming.
+        Play("mouse 300 0", "hold Vertical 1", "wait 0.8", "release Vertical", "wait 1");
+        Assert.True(PlayerSwim.instance.inWater);
+        Play("mouse -300 0", "press Interact", "wait 0.5");
+        Assert.True(OnBoard);
+
+        // Interact at the mast raises the sail; a step right to the wheel, held with Interact while turning
+        // left, steers to port, and turning right to starboard, with the player still at the wheel.
+        Play("mouse 0 0", "press Interact", "wait 4");
         Assert.True(Boat.GetComponentInChildren<Sail>().isRaised);
-        Assert.True(Boat.position.z > z + 1f);
-        Assert.True(Player.instance.transform.position.z > z);
+        Assert.True(Vector3.Distance(Boat.position, before) > 8);
+        Play("hold Horizontal 1", "wait 0.3", "release Horizontal", "hold Interact", "hold Horizontal -1", "wait 1", "release Horizontal", "release Interact");
+        Assert.True(Turn("2") < -0.1f);
+        Play("hold Interact", "hold Horizontal 1", "wait 2", "release Horizontal", "release Interact");
+        Assert.True(Turn("2") > 0.1f);
+        Assert.True(OnBoard);
 
-        // A step right to the wheel, held with Interact while turning left: the rudder turns the boat to port.
-        Play("hold Horizontal 1", "wait 0.3", "release Horizontal", "hold Interact", "hold Horizontal -1", "wait 0.5", "release Horizontal", "release Interact", "wait 3");
-        Assert.True(Boat.forward.x < -0.05f);
-        Assert.True(Vector3.Distance(Player.instance.transform.position, Boat.Find("Deck").position) < 1.5f);
-
-        // Saved, and the scene loaded again: the boat is back where it was saved.
+        // Out past the square's edge the world recentres on the player; saved there, and in a new run the
+        // boat and the player are back where they were.
+        var world = VirtualPosition.instance.transform.position;
+        while (VirtualPosition.instance.transform.position == world) {
+            Play("frames 5");
+        }
         Play("click SaveButton", "click DialogYes");
-        Vector3 saved = Boat.position;
-        Vector3 heading = Boat.forward;
-        SceneManager.LoadScene("DevTestScene");
-        WaitForLoad(session);
-        Assert.True(Vector3.Distance(saved, Boat.position) < 0.1f);
-        Assert.True(Vector3.Distance(heading, Boat.forward) < 0.01f);
+        Vector3 boat = Boat.GetVirtualPosition(), me = Me.GetVirtualPosition();
+        EngineLoop.Reset();
+        PlayerPrefs.Reload();
+        EnterGame(new Session(output), 0);
+        Play("wait 1");
+        Assert.True(Vector3.Distance(boat, Boat.GetVirtualPosition()) < 0.3f);
+        Assert.True(Vector2.Distance(new Vector2(me.x, me.z), new Vector2(Me.GetVirtualPosition().x, Me.GetVirtualPosition().z)) < 0.5f);
+        Assert.True(OnBoard);
     }
 }
