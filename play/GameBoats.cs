@@ -8,10 +8,10 @@ namespace Play {
         public const int BoatID = 201;
 
         /// <summary>
-        /// Where a new game's boat lies: washed up hull-up on the home island's north shore, across the
-        /// shore, a push from the sea.
+        /// Where a new game's boat lies: washed up hull-up on the home island's shore facing the dock, a push
+        /// from the sea.
         /// </summary>
-        public static readonly Vector3 BoatStart = new Vector3(6, 1.6f, 13.5f);
+        public static readonly Vector3 BoatStart = new Vector3(2.8f, 1.6f, 11.5f);
 
         public static GameObject boatItemPrefab, boatPrefab;
 
@@ -55,7 +55,7 @@ namespace Play {
             starter.SetActive(false);
             starter.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
             starter.transform.position = BoatStart;
-            starter.transform.rotation = Quaternion.Euler(0, 90, 180);
+            starter.transform.rotation = Quaternion.Euler(0, 0, 180);
             var replace = starter.AddComponent<ReplaceWithShipItem>();
             replace.boatItemPrefab = itemGO;
             replace.boatRootTransform = starter.transform;
@@ -74,7 +74,9 @@ namespace Play {
             // The hull: a swimmer boards it, a player on land pushes it, and it is righted when upside down.
             boat.AddComponent<WorldInteractable>();
             var deck = Part(boat, "Deck", new Vector3(0, 1.6f, -1.5f)).transform;
-            boat.AddComponent<BoatInteractionModel>().teleportLoc = deck;
+            var hull = boat.AddComponent<BoatInteractionModel>();
+            hull.teleportLoc = deck;
+            hull.pushForce = 6000f;
             var body = boat.AddComponent<Rigidbody>();
             body.mass = 10f;
             body.drag = 0.5f;
@@ -98,7 +100,9 @@ namespace Play {
             var boarding = Part(boat, "BoatBoarding", new Vector3(0, 2, -2.9f));
             boarding.AddComponent<BoxCollider>().size = new Vector3(2, 4, 0.2f);
             boarding.AddComponent<WorldInteractable>();
-            boarding.AddComponent<BoatInteractionModel>().teleportLoc = deck;
+            var post = boarding.AddComponent<BoatInteractionModel>();
+            post.teleportLoc = deck;
+            post.pushForce = hull.pushForce;
 
             var mast = Part(boat, "Sail", new Vector3(0, 2.5f, 0.5f));
             mast.AddComponent<BoxCollider>().size = new Vector3(0.3f, 4, 0.3f);

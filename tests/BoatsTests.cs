@@ -37,14 +37,14 @@ public class BoatsTests : GameTest {
 
         // Turned to the oar on the port side and looking down at it, Interact held while Horizontal turns it rows.
         var before = Boat.position;
-        Play("mouse -300 -143", "hold Interact", "hold Horizontal 1", "wait 3", "release Horizontal", "release Interact");
+        Play("mouse -60 -143", "hold Interact", "hold Horizontal 1", "wait 3", "release Horizontal", "release Interact");
         Assert.True(Vector3.Dot(Boat.position - before, Boat.forward) > 1);
         Assert.True(OnBoard);
 
         // Over the starboard side into the sea, then back aboard: Interact at the hull, swimming.
-        Play("mouse 300 0", "hold Vertical 1", "wait 0.8", "release Vertical", "wait 1");
+        Play("mouse 60 0", "hold Vertical 1", "wait 0.8", "release Vertical", "wait 1");
         Assert.True(PlayerSwim.instance.inWater);
-        Play("mouse -300 0", "press Interact", "wait 0.5");
+        Play("mouse -60 0", "press Interact", "wait 0.5");
         Assert.True(OnBoard);
 
         // Interact at the mast raises the sail; a step right to the wheel, held with Interact while turning
@@ -73,5 +73,27 @@ public class BoatsTests : GameTest {
         Assert.True(Vector3.Distance(boat, Boat.GetVirtualPosition()) < 0.3f);
         Assert.True(Vector2.Distance(new Vector2(me.x, me.z), new Vector2(Me.GetVirtualPosition().x, Me.GetVirtualPosition().z)) < 0.5f);
         Assert.True(OnBoard);
+    }
+
+    [Fact]
+    public void RightTheWashedUpBoatAndPushItOff() {
+        // A new game's boat lies hull-up on the island's shore: off the dock, across to the island, and a few
+        // steps towards the boat's stern post.
+        EnterGame(session, 1);
+        Play("hold Horizontal -1", "wait 0.5", "release Horizontal", "hold Vertical 1", "wait 3.5", "release Vertical");
+        Play("hold Horizontal 1", "wait 6.3", "release Horizontal", "hold Vertical 1", "wait 0.4", "release Vertical", "wait 0.5");
+        Assert.True(Boat.up.y < -0.9f);
+
+        // Interact rights it where it lies.
+        Play("press Interact", "wait 2");
+        Assert.True(Boat.up.y > 0.9f);
+        Assert.True(Boat.position.y > 1);
+        // From the land, Interact pushes it; a step after it, and a second push sends it off into the sea.
+        float z = Boat.position.z;
+        Play("press Interact", "wait 1");
+        Assert.True(Boat.position.z > z + 0.5f);
+        Play("hold Vertical 1", "wait 0.5", "release Vertical", "wait 0.5", "press Interact", "wait 2");
+        Assert.InRange(Boat.position.y, -0.5f, 0.5f);
+        Assert.True(Boat.up.y > 0.9f);
     }
 }
