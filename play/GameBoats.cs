@@ -81,6 +81,9 @@ namespace Play {
             body.mass = 10f;
             body.drag = 0.5f;
             body.angularDrag = 2f;
+            // It takes upgrades, and the boat master saves them as they change.
+            boat.AddComponent<UpgradableObject>();
+            boat.AddComponent<SaveBoatsOnUpgradeChanged>();
             // Kept at its place in the world when the world recentres on the player.
             boat.AddComponent<VirtualPositionRigidbody>();
             var floats = boat.AddComponent<FloatPointMaster>();

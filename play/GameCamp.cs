@@ -1,19 +1,26 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Play {
     /// <summary>
-    /// Objects the player places, upgrades and item holders, and the campfire to rest at.
+    /// Objects the player places, upgrades and item holders, and the campfire and hammock to rest at.
     /// A campfire kit lies flat on the dock just ahead of the player: picked up, then clicked in the
     /// pack, it places a campfire where the player looks (Fire1 places, Fire2/Cancel stops). The
     /// placed campfire is saved by its prefab saver, and resting at it (the rest window's RestButton)
-    /// passes the hours chosen.
+    /// passes the hours chosen. At the dock's end lie a boat rack (placed on the boat as an upgrade, it holds
+    /// a tonic; held Interact at its frame takes it off again, back into the pack) and a float torch (placed
+    /// on the water); a hammock behind the player passes six hours.
     /// </summary>
     public static class GameCamp {
         public const int CampfireKitID = 121;
+        public const int BoatRackID = 122;
+        public const int FloatTorchID = 123;
+        public const int BoatRackUpgradeID = 1;
 
         public static GameObject campfirePrefab;
         public static GameObject campfireKitPrefab;
+        public static GameObject boatRackPrefab, floatTorchPrefab;
 
         public static void Build() {
             var canvas = GameScene.canvas;
@@ -44,9 +51,11 @@ namespace Play {
             prefabMaster.savablePrefabItems.Add(new SavablePrefabItem { savablePrefab = SavablePrefabs.Campfire, prefabSaver = saverGO });
 
             campfireKitPrefab = CampfireKit(GameScene.prefabs, campfirePrefab);
-            var table = Object.FindObjectOfType<PrefabRefTable>();
+            boatRackPrefab = BoatRack(canvas);
+            floatTorchPrefab = FloatTorch(prefabMaster);
+            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
             if (table != null) {
-                table.prefabs2 = (table.prefabs2 ?? new GameObject[0]).Concat(new[] { campfireKitPrefab }).ToArray();
+                table.prefabs2 = (table.prefabs2 ?? new GameObject[0]).Concat(new[] { campfireKitPrefab, boatRackPrefab, floatTorchPrefab }).ToArray();
             }
 
             // The kit on a shelf at eye height by the dock's right side, a few steps right of the
@@ -62,6 +71,119 @@ namespace Play {
             rock.transform.SetParent(world, false);
             rock.transform.position = new Vector3(-15.5f, 2.5f, -4.5f);
             rock.AddComponent<BoxCollider>().size = new Vector3(1.5f, 3f, 1f);
+
+            // At the dock's end, on posts at eye height: a boat rack on the left, a float torch on the right.
+            Pickup("BoatRackPickup", new Vector3(-21.6f, 2.8f, 29), boatRackPrefab);
+            Pickup("FloatTorchPickup", new Vector3(-18.4f, 2.8f, 29), floatTorchPrefab);
+
+            // A hammock slung across the dock just behind the player: Interact there passes six hours.
+            var hammock = new GameObject("Hammock");
+            hammock.transform.SetParent(world, false);
+            hammock.transform.position = new Vector3(-20, 2.5f, -9.6f);
+            hammock.AddComponent<BoxCollider>().size = new Vector3(2, 0.5f, 0.4f);
+            hammock.AddComponent<WorldInteractable>();
+            hammock.AddComponent<SparkActionOnInteract>();
+            hammock.AddComponent<PassTimeAction>().hours = 6;
+        }
+
+        /// <summary>
+        /// The boat rack: an upgrade put on the boat from the pack where the player looks. A tonic goes on its
+        /// shelf and comes off again with Interact; Interact held a second at its frame takes the rack off,
+        /// back into the pack. The boat saves its upgrades and what they hold.
+        /// </summary>
+        static GameObject BoatRack(Transform canvas) {
+            var master = new GameObject("ObjectUpgradeMaster").AddComponent<ObjectUpgradeMaster>();
+            master.upgradeSound = AudioClip.Create("Upgrade", 1, 1, 44100, false);
+            master.removeUpgradeSound = AudioClip.Create("RemoveUpgrade", 1, 1, 44100, false);
+            master.placementParticlePrefab = new GameObject("UpgradeParticles");
+            master.placementParticlePrefab.transform.SetParent(GameScene.prefabs, false);
+            master.upgradeReferenceTable = master.gameObject.AddComponent<PrefabRefTable>();
+
+            // The ring that fills while Interact is held on something to take off.
+            var ring = SceneUI.Panel("ProgressRing", canvas, true);
+            var image = ring.AddComponent<Image>();
+            image.material = new Material(Shader.Find("UI/Default"));
+            image.enabled = false;
+            ring.AddComponent<CircleProgressBar>().uiImage = image;
+
+            var item = GameItems.NewItem(GameScene.prefabs, "Boat Rack", BoatRackID);
+            item.hasClickEffect = true;
+
+            var rack = new GameObject("BoatRackUpgrade");
+            rack.transform.SetParent(GameScene.prefabs, false);
+            var upgrade = rack.AddComponent<ObjectUpgrade>();
+            upgrade.upgradeID = BoatRackUpgradeID;
+            upgrade.slotTag = string.Empty;
+            upgrade.associatedItemPrefab = item.gameObject;
+            var frame = Part(rack, "RackFrame", new Vector3(0, 0.3f, 0), new Vector3(0.8f, 0.6f, 0.2f));
+            frame.AddComponent<ButtonHoldWorldInteractable>();
+            frame.AddComponent<RemovableUpgrade>().upgrade = upgrade;
+            var shelf = Part(rack, "RackShelf", new Vector3(0, 1.2f, 0), new Vector3(0.4f, 0.4f, 0.4f));
+            shelf.AddComponent<WorldInteractable>();
+            var holder = shelf.AddComponent<SpecificItemHolder>();
+            holder.itemPrefab = GameItems.tonicPrefab;
+            holder.itemPosition = shelf.transform;
+            upgrade.additionalSaveDataGO = shelf;
+            master.upgradeReferenceTable.prefabs2 = new[] { rack };
+
+            var preview = new GameObject("BoatRackPreview");
+            preview.transform.SetParent(GameScene.prefabs, false);
+            preview.AddComponent<MeshRenderer>();
+            var place = item.gameObject.AddComponent<PlayerPlaceUpgrade>();
+            place.upgradePrefab = rack;
+            place.referenceModel = preview;
+            place.maxDistance = 5;
+            place.dontSpawnPrefab = true;
+            item.gameObject.AddComponent<PlaceObjectOnClick>().consumeOnEffect = false;
+            return item.gameObject;
+        }
+
+        /// <summary>
+        /// The float torch: placed from the pack on the water where the player looks, and saved where it
+        /// floats by the saver of torches.
+        /// </summary>
+        static GameObject FloatTorch(PrefabMaster prefabMaster) {
+            var torch = new GameObject("FloatTorch");
+            torch.transform.SetParent(GameScene.prefabs, false);
+            torch.AddComponent<BoxCollider>().size = new Vector3(0.5f, 1, 0.5f);
+            torch.AddComponent<Light>().range = 6;
+            torch.AddComponent<RotPosSavable>().prefab = SavablePrefabs.Torch;
+            var saverGO = new GameObject("TorchSaver");
+            saverGO.transform.SetParent(prefabMaster.transform, false);
+            var saver = saverGO.AddComponent<PrefabSaver>();
+            saver.prefab = torch;
+            saver.prefabType = SavablePrefabs.Torch;
+            prefabMaster.savablePrefabItems.Add(new SavablePrefabItem { savablePrefab = SavablePrefabs.Torch, prefabSaver = saverGO });
+
+            var item = GameItems.NewItem(GameScene.prefabs, "Float Torch", FloatTorchID);
+            item.hasClickEffect = true;
+            var preview = new GameObject("FloatTorchPreview");
+            preview.transform.SetParent(GameScene.prefabs, false);
+            preview.AddComponent<MeshRenderer>();
+            var place = item.gameObject.AddComponent<PlayerPlaceWaterObject>();
+            place.prefab = torch;
+            place.referenceModel = preview;
+            place.maxDistance = 20;
+            // The torch leaves the pack once placed, not when placing starts.
+            item.gameObject.AddComponent<PlaceObjectOnClick>().consumeOnEffect = false;
+            return item.gameObject;
+        }
+
+        static void Pickup(string name, Vector3 position, GameObject itemPrefab) {
+            var pickup = new GameObject(name);
+            pickup.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            pickup.transform.position = position;
+            pickup.AddComponent<BoxCollider>().size = new Vector3(1, 0.5f, 0.5f);
+            pickup.AddComponent<WorldInteractable>();
+            pickup.AddComponent<GiveItemOnInteract>().itemPrefab = itemPrefab;
+        }
+
+        static GameObject Part(GameObject parent, string name, Vector3 localPosition, Vector3 size) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            go.transform.localPosition = localPosition;
+            go.AddComponent<BoxCollider>().size = size;
+            return go;
         }
 
         /// <summary>

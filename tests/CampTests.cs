@@ -28,4 +28,67 @@ public class CampTests : GameTest {
         Play("wait 2", "screen");
         Assert.Contains("5 hours later...", output.ToString());
     }
+
+    static Transform Boat {
+        get { return BoatMaster.instance.GetSpawnedBoatByID(global::Play.GameBoats.BoatID).transform; }
+    }
+
+    static int Count(string title) {
+        return Inventory.instance.inactiveItemContainer.items.Where(i => i.title == title).Sum(i => i.stackSize);
+    }
+
+    static Transform Torch {
+        get { return Object.FindObjectsOfType<RotPosSavable>().SingleOrDefault(t => t.prefab == SavablePrefabs.Torch)?.transform; }
+    }
+
+    [Fact]
+    public void SleepFloatATorchAndUpgradeTheBoatWithARack() {
+        // Turned round to the hammock behind the player, Interact there passes six hours.
+        EnterGame(session, 1);
+        Play("wait 1", "mouse 120 0", "frames 2");
+        double before = TimeMaster.instance.time.primaryTime;
+        Play("press Interact", "wait 2", "screen");
+        Assert.True(TimeMaster.instance.time.primaryTime - before >= 6 * 3600);
+        Assert.Contains("6 hours later...", output.ToString());
+
+        // The sword taken in hand, making room in the pack's window. Along the dock, the torch taken from its
+        // post on the right at the end, then placed from the pack on the water ahead and to the right.
+        Play("click " + SlotOf("Sword"), "mouse 0 0", "hold Vertical 1", "wait 9", "release Vertical", "wait 0.5", "mouse 40 0", "press Interact", "frames 2");
+        Play("click " + SlotOf("Float Torch"), "mouse 30 -60", "frames 3", "press Fire1", "frames 2");
+        Assert.InRange(Torch.position.y, -0.5f, 0.5f);
+        Assert.Equal(0, Count("Float Torch"));
+
+        // The rack taken from its post on the left, and the sword, put away while placing, back in hand; the
+        // boat placed past the dock's end and boarded; the rack
+        // put on its deck ahead, looking down.
+        Play("mouse -40 0", "press Interact", "mouse 0 0", "click " + SlotOf("Sword"), "click " + SlotOf("Boat"), "mouse 0 -87", "frames 3", "press Fire1", "wait 1", "mouse 0 0", "press Interact", "wait 0.5");
+        Play("click " + SlotOf("Boat Rack"), "mouse 0 -200", "frames 3", "press Fire1", "wait 0.5");
+        Assert.NotNull(Boat.GetComponentInChildren<ObjectUpgrade>());
+        Assert.Equal(0, Count("Boat Rack"));
+
+        // Looking at its shelf, Interact puts the tonic on it, takes it off and puts it back.
+        Play("mouse 0 -100", "press Interact", "frames 2");
+        Assert.Equal(0, Count("Tonic"));
+        Play("press Interact", "frames 2");
+        Assert.Equal(1, Count("Tonic"));
+        Play("press Interact", "frames 2");
+
+        // Saved and loaded: the torch floats where it was, the rack is on the boat with the tonic on its shelf.
+        var torch = Torch.GetVirtualPosition();
+        Play("click SaveButton", "click DialogYes", "click LoadButton", "click DialogYes");
+        WaitForLoad(session);
+        Assert.True(Vector3.Distance(torch, Torch.GetVirtualPosition()) < 0.1f);
+        Assert.True(Boat.GetComponentInChildren<SpecificItemHolder>().itemPlaced);
+        Assert.Equal(0, Count("Tonic"));
+
+        // Still aboard and looking at the shelf, the tonic taken off it; then Interact held at the rack's
+        // frame takes the rack off, back into the pack, once held long enough.
+        Play("press Interact", "frames 2");
+        Assert.Equal(1, Count("Tonic"));
+        Play("mouse 0 -200", "hold Interact", "wait 0.5", "release Interact");
+        Assert.NotNull(Boat.GetComponentInChildren<ObjectUpgrade>());
+        Play("hold Interact", "wait 1.2", "release Interact", "frames 2");
+        Assert.Null(Boat.GetComponentInChildren<ObjectUpgrade>());
+        Assert.Equal(1, Count("Boat Rack"));
+    }
 }
