@@ -81,7 +81,7 @@ namespace Play {
                 new UnitStatValue(UnitStat.MaxHealth, 30), new UnitStatValue(UnitStat.Health, 30),
             };
             enemy.AddComponent<CharacterController>();
-            enemy.AddComponent<GameUnit>().unitName = "Raider";
+            enemy.AddComponent<LootableGameUnit>().unitName = "Raider";
             enemy.AddComponent<AITarget>();
             var vision = enemy.AddComponent<AIVision>();
             vision.acuity = 60f;
@@ -132,6 +132,23 @@ namespace Play {
             var walk = Child(chase.gameObject, "WalkForASecond").AddComponent<LimitRunningTime>();
             walk.minSeconds = walk.maxSeconds = 1f;
             Child(walk.gameObject, "WalkPath").AddComponent<NavigatePathLeaf>();
+
+            // Its pack, filled when it spawns and looted from its body; its death stops its mind and
+            // is known to the world.
+            var pack = Child(enemy, "Pack");
+            pack.AddComponent<ItemContainer>();
+            var loot = pack.AddComponent<Lootable>();
+            loot.generateOnStart = true;
+            loot.lootGroups = new System.Collections.Generic.List<LootGroup> {
+                new LootGroup { items = new System.Collections.Generic.List<LootItem> {
+                    new LootItem { prefab = GameItems.berriesPrefab, minStackSize = 2, maxStackSize = 4 } } },
+                new LootGroup { items = new System.Collections.Generic.List<LootItem> { new LootItem { prefab = GameItems.tonicPrefab } } },
+            };
+            var death = Child(enemy, "DeathActions");
+            death.AddComponent<SparkActionsOnDeath>();
+            death.AddComponent<SaveFlagAction>().flag = "RaiderSlain";
+            death.AddComponent<InfoTextAction>().infoText = "The raider falls.";
+            death.AddComponent<DestroyGameObjectAction>().targetGameObject = brain.gameObject;
             return enemy;
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,17 +17,22 @@ namespace Play {
             var rope = LootItemPrefab("Rope", RopeID, 0);
             var gem = LootItemPrefab("Gem", GemID, 0);
             BuildWindow();
+            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
+            table.prefabs2 = table.prefabs2.Concat(new[] { coins, rope, gem }).ToArray();
 
             // A sea chest at eye height by the dock's right edge, a long walk right of the player. Its loot
             // is rolled the first time it is opened: two draws weighted 3 to 1 between a few coins and a
             // rope, then one even draw between a gem and a rope, so it always holds two things or more.
+            // It is kept as it was left: once opened it is never rolled again, and what is left in it is
+            // saved.
             var chest = new GameObject("SeaChest");
             chest.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
             chest.transform.position = new Vector3(-13f, 2.8f, -6.5f);
             chest.AddComponent<BoxCollider>().size = new Vector3(1f, 0.6f, 0.5f);
             chest.AddComponent<WorldInteractable>();
-            chest.AddComponent<ItemContainer>();
-            var lootable = chest.AddComponent<LootableObject>();
+            chest.AddComponent<SavableItemContainer>().SavePrefixTag = "SeaChest";
+            var lootable = chest.AddComponent<StaticLootableObject>();
+            lootable.saveKey = "SeaChest";
             lootable.lootGroups = new List<LootGroup> {
                 new LootGroup {
                     count = 2,
@@ -46,7 +52,7 @@ namespace Play {
 
         /// <summary>
         /// The loot window on its own canvas: the shown container's slots (LootSlot0... along y = 300, a
-        /// click takes that item into the pack) and the Loot All button.
+        /// click takes that item into the pack), the Loot All button and the close button.
         /// </summary>
         static void BuildWindow() {
             var canvasGO = new GameObject("LootCanvas");
@@ -59,6 +65,7 @@ namespace Play {
             var lootAll = SceneUI.ButtonObject("LootAllButton", window.transform, "Loot All");
             lootAll.gameObject.AddComponent<LootAllAction>();
             lootAll.onClick.AddListener(lootAll.gameObject.AddComponent<ActionSparker>().SparkAction);
+            SceneUI.ButtonObject("LootCloseButton", window.transform, "Close").onClick.AddListener(lootUI.Hide);
         }
 
         static GameObject LootItemPrefab(string name, int id, int maxStack) {

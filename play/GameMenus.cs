@@ -23,11 +23,17 @@ namespace Play {
         }
 
         /// <summary>
-        /// A fisherman to talk to: his greeting offers advice, the advice offers a trade that asks
-        /// yes or no, and the answer's actions show an info text.
+        /// A fisherman to talk to, behind and to the right of the player's start: his greeting offers
+        /// advice, the advice offers a trade that asks yes or no, and the answer's actions show an info
+        /// text. Each set of options ends with a goodbye that brings back the leave button.
         /// </summary>
         static void NPCDialog(Transform canvas) {
             var npc = new GameObject("Fisherman");
+            npc.transform.SetParent(UnityEngine.Object.FindObjectOfType<VirtualPosition>().transform, false);
+            npc.transform.position = new Vector3(-18.7f, 2.5f, -9.5f);
+            npc.AddComponent<BoxCollider>().size = new Vector3(0.8f, 2f, 0.6f);
+            npc.AddComponent<WorldInteractable>();
+            npc.AddComponent<SparkActionOnInteract>();
             var dialog = npc.AddComponent<NPCDialog>();
             dialog.text = "Ahoy! The fish are biting today.";
             var greeting = Child(npc.transform, "Greeting");
@@ -39,10 +45,19 @@ namespace Play {
             var trade = Option(ask.transform, "TradeOption", "Trade you my hat for a fish?");
             var tradeDialog = trade.gameObject.AddComponent<RunChildActionOnDialog>();
             tradeDialog.dialogText = "Give the fisherman your hat?";
-            Child(trade.transform, "TradeDone").AddComponent<InfoTextAction>().infoText = "The fisherman hands you a fish.";
+            // The hat is given once: then only the goodbye is left to pick.
+            var traded = Child(trade.transform, "TradeDone");
+            traded.AddComponent<InfoTextAction>().infoText = "The fisherman hands you a fish.";
+            traded.AddComponent<SaveFlagAction>().flag = "GaveHat";
+            traded.AddComponent<ShowDialogOptionsAction>().optionsRoot = ask.transform;
+            var hatKept = trade.gameObject.AddComponent<SaveFlagCondition>();
+            hatKept.flag = "GaveHat";
+            hatKept.not = true;
             var refused = Child(npc.transform, "TradeRefused");
             refused.AddComponent<InfoTextAction>().infoText = "The fisherman shrugs.";
             tradeDialog.dialogFaleActions = refused;
+            Goodbye(greeting.transform);
+            Goodbye(ask.transform);
             var talk = npc.AddComponent<NPCDialogAction>();
             talk.dialog = dialog;
 
@@ -58,9 +73,12 @@ namespace Play {
             options.dialogOptionsPanel = (RectTransform)optionsGO.transform;
             options.dialogOptionTemplate = SceneUI.ButtonObject("DialogOptionButton", GameScene.prefabs, string.Empty).gameObject;
             gui.dialogOptionsGUI = options;
+        }
 
-            // Speaking to him: the talk button stands for reaching him in the world.
-            SceneUI.ButtonObject("TalkButton", canvas, "Talk to the fisherman").onClick.AddListener(() => talk.DoAction(null));
+        static void Goodbye(Transform parent) {
+            var bye = Option(parent, "ByeOption", "Goodbye.").gameObject;
+            bye.AddComponent<ChangeDialogTextAction>().text = "Fair winds!";
+            bye.AddComponent<ShowDialogMainPanelAction>();
         }
 
         static DialogOption Option(Transform parent, string name, string text) {

@@ -18,16 +18,38 @@ namespace Play {
 
             var journal = Journal(canvas);
             var questGUI = QuestWindow(canvas);
-            var hunter = TreasureHunter();
+            TreasureHunter();
+            QuestMaster<MerchantQuestMaster>("MerchantQuestMaster", TonicQuest(GameScene.prefabs));
 
-            // Speaking to the hunter: the button stands for reaching him in the world.
-            SceneUI.ButtonObject("AskQuestButton", canvas, "Talk to the treasure hunter").onClick.AddListener(() => hunter.RunActions());
-            // Digging where his map shows the X: the button stands for the spade at that spot.
+            // Where the hunter's map shows the X: a mound on the dock's floor ahead of the berry shelf,
+            // reached by looking down at it; a yes digs it up.
             var dig = new GameObject("DigSpot");
-            dig.transform.position = new Vector3(-24, 2.8f, -3);
-            dig.AddComponent<SaveFlagAction>().flag = "DugUpChest";
-            dig.AddComponent<InfoTextAction>().infoText = "You dig up an old chest.";
-            SceneUI.ButtonObject("DigButton", canvas, "Dig at the X").onClick.AddListener(() => dig.RunActions());
+            dig.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            dig.transform.position = new Vector3(-24, 1.1f, -6.3f);
+            dig.AddComponent<BoxCollider>().size = new Vector3(1, 0.2f, 1);
+            dig.AddComponent<WorldInteractable>();
+            dig.AddComponent<SparkActionOnInteract>();
+            var ask = dig.AddComponent<DialogAction>();
+            ask.message = "Dig at the X?";
+            ask.yesActions = new GameObject("Dig");
+            ask.yesActions.transform.SetParent(dig.transform, false);
+            ask.yesActions.AddComponent<SaveFlagAction>().flag = "DugUpChest";
+            ask.yesActions.AddComponent<InfoTextAction>().infoText = "You dig up an old chest.";
+        }
+
+        /// <summary>
+        /// The merchant's words, shown by his window's talk button: his quest (taken when he spawns)
+        /// shows in the quest window, and its own option hands the tonic over.
+        /// </summary>
+        public static void MerchantWord(Transform merchant) {
+            var word = new GameObject("MerchantWord");
+            word.transform.SetParent(merchant, false);
+            var dialog = word.AddComponent<NPCDialog>();
+            dialog.text = "Fresh bread, a coin a loaf. And I've a job, if you'll take it.";
+            dialog.dialogActions = word;
+            word.AddComponent<AddMerchantQuestOnSpawn>();
+            word.AddComponent<ShowDialogOptionsAction>();
+            word.AddComponent<QuestGUIAction>();
         }
 
         /// <summary>
@@ -121,26 +143,60 @@ namespace Play {
         }
 
         /// <summary>
-        /// The treasure hunter's quest master picks his quest from its selector tree; the hunter
-        /// takes one when he spawns, and talking to him shows it and writes him into the journal.
+        /// A quest master of type T picks its quest from its selector tree, here one quest.
         /// </summary>
-        static GameObject TreasureHunter() {
-            var masterGO = new GameObject("TreasureHunterQuestMaster");
+        static void QuestMaster<T>(string name, GameObject quest) where T : QuestGetter {
+            var masterGO = new GameObject(name);
             masterGO.AddComponent<ConditionTree>();
             masterGO.AddComponent<PrefabSelectorTree>().positionBasedChoice = true;
-            masterGO.AddComponent<TreasureHunterQuestMaster>();
-            var node = new GameObject("BuriedChestNode");
+            masterGO.AddComponent<T>();
+            var node = new GameObject(quest.name + "Node");
             node.transform.SetParent(masterGO.transform, false);
             var choice = node.AddComponent<PrefabSelectorTreeNode>();
             choice.weight = 1f;
-            choice.prefab = BuriedChestQuest(GameScene.prefabs);
+            choice.prefab = quest;
+        }
 
+        /// <summary>
+        /// The treasure hunter stands ahead and to the left of the player's start; he takes a quest
+        /// when he spawns, and reaching him shows it and writes him into the journal.
+        /// </summary>
+        static void TreasureHunter() {
+            QuestMaster<TreasureHunterQuestMaster>("TreasureHunterQuestMaster", BuriedChestQuest(GameScene.prefabs));
             var hunter = new GameObject("TreasureHunter");
-            hunter.transform.position = new Vector3(-20, 2.8f, -3);
+            hunter.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            hunter.transform.position = new Vector3(-21.1f, 2.5f, -6.8f);
+            hunter.AddComponent<BoxCollider>().size = new Vector3(0.5f, 2, 0.5f);
+            hunter.AddComponent<WorldInteractable>();
+            hunter.AddComponent<SparkActionOnInteract>();
             hunter.AddComponent<AddTreasureHunterQuestOnSpawn>();
             hunter.AddComponent<QuestGUIAction>();
             hunter.AddComponent<QuestJournalEntryAction>().nodeKey = "MetHunter";
-            return hunter;
+        }
+
+        /// <summary>
+        /// The merchant's quest comes with its own dialog option, offered while the quest is open:
+        /// picking it completes the quest, which takes a tonic from the pack and pays 10 gold.
+        /// </summary>
+        static GameObject TonicQuest(Transform holder) {
+            var go = new GameObject("TonicQuest");
+            go.transform.SetParent(holder, false);
+            var option = go.AddComponent<DialogOption>();
+            option.text = "Here's a tonic for you.";
+            var questGO = new GameObject("Quest");
+            questGO.transform.SetParent(go.transform, false);
+            var quest = questGO.AddComponent<Quest>();
+            quest.id = 2;
+            quest.questName = "A Tonic for the Merchant";
+            quest.questText = new TextAsset("My wife is ill. Bring me a tonic and I'll pay you 10 gold.");
+            var tonic = new ItemCount(GameItems.tonicPrefab, 1);
+            var take = questGO.AddComponent<RemovePlayerItemsAction>();
+            take.items = new[] { tonic };
+            take.isCondition = true;
+            questGO.AddComponent<GivePlayerItemsAction>().items = new[] { new ItemCount(Gold(holder), 10) };
+            go.AddComponent<QuestAvailableCondition>().quest = quest;
+            go.AddComponent<CompleteQuestAction>().quest = quest;
+            return go;
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ namespace Play {
     /// </summary>
     public static class GameTrade {
         public const int BreadID = 400;
+        public const int FishID = 401;
 
         public static void Build() {
             var canvas = GameScene.canvas.transform;
@@ -15,24 +16,27 @@ namespace Play {
             Inventory0().moneyPrefab = gold;
             var bread = Plain("Bread", BreadID, 20, 1);
 
-            // The merchant on the dock: his wares (a stack of bread, sold for gold at its price) and a
-            // word for the quest button.
+            // Salted fish, bartered for a tonic.
+            var fish = Plain("Salted Fish", FishID, 10, 1);
+            var tonic = GameItems.tonicPrefab;
+
+            // The merchant behind the player's start, at the dock's back edge: his wares (a stack of
+            // bread, sold for gold at its price, and salted fish, bartered a tonic each), his words and
+            // his quest.
             var merchant = new GameObject("Merchant");
             merchant.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
-            merchant.transform.position = new Vector3(-22f, 2.5f, -8f);
+            merchant.transform.position = new Vector3(-20f, 2.5f, -9.6f);
+            merchant.AddComponent<BoxCollider>().size = new Vector3(0.8f, 2f, 0.4f);
             merchant.AddComponent<WorldInteractable>();
             var wares = merchant.AddComponent<MerchantItemContainer>();
             wares.moneyPrefab = gold;
-            merchant.AddComponent<ItemTradeChart>().initialEntries = new ItemTradeChartEntry[0];
-            var stock = Object.Instantiate(bread).GetComponent<Item>();
-            stock.stackSize = 5;
-            stock.transform.SetParent(merchant.transform, false);
-            stock.NotifyOfChangedItemContainer(wares);
-            wares.items.Add(stock);
+            merchant.AddComponent<ItemTradeChart>().initialEntries = new[] {
+                new ItemTradeChartEntry { itemPrefab = fish, tradeItemPrefabs = new[] { new ItemCount(tonic, 1) } },
+            };
+            wares.ForceAddItem(Stock(bread, 5));
+            wares.ForceAddItem(Stock(fish, 3));
             merchant.AddComponent<Merchant>().itemContainers = new ItemContainer[] { wares };
-            var word = new GameObject("MerchantWord");
-            word.transform.SetParent(merchant.transform, false);
-            word.AddComponent<NPCDialog>().text = "Fresh bread, a coin a loaf.";
+            GameQuests.MerchantWord(merchant.transform);
 
             // The trade window: the merchant's slots (MerchantSlot0... along y = 300), a quest button
             // and a close button.
@@ -60,22 +64,25 @@ namespace Play {
             submit.onClick.AddListener(inspect.Submit);
             SceneUI.ButtonObject("MerchantInspectClose", inspectGO.transform, "Cancel").onClick.AddListener(inspect.Hide);
 
-            // Speaking to him: the trade button stands for reaching him in the world.
-            var reach = merchant.GetComponent<WorldInteractable>();
-            SceneUI.ButtonObject("TradeButton", canvas, "Trade with the merchant").onClick.AddListener(reach.Interact);
-
-            // A crate of bread by his stall, bought whole for 2 gold after a yes; its button stands for
-            // reaching it in the world.
+            // A crate of bread by his stall, to the left of him as the player faces him, bought whole
+            // for 1 gold after a yes.
             var crate = new GameObject("BreadCrate");
-            crate.transform.SetParent(merchant.transform, false);
-            var crateReach = crate.AddComponent<WorldInteractable>();
+            crate.transform.SetParent(merchant.transform.parent, false);
+            crate.transform.position = new Vector3(-21.3f, 2.5f, -9.5f);
+            crate.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.6f, 0.6f);
+            crate.AddComponent<WorldInteractable>();
             var buyable = crate.AddComponent<BuyableInteractable>();
-            buyable.price = 2;
+            buyable.price = 1;
             var bought = new GameObject("CrateBought");
             bought.transform.SetParent(crate.transform, false);
             bought.AddComponent<GivePlayerItemsAction>().items = new[] { new ItemCount(bread, 10) };
             buyable.purchaseActions = bought;
-            SceneUI.ButtonObject("BuyCrateButton", canvas, "Buy the bread crate").onClick.AddListener(crateReach.Interact);
+        }
+
+        static Item Stock(GameObject prefab, int count) {
+            var item = Object.Instantiate(prefab).GetComponent<Item>();
+            item.stackSize = count;
+            return item;
         }
 
         static Inventory Inventory0() {

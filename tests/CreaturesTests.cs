@@ -18,20 +18,26 @@ public class CreaturesTests : GameTest {
     /// <summary>Along the dock and over the gangplank onto the island.</summary>
     const string ToTheIsland = "hold Horizontal -1|wait 0.5|release Horizontal|hold Vertical 1|wait 3.5|release Vertical|hold Horizontal 1|wait 6|release Horizontal";
 
+    /// <summary>
+    /// With the sword in hand on the island: the raider comes up in front of the player, who turns a little
+    /// right so the blade sweeps across it, and strikes until it falls.
+    /// </summary>
+    const string KillTheRaider = "wait 2|mouse 10 0|press Fire1|wait 1|press Fire1|wait 1|press Fire1|wait 0.5";
+
     [Fact]
     public void SpawnGroupPlacesCrabsOnTheIslandSavesTheCountAndRespawnsTheDead() {
         EnterGame();
+        Play("wait 1", "click " + SlotOf("Sword"));
         Play(ToTheIsland.Split('|'));
         var crabs = Units("Crab");
         Assert.Equal(3, crabs.Length);
         Assert.True(crabs.All(c => c.transform.GetVirtualPosition().y > 0.5f));
-        var group = crabs[0].GetComponentInParent<SpawnGroup>();
 
-        // A weapon's blow kills one; the island the player is on saves the group's lower count.
-        var hit = new HitMessage();
-        hit.components.Add(new HitMessageComponent(HitMessageTag.Slash, 10));
-        crabs[0].SendMessage("OnHit", hit);
-        Assert.True(crabs[0].isDead);
+        // The raider out of the way, on along the shore to a crab, turned to it, crouched and looking down:
+        // the sword kills it, and the island the player is on saves the group's lower count.
+        Play(KillTheRaider.Split('|'));
+        Play("mouse 0 0", "hold Horizontal 1", "wait 3", "release Horizontal", "mouse 70 0", "press Crouch", "mouse 70 -100", "press Fire1", "wait 0.5");
+        var group = crabs.Single(c => c.isDead).GetComponentInParent<SpawnGroup>();
         int saved;
         Assert.True(SaveFlags.instance.GetInt("SGCount" + group.name + "0", out saved));
         Assert.Equal(2, saved);
@@ -80,5 +86,35 @@ public class CreaturesTests : GameTest {
         Assert.True((enemy.transform.position - spawned).magnitude > 0.5f);
         Assert.InRange((enemy.transform.position - player.position).magnitude, 0, 2);
         Assert.True(Health < 100);
+    }
+
+    [Fact]
+    public void TheRaiderKilledByTheSwordRunsItsDeathActionsAndItsBodyIsLooted() {
+        EnterGame();
+        var raider = Units("Raider").Single();
+        Play("wait 1", "click " + SlotOf("Sword"));
+
+        // Onto the island, where the raider is struck down.
+        Play(ToTheIsland.Split('|'));
+        Play(KillTheRaider.Split('|'));
+        Play("screen");
+        Assert.True(raider.isDead);
+        Assert.True(SaveFlags.instance.HasFlag("RaiderSlain"));
+        Assert.Contains("The raider falls.", output.ToString());
+
+        // Looked at again, its body opens in the loot window with what its pack held, all taken.
+        Play("mouse 0 0", "press Interact", "frames 2");
+        Assert.True(LootUI.instance.shownState);
+        var pack = raider.GetComponent<LootableGameUnit>().itemContainer;
+        Assert.Equal(new[] { "Berries", "Tonic" }, pack.items.Select(i => i.title).OrderBy(t => t));
+        Play("click LootAllButton");
+        Assert.Empty(pack.items);
+        Assert.True(Held("Berries").stackSize >= 2);
+
+        // Its mind died with it: once the last poison has worn off, no more bites.
+        Play("wait 3");
+        float health = Health;
+        Play("wait 2");
+        Assert.Equal(health, Health);
     }
 }

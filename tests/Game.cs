@@ -72,6 +72,13 @@ public abstract class GameTest : IDisposable {
         return UnityEngine.Object.FindObjectsOfType<ItemSlotUI>().First(s => s.item != null && s.item.title == title).name;
     }
 
+    /// <summary>
+    /// The pack's item of that title, or null.
+    /// </summary>
+    protected static Item Held(string title) {
+        return Inventory.instance.items.FirstOrDefault(i => i.title == title);
+    }
+
     protected void EnterGame() {
         EnterGame(session, 0);
     }

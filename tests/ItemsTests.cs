@@ -4,10 +4,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class ItemsTests : GameTest {
-    static Item Held(string title) {
-        return Inventory.instance.items.FirstOrDefault(i => i.title == title);
-    }
-
     static bool Equipped(string title) {
         return Inventory.instance.activeItemContainer.items.Any(i => i.title == title);
     }

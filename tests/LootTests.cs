@@ -1,27 +1,52 @@
+using Play;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class LootTests : GameTest {
+    /// <summary>A long walk right along the dock to the sea chest, opened.</summary>
+    static readonly string[] ToTheChest = { "wait 1", "hold Horizontal 1", "wait 1.8", "release Horizontal", "wait 0.5", "press Interact", "frames 2" };
+
     [Fact]
-    public void OpenTheChestTakeOneItemThenLootAll() {
-        EnterGame();
-        // A long walk right along the dock to the sea chest, opened: its loot is rolled and shown.
-        Play("wait 1", "hold Horizontal 1", "wait 1.8", "release Horizontal", "wait 0.5", "press Interact", "frames 2");
+    public void OpenTheChestTakeOneItemLootAllOrLeaveTheRestForTheNextRun() {
+        session.Start();
+        Play("press Jump", "click NewGameButton", "type SaveNameField Chest", "click CreateGameButton");
+        WaitForLoad(session);
+        // The chest opened: its loot is rolled and shown.
+        Play(ToTheChest);
         var chest = GameObject.Find("SeaChest").GetComponent<ItemContainer>();
         var loot = chest.items.Select(i => i.title).ToList();
         Assert.True(loot.Count >= 2);
         var shown = Object.FindObjectsOfType<ItemSlotUI>().Where(s => s.name.StartsWith("LootSlot") && s.item != null);
         Assert.Equal(loot.OrderBy(t => t), shown.Select(s => s.item.title).OrderBy(t => t));
 
-        // The first slot's item taken alone, then the rest with Loot All: all of it lands in the pack.
+        // The first slot's item taken alone: it lands in the pack.
         string first = GameObject.Find("LootSlot0").GetComponent<ItemSlotUI>().item.title;
         Play("click LootSlot0");
-        Assert.DoesNotContain(first, chest.items.Select(i => i.title));
+        loot.Remove(first);
+        Assert.Equal(loot.OrderBy(t => t), chest.items.Select(i => i.title).OrderBy(t => t));
         Assert.Contains(first, Inventory.instance.items.Select(i => i.title));
-        Play("click LootAllButton");
+
+        // The window closed and the game saved; a new run continues it, and the chest opened again holds what was left.
+        Play("click LootCloseButton", "click SaveButton", "click DialogYes");
+        Assert.False(LootUI.instance.shownState);
+        EngineLoop.Reset();
+        PlayerPrefs.Reload();
+        var next = new Session(output);
+        next.Start();
+        next.Execute("press Jump");
+        next.Execute("click ContinueButton");
+        WaitForLoad(next);
+        foreach (var line in ToTheChest) {
+            next.Execute(line);
+        }
+        chest = GameObject.Find("SeaChest").GetComponent<ItemContainer>();
+        Assert.Equal(loot.OrderBy(t => t), chest.items.Select(i => i.title).OrderBy(t => t));
+        Assert.True(LootUI.instance.shownState);
+
+        // Loot All takes the rest into the pack.
+        next.Execute("click LootAllButton");
         Assert.Empty(chest.items);
-        Assert.Null(GameObject.Find("LootSlot0").GetComponent<ItemSlotUI>().item);
         Assert.Subset(Inventory.instance.items.Select(i => i.title).ToHashSet(), loot.ToHashSet());
     }
 }

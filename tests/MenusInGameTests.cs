@@ -4,9 +4,10 @@ using Xunit;
 
 public class MenusInGameTests : GameTest {
     [Fact]
-    public void TheFishermansOptionsRunAndHisTradeAsksYesOrNo() {
+    public void TheFishermansOptionsRunHisTradeAsksYesOrNoAndTheDialogIsLeft() {
         EnterGame();
-        Play("click TalkButton", "screen");
+        // Turned to the fisherman behind and to the right.
+        Play("mouse 90 0", "press Interact", "screen");
         Assert.Contains("NPCDialogText: Ahoy! The fish are biting today.", output.ToString());
         Assert.Contains("DialogOptionButtonLabel: Any advice?", output.ToString());
         Play("click DialogOptionButton(Clone)", "screen");
@@ -17,6 +18,10 @@ public class MenusInGameTests : GameTest {
         Assert.Contains("The fisherman shrugs.", output.ToString());
         Play("click DialogOptionButton(Clone)", "click DialogYes", "wait 3", "screen");
         Assert.Contains("The fisherman hands you a fish.", output.ToString());
+
+        // The hat is gone, so only the goodbye is left: it brings back the leave button.
+        Play("click DialogOptionButton(Clone)", "click NPCDialogLeave");
+        Assert.False(NPCDialogGUI.instance.shownState);
     }
 
     [Fact]

@@ -3,26 +3,25 @@ using UnityEngine;
 using Xunit;
 
 public class TradeTests : GameTest {
-    static string SlotOf(string title) {
-        return Object.FindObjectsOfType<ItemSlotUI>().First(s => s.item != null && s.item.title == title).name;
-    }
-
-    static Item Held(string title) {
-        return Inventory.instance.items.FirstOrDefault(i => i.title == title);
-    }
-
     [Fact]
-    public void SellToTheMerchantThenBuyBreadWithTheGold() {
+    public void BarterWithTheMerchantSellToHimThenBuyHisCrate() {
         EnterGame();
-        Play("wait 1", "click TradeButton");
-        // Clicked in the pack while the merchant trades, the sword and the tonic sell for their price.
-        Play("click " + SlotOf("Sword"), "click " + SlotOf("Tonic"));
-        Assert.Null(Held("Sword"));
-        Assert.Equal(2, Inventory.instance.money);
+        // Turned to the crate by his stall with no gold: the purchase is refused.
+        Play("wait 1", "mouse 150 0", "press Interact", "click DialogYes", "frames 2", "screen");
+        Assert.Contains("You do not have enough gold to purchase that", output.ToString());
 
-        // A loaf from the merchant's slot, bought for one gold.
-        Play("click " + SlotOf("Bread"), "click MerchantSubmitButton");
-        Assert.Equal(1, Held("Bread").stackSize);
+        // Turned to the merchant: a salted fish bartered for the tonic, then the sword sold for a gold.
+        Play("mouse 120 0", "press Interact");
+        Play("click " + SlotOf("Salted Fish"), "click MerchantSubmitButton");
+        Assert.Equal(1, Held("Salted Fish").stackSize);
+        Assert.Null(Held("Tonic"));
+        Play("click " + SlotOf("Sword"));
         Assert.Equal(1, Inventory.instance.money);
+
+        // Back to the crate with the gold: bought, paid for, and gone.
+        Play("click MerchantCloseButton", "mouse 150 0", "press Interact", "click DialogYes", "frames 2");
+        Assert.Equal(10, Held("Bread").stackSize);
+        Assert.Equal(0, Inventory.instance.money);
+        Assert.Null(GameObject.Find("BreadCrate"));
     }
 }
