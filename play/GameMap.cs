@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,6 +7,8 @@ namespace Play {
     /// The world map, island search with map items and beacons, and the quests and journal.
     /// </summary>
     public static class GameMap {
+        public const int TreasureMapID = 110;
+
         /// <summary>
         /// The map's view, in canvas units: the grid starts at this width for its cells.
         /// </summary>
@@ -17,30 +20,111 @@ namespace Play {
         }
 
         /// <summary>
-        /// The beacons over the islands found near the player, renewed when the player enters a new
-        /// grid cell, and a treasure map lying on the dock that tells where its island is.
+        /// The other islands: none within six cells of home, each beyond filling its cell. Beacons
+        /// over the islands found near the player, renewed when the player enters a new grid cell,
+        /// and a treasure map on a shelf by the dock that tells where its island is.
         /// </summary>
         static void BuildIslandSearch() {
+            var farIsland = OtherIslands();
+
+            // Carried by the player, so each beacon's light stands in the island's direction from them.
             var beaconGO = new GameObject("BeaconMaster");
+            beaconGO.transform.SetParent(GameScene.player.transform, false);
             var search = beaconGO.AddComponent<IslandSearchRadius>();
             search.centerAtPlayer = true;
-            search.searchGridRadius = 4;
-            search.islandTypePrefabs = new GameObject[0];
+            search.searchGridRadius = 6;
+            search.islandTypePrefabs = new[] { farIsland };
             var beacons = beaconGO.AddComponent<BeaconMaster>();
             beacons.currentBeacons = new System.Collections.Generic.List<GameObject>();
+            // A beacon keeps its place in the world when the world recentres.
             var beacon = new GameObject("Beacon");
             beacon.transform.SetParent(GameScene.prefabs, false);
+            beacon.AddComponent<VirtualPositionGameObject>();
             var light = new GameObject("BeaconLight");
             light.transform.SetParent(beacon.transform, false);
             light.AddComponent<StayAtDistance>().target = beacon.transform;
             beacons.beaconTargetPrefab = beacon;
 
-            var mapItem = new GameObject("TreasureMap");
-            mapItem.transform.position = GameScene.player.transform.position;
-            var mapSearch = mapItem.AddComponent<IslandSearchRadius>();
+            var map = GameItems.NewItem(GameScene.prefabs, "Treasure Map", TreasureMapID);
+            var reading = new GameObject("MapReading");
+            reading.transform.SetParent(map.transform, false);
+            var mapSearch = reading.AddComponent<IslandSearchRadius>();
+            mapSearch.centerAtPlayer = true;
             mapSearch.searchGridRadius = 6;
             mapSearch.islandTypePrefabs = new GameObject[0];
-            mapItem.AddComponent<MapItem>().islandSearch = mapSearch;
+            reading.AddComponent<MapItem>().islandSearch = mapSearch;
+            map.childSaveData = new[] { reading };
+            var farOff = new GameObject("MapFarOff");
+            farOff.transform.SetParent(map.transform, false);
+            var distance = farOff.AddComponent<DistanceToIslandSearchResultCondition>();
+            distance.islandSearchScript = mapSearch;
+            distance.compareType = CompareType.GreaterEqual;
+            distance.threshold = 25f;
+            farOff.AddComponent<ConditionalDescription>().text = "It lies beyond the horizon, five cells or more away.";
+            var table = Object.FindObjectOfType<PrefabRefTable>();
+            table.prefabs2 = table.prefabs2.Concat(new[] { map.gameObject }).ToArray();
+
+            // On a shelf at eye height, a step right of the player.
+            var pickup = new GameObject("TreasureMapPickup");
+            pickup.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            pickup.transform.position = new Vector3(-18f, 2.8f, -6.5f);
+            pickup.AddComponent<BoxCollider>().size = new Vector3(1.5f, 0.5f, 0.5f);
+            pickup.AddComponent<WorldInteractable>();
+            pickup.AddComponent<GiveItemOnInteract>().itemPrefab = map.gameObject;
+        }
+
+        /// <summary>
+        /// Islands beyond six cells of home, where none is near enough to spawn at the start: a
+        /// seeded one in about seven cells, each a plain island as wide as its cell. Returns their prefab.
+        /// </summary>
+        static GameObject OtherIslands() {
+            var placement = Object.FindObjectOfType<IslandPlacement>();
+            placement.globalThreshold = 0.15f;
+            placement.useBonusChance = true;
+            placement.bonusChanceMaxDistance = 6f;
+            placement.bonusChanceVsDistance = new AnimationCurve(new Keyframe(0, -1f), new Keyframe(6, -1f));
+
+            var island = new GameObject("FarIsland");
+            island.transform.SetParent(GameScene.prefabs, false);
+            var generator = island.AddComponent<IslandGenerator>();
+            generator.terrainDimensions = new Vector3(placement.gridSquareSize, 40f, placement.gridSquareSize);
+            generator.heightmapResolution = 33;
+            var terrainTree = Tree(island, "TerrainTree");
+            var bump = Tree<PerlinBumpAddon>(terrainTree, "PerlinBump");
+            bump.randomize = true;
+            bump.perlin1 = new PerlinNoiseParameters();
+            bump.perlin2 = new PerlinNoiseParameters();
+            bump.mixMask = new PerlinNoiseParameters();
+            terrainTree.children = new AsyncTreeNode[] {
+                bump, Tree<PinEdgesAddon>(terrainTree, "PinEdges"), Tree<ApplyBumpMapAddon>(terrainTree, "ApplyBumpMap")
+            };
+            generator.terrainGenStartAddon = terrainTree;
+            generator.normalGenTree = Tree(island, "GeneralTree");
+
+            var constraints = new GameObject("FarIslands");
+            constraints.transform.SetParent(placement.transform, false);
+            var far = constraints.AddComponent<IslandSpawnConstraints>();
+            far.islandGenPrefab = island;
+            far.baseWeight = 1f;
+            far.size = 1;
+            far.minDistanceFromOrigin = 1f;
+            return island;
+        }
+
+        static AsyncTree Tree(GameObject parent, string name) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            var tree = go.AddComponent<AsyncTree>();
+            tree.children = new AsyncTreeNode[0];
+            return tree;
+        }
+
+        static T Tree<T>(Component parent, string name) where T : AsyncTreeNode {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            var node = go.AddComponent<T>();
+            node.children = new AsyncTreeNode[0];
+            return node;
         }
 
         /// <summary>
@@ -84,6 +168,7 @@ namespace Play {
             scroll.content = gridRect;
             var grid = gridGO.AddComponent<UI.GridController>();
             grid.map = map;
+            gridGO.AddComponent<SaveGridControllerOffset>();
             grid.gridNodePrefab = GridNodePrefab();
             refreshAction.gridController = grid;
 
@@ -128,6 +213,74 @@ namespace Play {
             panel.iconButtonPrefab = IconButtonPrefab();
             SceneUI.ButtonObject("DeleteIslandButton", panelGO.transform, "Delete").onClick.AddListener(panel.DeleteSelectedMapNode);
             SceneUI.ButtonObject("LargeIslandButton", panelGO.transform, "Large").onClick.AddListener(panel.ToggleLargeSelectedMapNode);
+            MapNotes(panel);
+
+            // Offered on starting a game whose islands were upgraded: marks as many islands as the
+            // old map had right.
+            var offer = SceneUI.Window("FreeMarksOffer", GameScene.canvas, false);
+            var freeMarks = offer.AddComponent<FreeMapMarks>();
+            freeMarks.uiElement = offer.GetComponent<UIElement>();
+            freeMarks.mapGridController = grid;
+            SceneUI.ButtonObject("FreeMarksButton", offer.transform, "Mark my old islands").onClick.AddListener(freeMarks.ButtonPressed);
+        }
+
+        /// <summary>
+        /// The selected island's notes: a section of their own for each island in a journal that
+        /// the player writes in and that is saved with the game. The panel's notes button opens the
+        /// island's section in the journal window, and a mark shows on the panel when it has notes.
+        /// The journal's writing field shows while its section is one the player may write in;
+        /// closing the journal turns it back to the quest journal.
+        /// </summary>
+        static void MapNotes(NodeEditPanel panel) {
+            var notes = new GameObject("MapNotes").AddComponent<SavableJournalSectionContainer>();
+            notes.mainSectionTitle = "Map notes";
+            notes.saveFileName = "MapNotes.txt";
+            var button = SceneUI.ButtonObject("MapNotesButton", panel.transform, "Notes");
+            var open = button.gameObject.AddComponent<OpenMapNotes>();
+            open.nodeEditPanel = panel;
+            open.sectionContainer = notes;
+            button.onClick.AddListener(open.Open);
+
+            var mark = SceneUI.Window("MapNotesMark", panel.transform, false);
+            SceneUI.Label("MapNotesMarkLabel", mark.transform, "Notes written");
+            var markButton = panel.gameObject.AddComponent<MapJournalButtonUI>();
+            markButton.openMapNotes = open;
+            markButton.nodeEditPanel = panel;
+            markButton.entryExistsActions = SetState(mark, "ShowNotesMark", SwitchType.On);
+            markButton.entryDoesNotExistActions = SetState(mark, "HideNotesMark", SwitchType.Off);
+
+            var journal = Object.FindObjectOfType<PlayerJournalUI>();
+            var writer = SceneUI.Window("JournalNoteWriter", journal.transform, false);
+            var field = SceneUI.Field("JournalNoteField", writer.transform);
+            SceneUI.ButtonObject("JournalWriteButton", writer.transform, "Write").onClick.AddListener(() => {
+                var section = PlayerJournal.instance.sectionContainer;
+                section.CreateEntry(section.section, field.text);
+                section.NotifySectionUpdatedListeners();
+            });
+            var sparker = writer.AddComponent<IUpdateEventActionSparker>();
+            sparker.iUpdateEventGameObject = journal.gameObject;
+            writer.AddComponent<JournalSectionEditableCondition>();
+            sparker.actionGameObject = SetState(writer, "ShowNoteWriter", SwitchType.On);
+            sparker.conditionsNotMetActions = SetState(writer, "HideNoteWriter", SwitchType.Off);
+
+            var back = new GameObject("JournalBackToQuests");
+            back.transform.SetParent(journal.transform, false);
+            var backAction = back.AddComponent<SetJournalSectionContainerAction>();
+            backAction.journal = journal.playerJournal;
+            backAction.targetSection = journal.playerJournal.initialSectionContainer;
+            journal.hideActionsGO = back;
+        }
+
+        /// <summary>
+        /// An action object beside the window that shows or hides it.
+        /// </summary>
+        static GameObject SetState(GameObject window, string name, SwitchType state) {
+            var go = new GameObject(name);
+            go.transform.SetParent(window.transform.parent, false);
+            var action = go.AddComponent<SetUIElementStateAction>();
+            action.element = window.GetComponent<UIElement>();
+            action.switchType = state;
+            return go;
         }
 
         /// <summary>

@@ -44,7 +44,10 @@ namespace Play {
             globalState.AddComponent<GlobalState>();
             saveMaster.prioritySavables.Add(globalState);
             new GameObject("WorldState").AddComponent<WorldState>();
-            new GameObject("SaveFlags").AddComponent<SaveFlags>();
+            // Saved after the savables that write into it, and loaded before those that read it.
+            var saveFlags = new GameObject("SaveFlags");
+            saveFlags.AddComponent<SaveFlags>();
+            saveMaster.prioritySavables.Add(saveFlags);
             new GameObject("TimeMaster").AddComponent<TimeMaster>();
 
             // The recentred world root, and the islands placed around the player.
@@ -52,7 +55,8 @@ namespace Play {
             var placementGO = new GameObject("IslandPlacement");
             var placement = placementGO.AddComponent<IslandPlacement>();
             placement.placementVersion = 2;
-            placement.gridSquareSize = 32;
+            // An island of size 1 fills a 512 m cell, its centre 256 m in (spawn distances, beacons).
+            placement.gridSquareSize = 512;
             placement.globalThreshold = 0f;
             placement.homeIsland = IslandPrefab(prefabs);
             var constraints = new GameObject("PlainIslands");
@@ -61,8 +65,10 @@ namespace Play {
             plain.islandGenPrefab = placement.homeIsland;
             plain.baseWeight = 1f;
             plain.size = 1;
+            // The plain island is the home island only.
+            plain.maxDistanceFromOrigin = 0.5f;
             // Recentred on a grid change once the player is this far out, so a swim from the dock shows it.
-            placementGO.AddComponent<VirtualPositionRepositionOnGridLocChange>().minimumShiftMeters = 50f;
+            placementGO.AddComponent<VirtualPositionRepositionOnGridLocChange>().minimumShiftMeters = 5f;
 
             // The screens: loading, the yes/no dialog, the info text and the save and load buttons.
             var canvasGO = new GameObject("Canvas");
@@ -98,8 +104,8 @@ namespace Play {
             GameEnvironment.Build();
             GameCreatures.Build();
             GameMenus.Build();
-            GameMap.Build();
             GameQuests.Build();
+            GameMap.Build();
             GameEvents.Build();
             GameBoats.Build();
             GameCamp.Build();

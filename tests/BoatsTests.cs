@@ -34,11 +34,11 @@ public class BoatsTests : GameTest {
 
         // Saved, and the scene loaded again: the boat is back where it was saved.
         Play("click SaveButton", "click DialogYes");
-        Vector3 saved = Boat.position;
+        Vector3 saved = Boat.GetVirtualPosition();
         Vector3 heading = Boat.forward;
         SceneManager.LoadScene("DevTestScene");
         WaitForLoad(session);
-        Assert.True(Vector3.Distance(saved, Boat.position) < 0.1f);
+        Assert.True(Vector3.Distance(saved, Boat.GetVirtualPosition()) < 0.1f);
         Assert.True(Vector3.Distance(heading, Boat.forward) < 0.01f);
     }
 }

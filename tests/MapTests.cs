@@ -1,11 +1,12 @@
 using System.Linq;
 using Play;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MapTests : GameTest {
     [Fact]
-    public void AnIslandAddedMarkedAndScrolledOnTheMapIsSavedOnCloseAndReloaded() {
+    public void AnIslandAddedMarkedNotedAndScrolledOnTheMapIsSavedAndReloaded() {
         EnterGame(session, 1234);
         // The mouse over the third cell east of the centre, where the add-island button follows it.
         Play("click OpenMapButton", "mouse 100 0", "click AddIslandButton(Clone)", "click MarkButton(Clone)", "screen");
@@ -14,34 +15,63 @@ public class MapTests : GameTest {
         var grid = Object.FindObjectOfType<UI.GridController>();
         Assert.Equal(new[] { "Treasure" }, grid.GetNodeAt(3, 0).mapNode.marks);
 
+        // The island's notes open in the journal, where the player writes a line.
+        Play("click MapNotesButton", "type JournalNoteField Gold under the palm", "click JournalWriteButton", "screen");
+        Assert.Contains("JournalLineText: Gold under the palm", output.ToString());
+        Play("click JournalCloseButton");
+
         float width = grid.nodeWidth;
         Play("click ZoomInButton", "click MapRightButton");
         Assert.True(grid.nodeWidth > width);
         Assert.Equal(1, grid.globalOffsetX);
-        Play("type MapXField 3", "type MapYField 0", "click MapJumpButton");
-        Assert.Equal(Vector3.zero, grid.GetNodeAt(3, 0).rectTransform.localPosition);
-        Play("click CloseMapButton", "quit");
+        Play("type MapXField 3", "type MapYField 2", "click MapJumpButton");
+        Assert.Equal(new Vector3(0, -2 * grid.nodeHeight, 0), grid.GetNodeAt(3, 0).rectTransform.localPosition);
+        Play("click CloseMapButton", "click SaveButton", "click DialogYes", "quit");
 
-        // The program quits, writing PlayerPrefs; in a new run the map shows the marked island again.
+        // The program quits, writing PlayerPrefs; in a new run the map shows the marked island where
+        // it was left, with its notes.
         EngineLoop.Reset();
         PlayerPrefs.Reload();
         EnterGame(new Session(output), 0);
         Play("click OpenMapButton");
         grid = Object.FindObjectOfType<UI.GridController>();
+        Assert.Equal(new[] { 3, 2 }, new[] { grid.globalOffsetX, grid.globalOffsetY });
         Assert.Equal(new[] { "Treasure" }, grid.GetNodeAt(3, 0).mapNode.marks);
         Assert.Single(grid.nodes);
+        output.GetStringBuilder().Clear();
+        Play("click GridNode(Clone)", "screen");
+        Assert.Contains("MapNotesMarkLabel: Notes written", output.ToString());
+        Play("click MapNotesButton", "screen");
+        Assert.Contains("JournalLineText: Gold under the palm", output.ToString());
+    }
+
+    static bool Over(GameObject beacon, Vector2 place) {
+        var position = beacon.transform.GetVirtualPosition();
+        return (new Vector2(position.x, position.z) - place).magnitude < 0.01f;
     }
 
     [Fact]
-    public void BeaconsMarkTheIslandsFoundNearThePlayerAndFollowTheirGridCell() {
+    public void APickedUpMapNamesAnIslandThatABeaconStandsOverAsTheWorldRecentres() {
         EnterGame(session, 1234);
-        var beacons = BeaconMaster.instance;
-        Assert.Equal(new[] { GridPosition.zero }, beacons.beaconPositionsOld);
-        Assert.Single(beacons.currentBeacons);
-        Assert.Equal(OceanMaster.seaLevel + beacons.seaLevelOffset, beacons.currentBeacons[0].transform.GetVirtualPosition().y, 3);
+        // The sword taken in hand makes room in the pack; a step right to the shelf, the map picked
+        // up, then inspected with a right click on its slot.
+        Play("wait 1", "click " + SlotOf("Sword"), "hold Horizontal 1", "wait 0.5", "release Horizontal", "wait 0.5", "press Interact", "frames 2");
+        int slot = int.Parse(SlotOf("Treasure Map").Substring("InventorySlot".Length));
+        Play("mouse " + (100 + 70 * slot) + " 100", "press Mouse1");
+        string text = GameObject.Find("InspectDescription").GetComponent<Text>().text;
+        var match = System.Text.RegularExpressions.Regex.Match(text, @"an island at location \((-?\d+), (-?\d+)\)");
+        Assert.True(match.Success, text);
+        Assert.Contains("It lies beyond the horizon", text);
+        var island = new GridPosition(int.Parse(match.Groups[1].Value), int.Parse(match.Groups[2].Value));
 
-        // Swimming out of the search radius: on the new grid cell the home island is no longer found.
-        Play("hold Vertical 1", "wait 60");
-        Assert.Empty(beacons.beaconPositionsOld);
+        // A beacon stands over the island's middle, and keeps its place in the world as the player
+        // swims and the world recentres.
+        var cell = IslandPlacement.instance.gridSquareSize;
+        var centre = new Vector2(island.x * cell + cell / 2, island.y * cell + cell / 2);
+        var beacon = BeaconMaster.instance.currentBeacons.Single(b => Over(b, centre));
+        var shift = VirtualPosition.position;
+        Play("hold Vertical 1", "wait 20");
+        Assert.NotEqual(shift, VirtualPosition.position);
+        Assert.True(Over(beacon, centre));
     }
 }

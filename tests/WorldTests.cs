@@ -33,10 +33,11 @@ public class WorldTests : GameTest {
         Assert.True(Player.instance.GetComponent<CharacterMotor>().enabled);
 
         // Swim out from the dock: past the shift distance, the next grid line recentres the world.
+        var loaded = VirtualPosition.position;
         Play("hold Vertical 1", "wait 60");
         var player = Player.instance.transform;
         var shift = VirtualPosition.position;
-        Assert.True(new Vector2(shift.x, shift.z).magnitude > 49f);
+        Assert.NotEqual(loaded, shift);
         Assert.True(player.position.magnitude < player.GetVirtualPosition().magnitude);
         Assert.Equal(shift, Island().transform.position);
     }
