@@ -4,7 +4,8 @@ using UnityEngine.UI;
 
 namespace Play {
     /// <summary>
-    /// The world map, island search with map items and beacons, and the quests and journal.
+    /// The world map with each island's notes, the islands beyond home, and the island search of the
+    /// treasure map and the beacons.
     /// </summary>
     public static class GameMap {
         public const int TreasureMapID = 110;
@@ -20,9 +21,9 @@ namespace Play {
         }
 
         /// <summary>
-        /// The other islands: none within six cells of home, each beyond filling its cell. Beacons
-        /// over the islands found near the player, renewed when the player enters a new grid cell,
-        /// and a treasure map on a shelf by the dock that tells where its island is.
+        /// The islands beyond home; beacons over those found near the player, renewed when the player
+        /// enters a new grid cell; and a treasure map on a shelf by the dock that tells where its
+        /// island is.
         /// </summary>
         static void BuildIslandSearch() {
             var farIsland = OtherIslands();
