@@ -257,6 +257,7 @@ namespace Play {
                 var section = PlayerJournal.instance.sectionContainer;
                 section.CreateEntry(section.section, field.text);
                 section.NotifySectionUpdatedListeners();
+                field.text = string.Empty;
             });
             var sparker = writer.AddComponent<IUpdateEventActionSparker>();
             sparker.iUpdateEventGameObject = journal.gameObject;
