@@ -18,35 +18,16 @@ namespace UnityEngine
         // How close above the ground the capsule's foot counts as standing on it.
         const float GroundSkin = 0.05f;
 
-        Vector3 m_Center = Vector3.zero;
-        float m_Height = 2f;
-        float m_Radius = 0.5f;
+        // The engine's default capsule: 2 m tall, 0.5 m round, centred on the object.
+        readonly Vector3 m_Center = Vector3.zero;
+        readonly float m_Height = 2f;
+        readonly float m_Radius = 0.5f;
         float m_SlopeLimit = 45f;
         float m_StepOffset = 0.3f;
         bool m_DetectCollisions = true;
 
-        [NonSerialized] Vector3 m_Velocity;
-        [NonSerialized] CollisionFlags m_Flags;
         // The collider stood on after the last Move (read by the character motor for moving platforms).
         [NonSerialized] internal Collider groundCollider;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
-        public float height
-        {
-            get { return m_Height; }
-            set { m_Height = Math.Max(value, 0f); }
-        }
-
-        public float radius
-        {
-            get { return m_Radius; }
-            set { m_Radius = Math.Max(value, 0f); }
-        }
 
         // Degrees: ground steeper than this cannot be walked up.
         public float slopeLimit
@@ -67,16 +48,6 @@ namespace UnityEngine
         {
             get { return m_DetectCollisions; }
             set { m_DetectCollisions = value; }
-        }
-
-        public bool isGrounded
-        {
-            get { return (m_Flags & CollisionFlags.Below) != 0; }
-        }
-
-        public Vector3 velocity
-        {
-            get { return m_Velocity; }
         }
 
         // The capsule at a given object position: the centers of its end spheres and its radius.
@@ -194,9 +165,6 @@ namespace UnityEngine
             }
 
             t.position = pos;
-            float dt = Time.deltaTime;
-            m_Velocity = dt > 0f ? (pos - start) / dt : Vector3.zero;
-            m_Flags = flags;
             return flags;
         }
 

@@ -60,14 +60,8 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        Vector3 m_Center = Vector3.zero;
+        readonly Vector3 m_Center = Vector3.zero;
         float m_Radius = 0.5f;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
 
         public float radius
         {
@@ -117,14 +111,8 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        Vector3 m_Center = Vector3.zero;
+        readonly Vector3 m_Center = Vector3.zero;
         Vector3 m_Size = new Vector3(1f, 1f, 1f);
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
 
         public Vector3 size
         {
@@ -174,35 +162,11 @@ namespace UnityEngine
 
     public class CapsuleCollider : Collider
     {
-        Vector3 m_Center = Vector3.zero;
-        float m_Radius = 0.5f;
-        float m_Height = 2f;
-        int m_Direction = 1;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
-        public float radius
-        {
-            get { return m_Radius; }
-            set { m_Radius = value; }
-        }
-
-        public float height
-        {
-            get { return m_Height; }
-            set { m_Height = value; }
-        }
-
-        // The axis the capsule lies along: 0 is X, 1 is Y, 2 is Z (local).
-        public int direction
-        {
-            get { return m_Direction; }
-            set { m_Direction = value; }
-        }
+        // The engine's default capsule: upright (along local Y), 2 m tall, 0.5 m round, centred on the object.
+        readonly Vector3 m_Center = Vector3.zero;
+        readonly float m_Radius = 0.5f;
+        readonly float m_Height = 2f;
+        readonly int m_Direction = 1;
 
         void World(out Vector3 a, out Vector3 b, out float r)
         {
