@@ -64,5 +64,6 @@ public class GraphicsMenuRefresher : MonoBehaviour {
 	void Start () { 
 		masterVolume.value = GameOptionsMaster.instance.masterVolume*100;
 		musicVolume.value = GameOptionsMaster.instance.musicVolume*100;
+		GetComponent<OptionsController>().sliderInitialized = true;
 	}
 }

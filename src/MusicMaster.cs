@@ -27,8 +27,8 @@ public class MusicMaster : MonoBehaviour
     public float volume
     {
         get { return _volume; }
-        // Sets the source volume immediately; a running fade overwrites it on its next frame.
-        set { _volume = value;  GetComponent<AudioSource>().volume = value;  }
+        // Sets the source volume immediately, and the volume the next fade-in rises to.
+        set { _volume = value;  normalVolume = value;  GetComponent<AudioSource>().volume = value;  }
     }
 
     bool _fadingIn = false;
@@ -98,7 +98,7 @@ public class MusicMaster : MonoBehaviour
     void Start()
     {
         // normalVolume is scaled by the options value once at Start; with 0.8 from options and 0.5
-        // set here, the result is 0.4. Later option changes do not update it.
+        // set here, the result is 0.4. Later option changes set it through volume.
         normalVolume = GameOptionsMaster.instance.musicVolume * normalVolume;
     }
 

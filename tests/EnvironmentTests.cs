@@ -58,19 +58,23 @@ public class EnvironmentTests : GameTest {
         Assert.Equal("Theme", Music.clip.name);
         Assert.True(Music.isPlaying);
         Assert.Equal(0.2f, Music.volume, 3);
+        // Turned down to 40 in the options: the theme follows at once.
+        Play("press Escape", "click OptionsButton", "click MusicVolumeSlider", "hold Horizontal -1", "release Horizontal",
+            "click OptionsApplyButton", "press Escape");
+        Assert.Equal(0.16f, Music.volume, 3);
 
         // Through the gate: a bell from the sound master, and the theme fading out.
         Play("hold Vertical 1", "wait 2");
         Assert.Equal("Bell", SoundMaster.instance.quickSoundSource.clip.name);
         Assert.True(SoundMaster.instance.quickSoundSource.isPlaying);
-        Assert.InRange(Music.volume, 0.01f, 0.19f);
+        Assert.InRange(Music.volume, 0.01f, 0.15f);
 
         // Along the dock: its tune fades in to the option volume, and loops.
         Play("wait 4");
         Assert.Equal("DockTune", Music.clip.name);
-        Assert.InRange(Music.volume, 0.01f, 0.19f);
+        Assert.InRange(Music.volume, 0.01f, 0.15f);
         Play("release Vertical", "wait 2");
-        Assert.Equal(0.2f, Music.volume, 3);
+        Assert.Equal(0.16f, Music.volume, 3);
         Assert.True(Music.loop);
 
         // Back off the stretch: the tune fades away.

@@ -23,10 +23,14 @@ public class MenusInGameTests : GameTest {
     public void OptionsAppliedFromThePauseMenuComeBackOnTheNextRun() {
         EnterGame();
         Play("press Escape", "click OptionsButton", "click VSyncToggle", "click ShadowsToggle", "click InvertYToggle",
-            "click FOVSlider", "press Horizontal", "click OptionsApplyButton");
+            "click FOVSlider", "press Horizontal", "click MasterVolumeSlider", "hold Horizontal -1", "release Horizontal",
+            "hold Horizontal -1", "release Horizontal", "click MusicVolumeSlider", "hold Horizontal -1", "release Horizontal",
+            "click OptionsApplyButton");
         Assert.Equal(0, QualitySettings.vSyncCount);
         Assert.Equal(0, QualitySettings.shadowDistance);
         Assert.Equal(70, Camera.main.fieldOfView);
+        Assert.Equal(0.8f, AudioListener.volume, 3);
+        Assert.Equal(0.36f, MusicMaster.instance.volume, 3);
 
         EngineLoop.Reset();
         PlayerPrefs.Reload();
@@ -35,6 +39,9 @@ public class MenusInGameTests : GameTest {
         Assert.Equal(0, QualitySettings.vSyncCount);
         Assert.Equal(70, Camera.main.fieldOfView);
         Assert.Equal(-1, Camera.main.GetComponent<MouseLook>().inversionScalar);
+        Assert.Equal(0.8f, AudioListener.volume, 3);
+        Play("wait 3");
+        Assert.Equal(0.36f, MusicMaster.instance.GetComponent<AudioSource>().volume, 3);
     }
 
     [Fact]
