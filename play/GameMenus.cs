@@ -70,7 +70,7 @@ namespace Play {
         }
 
         /// <summary>
-        /// Escape opens the pause menu; its options button opens the options window, whose toggles and
+        /// Escape opens the pause menu, which resumes or saves; its options button opens the options window, whose toggles and
         /// sliders set OptionsController's properties, and whose apply button saves them. The options
         /// take effect on the graphics settings, the camera's field of view and its look.
         /// </summary>
@@ -84,6 +84,10 @@ namespace Play {
             panel.SetActive(false);
             pauseGO.AddComponent<GameObjectActiveMirrorWindowState>().targetGameObject = panel;
             SceneUI.ButtonObject("ResumeButton", panel.transform, "Resume").onClick.AddListener(pause.Close);
+            // Its save button saves the game at once.
+            var saveGame = SceneUI.ButtonObject("PauseSaveButton", panel.transform, "Save").gameObject;
+            saveGame.AddComponent<SparkActionOnSubmitOrClick>();
+            saveGame.AddComponent<SaveGameAction>();
 
             var optionsGO = SceneUI.Window("OptionsMenu", canvas, false);
             var options = optionsGO.GetComponent<UIElement>();

@@ -6,8 +6,8 @@ namespace Play {
     /// <summary>
     /// What the "MainMenu" scene holds: the save services the menu calls (SaveMaster not loading on
     /// start, GlobalState, WorldState), the uGUI menu (new game, continue, load/delete slots, clear
-    /// saves, the yes/no dialog) and the legacy GUI parts the menu scripts still drive (the new-game
-    /// slide with the random seed, the legacy load dialog).
+    /// saves, delete all data, the yes/no dialog) and the legacy GUI parts the menu scripts still drive
+    /// (the new-game slide with the random seed, the legacy load dialog).
     /// </summary>
     public static class MainMenuScene {
         const int Slots = 6;
@@ -81,6 +81,13 @@ namespace Play {
             loadButton.onClick.AddListener(loadGame.Open);
             var clear = menu.AddComponent<ClearSavesButtonAction>();
             SceneUI.ButtonObject("ClearSavesButton", menu.transform, "Clear Saves").onClick.AddListener(clear.OnButtonPressed);
+            // Deleting all data, saves and options alike, after a yes in the dialog.
+            var deleteAll = SceneUI.ButtonObject("DeleteAllDataButton", menu.transform, "Delete All Data").gameObject;
+            deleteAll.AddComponent<SparkActionOnSubmitOrClick>();
+            deleteAll.AddComponent<RunChildActionOnDialog>().dialogText = "This will delete all saves and options. Are you sure?";
+            var deleteData = new GameObject("DeleteAllDataActions");
+            deleteData.transform.SetParent(deleteAll.transform, false);
+            deleteData.AddComponent<DeleteSaveDataAction>();
 
             LegacyLoadDialog(slide.GetComponent<GUIWindow>());
         }

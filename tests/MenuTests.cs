@@ -47,4 +47,18 @@ public class MenuTests : GameTest {
         Assert.False(PlayerPrefs.HasKey("0Name"));
         Assert.Equal("MainMenu", Scene);
     }
+
+    [Fact]
+    public void DeleteAllDataWipesTheSavesAndOptionsFromThePlayerPrefsFile() {
+        OldSaves();
+        PlayerPrefs.SetFloat("musicVolume", 0.5f);
+        PlayerPrefs.Save();
+        session.Start();
+        Play("press Jump", "click DeleteAllDataButton", "click DialogNo");
+        Assert.True(PlayerPrefs.HasKey("1Name"));
+        Play("click DeleteAllDataButton", "click DialogYes", "quit");
+        PlayerPrefs.Reload();
+        Assert.False(PlayerPrefs.HasKey("1Name"));
+        Assert.False(PlayerPrefs.HasKey("musicVolume"));
+    }
 }

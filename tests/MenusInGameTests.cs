@@ -45,6 +45,15 @@ public class MenusInGameTests : GameTest {
     }
 
     [Fact]
+    public void ThePauseMenuSavesTheGameToThePlayerPrefsFile() {
+        EnterGame();
+        Play("press Escape", "click PauseSaveButton", "screen");
+        Assert.Contains("Game Saved", output.ToString());
+        PlayerPrefs.Reload();
+        Assert.Equal(1, PlayerPrefs.GetInt("0HasManualSave"));
+    }
+
+    [Fact]
     public void TheBookTurnsItsPagesItsHelpShowsOnceAndTheCompassHasATooltip() {
         EnterGame();
         Play("click JournalButton", "click BookNextPage", "screen");
