@@ -118,7 +118,7 @@ namespace Play {
         /// <summary>
         /// The music player (at the volume option), the sound master with its one-shot source, the
         /// theme at the start, and along the dock: a gate that rings a bell and fades the music out,
-        /// then a stretch with its own tune.
+        /// then a stretch with its own tune, and a pirate with his.
         /// </summary>
         static void BuildMusic() {
             var musicGO = new GameObject("MusicMaster");
@@ -158,6 +158,29 @@ namespace Play {
 
             var dock = Zone("DockMusic", world, new Vector3(-20, 2, 18), new Vector3(16, 4, 12));
             dock.AddComponent<MusicArea>().music = dockTune;
+            Pirate(world);
+        }
+
+        /// <summary>
+        /// A pirate on the dock's right side past the gate: his shanty plays while the player stands
+        /// near him and he lives, and he cries out as he dies.
+        /// </summary>
+        static void Pirate(Transform world) {
+            var pirate = new GameObject("Pirate");
+            pirate.transform.SetParent(world, false);
+            pirate.transform.position = new Vector3(-15, 2.5f, 10);
+            pirate.AddComponent<BoxCollider>().size = new Vector3(0.6f, 2f, 1.2f);
+            var stats = pirate.AddComponent<UnitStats>();
+            stats.initialStats = new[] { new UnitStatValue(UnitStat.MaxHealth, 15), new UnitStatValue(UnitStat.Health, 15) };
+            pirate.AddComponent<GameUnit>().unitStats = stats;
+            var shanty = pirate.AddComponent<MusicWhileGameUnitAlive>();
+            shanty.music = Clip("Shanty", 40f);
+            shanty.distance = 3f;
+            var cry = new GameObject("PirateDeathCry");
+            cry.transform.SetParent(pirate.transform, false);
+            cry.AddComponent<AudioSource>().clip = Clip("PirateCry", 2f);
+            cry.AddComponent<PlaySoundAction>();
+            cry.AddComponent<SparkActionsOnDeath>();
         }
 
         static AudioClip Clip(string name, float seconds) {

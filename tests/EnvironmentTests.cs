@@ -81,4 +81,20 @@ public class EnvironmentTests : GameTest {
         Play("hold Vertical -1", "wait 4");
         Assert.False(Music.isPlaying);
     }
+
+    [Fact]
+    public void ThePiratesShantyPlaysWhileHeLivesAndStopsWithHisDeathCry() {
+        EnterGame();
+        // Sword in hand, along the dock past the gate, then right and up to the pirate.
+        Play("wait 1", "click " + SlotOf("Sword"), "hold Vertical 1", "wait 4", "release Vertical", "hold Horizontal 1",
+            "wait 1.25", "release Horizontal", "hold Vertical 1", "wait 2", "release Vertical");
+        Assert.Equal("Shanty", Music.clip.name);
+        Assert.True(Music.isPlaying);
+
+        // A swing fells him: he cries out, and his shanty fades away.
+        Play("press Fire1", "wait 0.5");
+        Assert.True(GameObject.Find("PirateDeathCry").GetComponent<AudioSource>().isPlaying);
+        Play("wait 4");
+        Assert.False(Music.isPlaying);
+    }
 }
