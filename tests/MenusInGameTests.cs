@@ -30,11 +30,12 @@ public class MenusInGameTests : GameTest {
         Assert.Equal(0, QualitySettings.shadowDistance);
         Assert.Equal(70, Camera.main.fieldOfView);
         Assert.Equal(0.8f, AudioListener.volume, 3);
-        Assert.Equal(0.36f, MusicMaster.instance.volume, 3);
+        Assert.Equal(0.36f, MusicMaster.instance.GetComponent<AudioSource>().volume, 3);
 
         EngineLoop.Reset();
         PlayerPrefs.Reload();
         QualitySettings.vSyncCount = 1;
+        AudioListener.volume = 1;
         EnterGame(new Session(output), 0);
         Assert.Equal(0, QualitySettings.vSyncCount);
         Assert.Equal(70, Camera.main.fieldOfView);
