@@ -2,9 +2,10 @@ using UnityEngine;
 
 namespace Play {
     /// <summary>
-    /// Fishing: the rod, the water to fish in and the fish to catch. The rod is a throwable held in the
-    /// right hand: Fire1 held and let go casts its bobber (a FishCatcher) into the sea off the dock, and
-    /// after a wait scaled by the player's fishing stat a fish under the FishingMaster bites.
+    /// Fishing: the rod, the water to fish in and the fish to catch. The rod is held in the right hand:
+    /// Fire1 held and let go casts its bobber (a FishCatcher) into the sea off the dock, turned about
+    /// from the start, and after a wait scaled by the player's fishing stat a fish under the
+    /// FishingMaster bites. Fire1 then takes it into the pack; left alone, it gets away.
     /// </summary>
     public static class GameFishing {
         public const int RodID = 450;
@@ -43,12 +44,16 @@ namespace Play {
             node.modifiedByStat = new[] { stat };
         }
 
-        /// <summary>The bobber cast from the rod: it fishes from its Start, and swims off once a fish bites.</summary>
+        /// <summary>The bobber cast from the rod: it floats, fishes from its Start, and swims off once a fish bites.</summary>
         static GameObject Bobber() {
             var go = new GameObject("Bobber");
             go.transform.SetParent(GameScene.prefabs, false);
             go.AddComponent<SphereCollider>().radius = 0.05f;
             go.AddComponent<Rigidbody>().mass = 0.1f;
+            var floater = go.AddComponent<FloatPoint2>();
+            floater.forcePerMeter = 2f;
+            floater.maxDepth = 0.1f;
+            floater.dragIncreaseWhenInWater = 5f;
             go.AddComponent<FishCatcher>();
             var mover = go.AddComponent<RandomMovementAwayFromTransform>();
             mover.awayForce = 0.5f;
@@ -76,13 +81,13 @@ namespace Play {
             var model = new GameObject("FishingRodModel");
             model.transform.SetParent(go.transform, false);
             handheld.model = model.transform;
-            var cast = model.AddComponent<HandheldThrowable>();
+            var cast = model.AddComponent<HandheldFishingRod>();
             cast.handType = HandType.RightHand;
             cast.handheldItem = handheld;
-            cast.prefab = bobber;
-            cast.minThrowForce = 20f;
-            cast.maxThrowForce = 60f;
-            cast.throwPos = new Vector3(0.3f, 0f, 0.2f);
+            cast.bobberPrefab = bobber;
+            cast.minCastForce = 20f;
+            cast.maxCastForce = 60f;
+            cast.castPos = new Vector3(0.3f, 0f, 0.2f);
             return go;
         }
     }
