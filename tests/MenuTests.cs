@@ -20,6 +20,18 @@ public class MenuTests : GameTest {
         Assert.Equal("My Island", PlayerPrefs.GetString("2Name"));
         Assert.Equal(1, PlayerPrefs.GetInt("2Hardcore"));
         Assert.Equal(2, PlayerPrefs.GetInt("2SaveVersion"));
+        // Written in the click's frame before the game scene replaced the menu: no upgrade is offered.
+        Assert.Equal(2, GlobalState.instance.GetInt("2IslandGenVersion"));
+    }
+
+    [Fact]
+    public void TheLegacyFieldsTakeTheTypedNameAndSeed() {
+        session.Start();
+        Play("press Jump", "click NewGameButton", "type NameText Tortuga", "type SeedText tortuga",
+            "click LegacySeedToggle", "click LegacyCreateButton", "frames 1");
+        Assert.Equal("DevTestScene", Scene);
+        Assert.Equal("Tortuga", PlayerPrefs.GetString("0Name"));
+        Assert.Equal("tortuga", PlayerPrefs.GetString("0SeedString"));
     }
 
     [Fact]
@@ -46,5 +58,19 @@ public class MenuTests : GameTest {
         Play("click ClearSavesButton", "click DialogYes");
         Assert.False(PlayerPrefs.HasKey("0Name"));
         Assert.Equal("MainMenu", Scene);
+    }
+
+    [Fact]
+    public void DeleteAllDataWipesTheSavesAndOptionsFromThePlayerPrefsFile() {
+        OldSaves();
+        PlayerPrefs.SetFloat("musicVolume", 0.5f);
+        PlayerPrefs.Save();
+        session.Start();
+        Play("press Jump", "click DeleteAllDataButton", "click DialogNo");
+        Assert.True(PlayerPrefs.HasKey("1Name"));
+        Play("click DeleteAllDataButton", "click DialogYes", "quit");
+        PlayerPrefs.Reload();
+        Assert.False(PlayerPrefs.HasKey("1Name"));
+        Assert.False(PlayerPrefs.HasKey("musicVolume"));
     }
 }
