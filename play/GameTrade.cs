@@ -20,12 +20,12 @@ namespace Play {
             var fish = Plain("Salted Fish", FishID, 10, 1);
             var tonic = GameItems.tonicPrefab;
 
-            // The merchant behind the player's start, at the dock's back edge: his wares (a stack of
+            // The merchant behind and to the left of the player's start, at the dock's back edge: his wares (a stack of
             // bread, sold for gold at its price, and salted fish, bartered a tonic each), his words and
             // his quest.
             var merchant = new GameObject("Merchant");
             merchant.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
-            merchant.transform.position = new Vector3(-20f, 2.5f, -9.6f);
+            merchant.transform.position = new Vector3(-21.5f, 2.5f, -9.6f);
             merchant.AddComponent<BoxCollider>().size = new Vector3(0.8f, 2f, 0.4f);
             merchant.AddComponent<WorldInteractable>();
             var wares = merchant.AddComponent<MerchantItemContainer>();
@@ -64,12 +64,12 @@ namespace Play {
             submit.onClick.AddListener(inspect.Submit);
             SceneUI.ButtonObject("MerchantInspectClose", inspectGO.transform, "Cancel").onClick.AddListener(inspect.Hide);
 
-            // A crate of bread by his stall, to the left of him as the player faces him, bought whole
-            // for 1 gold after a yes.
+            // A crate of bread by his stall, further left of the player's start, bought whole for 1 gold
+            // after a yes.
             var crate = new GameObject("BreadCrate");
             crate.transform.SetParent(merchant.transform.parent, false);
-            crate.transform.position = new Vector3(-21.3f, 2.5f, -9.5f);
-            crate.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.6f, 0.6f);
+            crate.transform.position = new Vector3(-22.4f, 2.5f, -9f);
+            crate.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.6f, 0.6f);
             crate.AddComponent<WorldInteractable>();
             var buyable = crate.AddComponent<BuyableInteractable>();
             buyable.price = 1;

@@ -39,7 +39,7 @@ public class QuestsTests : GameTest {
     public void TheMerchantsQuestIsCompletedOnlyWithATonicAndPays() {
         EnterGame();
         // Turned to the merchant: the tonic sold to him, then his word and his quest.
-        Play("wait 1", "mouse 120 0", "press Interact");
+        Play("wait 1", "mouse 150 0", "press Interact");
         Play("click " + SlotOf("Tonic"), "click MerchantQuestButton", "screen");
         Assert.Contains("QuestName: A Tonic for the Merchant", LastScreen());
         Play("click DialogOptionButton(Clone)");
