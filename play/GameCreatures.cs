@@ -73,7 +73,7 @@ namespace Play {
 
         /// <summary>
         /// An enemy that looks for the player, walks to them over the island's nav grid and bites:
-        /// a hit around it and a poison passed to the player.
+        /// a hit and a poison passed to the player.
         /// </summary>
         static GameObject Enemy(GameObject player) {
             var enemy = Prefab("Enemy");
@@ -96,10 +96,9 @@ namespace Play {
             enemy.AddComponent<AIAttack>().attackDuration = 1f;
 
             var bite = Child(enemy, "Bite");
-            var aoe = bite.AddComponent<AOEDamageAction>();
-            aoe.damage = Hit(HitMessageTag.Slash, 10);
-            aoe.damageRadius = 2.5f;
-            aoe.requireLOS = false;
+            var hit = bite.AddComponent<DamageGameUnitAction>();
+            hit.target = player.GetComponent<PlayerUnit>();
+            hit.hit = Hit(HitMessageTag.Slash, 10);
             bite.AddComponent<ApplyChildEffectsOnTransformAction>().to = player.transform;
             var poison = Child(bite, "Poison").AddComponent<DamageOverTimeEffect>();
             poison.damagePerTick = Hit(HitMessageTag.Poison, 1);
