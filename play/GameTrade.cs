@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,13 +17,14 @@ namespace Play {
             Inventory0().moneyPrefab = gold;
             var bread = Plain("Bread", BreadID, 20, 1);
 
-            // Salted fish, bartered for a tonic.
             var fish = Plain("Salted Fish", FishID, 10, 1);
-            var tonic = GameItems.tonicPrefab;
+            // The goods come back from a save.
+            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
+            table.prefabs2 = table.prefabs2.Concat(new[] { gold, bread, fish }).ToArray();
 
-            // The merchant behind and to the left of the player's start, at the dock's back edge: his wares (a stack of
-            // bread, sold for gold at its price, and salted fish, bartered a tonic each), his words and
-            // his quest.
+            // The merchant behind and to the left of the player's start, at the dock's back edge: his
+            // wares (a stack of bread, sold for gold at its price, and salted fish, bartered a tonic
+            // each), his words and his quest.
             var merchant = new GameObject("Merchant");
             merchant.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
             merchant.transform.position = new Vector3(-21.5f, 2.5f, -9.6f);
@@ -31,7 +33,7 @@ namespace Play {
             var wares = merchant.AddComponent<MerchantItemContainer>();
             wares.moneyPrefab = gold;
             merchant.AddComponent<ItemTradeChart>().initialEntries = new[] {
-                new ItemTradeChartEntry { itemPrefab = fish, tradeItemPrefabs = new[] { new ItemCount(tonic, 1) } },
+                new ItemTradeChartEntry { itemPrefab = fish, tradeItemPrefabs = new[] { new ItemCount(GameItems.tonicPrefab, 1) } },
             };
             wares.ForceAddItem(Stock(bread, 5));
             wares.ForceAddItem(Stock(fish, 3));
