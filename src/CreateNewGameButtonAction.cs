@@ -26,9 +26,8 @@ public class CreateNewGameButtonAction : MonoBehaviour {
 			saveParams.seedString = seedbox.text.text;
 			
 			//hash the seed
-			int intSeed = seedbox.text.text.GetHashCode();
-			// String.GetHashCode is not guaranteed to match across runtimes, so the seed text is
-			// kept beside the hash.
+			// Animator.StringToHash is the same in every run, so the same text gives the same island.
+			int intSeed = Animator.StringToHash(seedbox.text.text);
 			saveParams.seed = intSeed;
 			print ("hashed seed");
 		} else {

@@ -20,9 +20,8 @@ public class CreateNewGameButtonActionBeta : MonoBehaviour {
 		//Seed
 		if (customSeedToggle.isOn) {
 			param.seedString = seedbox.text;
-            // The seed comes from the string hash, so the same text gives the same seed within one
-            // runtime.
-            int seed = seedbox.text.GetHashCode();
+            // Animator.StringToHash is the same in every run, so the same text gives the same island.
+            int seed = Animator.StringToHash(seedbox.text);
             param.seed = seed;
             Debug.Log("Custom seed: " + seedbox.text);
         }

@@ -14,11 +14,13 @@ public class MenuTests : GameTest {
     public void NewGameFillsAFreeSlotAndStartsIt() {
         OldSaves();
         session.Start();
-        Play("press Jump", "click NewGameButton", "type SaveNameField My Island", "click HardcoreToggle", "click CreateGameButton", "frames 1");
+        Play("press Jump", "click NewGameButton", "type SaveNameField My Island", "type SeedField tortuga", "click CustomSeedToggle", "click HardcoreToggle", "click CreateGameButton", "frames 1");
         Assert.Equal("DevTestScene", Scene);
         Assert.Equal(2, SaveMaster.currentSaveID);
         Assert.Equal("My Island", PlayerPrefs.GetString("2Name"));
         Assert.Equal(1, PlayerPrefs.GetInt("2Hardcore"));
+        // The typed seed's hash is the same in every run, so it gives the same island.
+        Assert.Equal(-862269035, PlayerPrefs.GetInt("2Seed"));
         Assert.Equal(2, PlayerPrefs.GetInt("2SaveVersion"));
     }
 
