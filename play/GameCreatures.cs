@@ -84,7 +84,7 @@ namespace Play {
             enemy.AddComponent<GameUnit>().unitName = "Raider";
             enemy.AddComponent<AITarget>();
             var vision = enemy.AddComponent<AIVision>();
-            vision.acuity = 60f;
+            vision.acuity = 10f;
             vision.visionHalfAngle = 180f;
             vision.minDistanceChance = 1f;
             vision.maxDistanceChance = 1f;
@@ -107,8 +107,9 @@ namespace Play {
             poison.tickLength = 1f;
             enemy.AddComponent<SparkActionOnAIAttack>().actionGameObject = bite;
 
-            // Its mind: gather its parts, look, and while it has a target bite it in reach, else
-            // walk a path to it.
+            // Its mind: gather its parts, look and listen; while it has a target bite it in reach,
+            // else walk a path to it; a player it only hears (a sneaking one, out of sight) draws
+            // it the same way.
             var brain = Child(enemy, "Brain").AddComponent<BehaviorTreeRoot>();
             brain.runOnStart = true;
             brain.aiTransform = enemy.transform;
@@ -119,20 +120,35 @@ namespace Play {
             Reference(main, "AIAttack");
             Child(main.gameObject, "Look").AddComponent<AIVisionLeaf>();
             Child(main.gameObject, "Listen").AddComponent<AIHearingLeaf>();
-            Child(main.gameObject, "HasTarget").AddComponent<HasAITargetLeaf>();
             var act = Child(main.gameObject, "Act").AddComponent<Selector>();
-            var inReach = Child(act.gameObject, "InReach").AddComponent<WithinStopDistanceDecorator>();
+            var pursue = Child(act.gameObject, "Pursue").AddComponent<Sequence>();
+            Child(pursue.gameObject, "HasTarget").AddComponent<HasAITargetLeaf>();
+            var strike = Child(pursue.gameObject, "Strike").AddComponent<Selector>();
+            var inReach = Child(strike.gameObject, "InReach").AddComponent<WithinStopDistanceDecorator>();
             Child(inReach.gameObject, "Attack").AddComponent<AIAttackLeaf>();
-            var chase = Child(act.gameObject, "Chase").AddComponent<Sequence>();
+            var chase = Child(strike.gameObject, "Chase").AddComponent<Sequence>();
             Child(chase.gameObject, "TargetTransform").AddComponent<SetTargetTransformDataLeaf>();
-            Child(chase.gameObject, "TargetPosition").AddComponent<RelativeRadialPointDataLeaf>().distance = 1.2f;
-            Child(chase.gameObject, "FindPath").AddComponent<NavigationPathLeaf>();
-            // The walk is cut short each second, so the path follows the player and a foe in
-            // reach is bitten.
-            var walk = Child(chase.gameObject, "WalkForASecond").AddComponent<LimitRunningTime>();
+            WalkTo(chase.gameObject);
+            var heard = Child(act.gameObject, "Heard").AddComponent<HeardSomethingDecorator>();
+            heard.soundType = AISoundType.Regular;
+            var investigate = Child(heard.gameObject, "Investigate").AddComponent<Sequence>();
+            var toPlayer = Child(investigate.gameObject, "PlayerTransform").AddComponent<GetPlayerScriptReferenceLeaf>();
+            toPlayer.scriptName = "UnityEngine.Transform, UnityEngine";
+            toPlayer.dataKey = "TargetTransform";
+            WalkTo(investigate.gameObject);
+            return enemy;
+        }
+
+        /// <summary>
+        /// A path to a point beside the "TargetTransform", walked for a second: the path then
+        /// follows a moving target, and a foe in reach is bitten.
+        /// </summary>
+        static void WalkTo(GameObject sequence) {
+            Child(sequence, "TargetPosition").AddComponent<RelativeRadialPointDataLeaf>().distance = 1.2f;
+            Child(sequence, "FindPath").AddComponent<NavigationPathLeaf>();
+            var walk = Child(sequence, "WalkForASecond").AddComponent<LimitRunningTime>();
             walk.minSeconds = walk.maxSeconds = 1f;
             Child(walk.gameObject, "WalkPath").AddComponent<NavigatePathLeaf>();
-            return enemy;
         }
 
         /// <summary>A placeholder creature: a unit with a body that takes hits.</summary>

@@ -124,8 +124,11 @@ namespace Play {
         }
 
         /// <summary>
-        /// A plain island: its terrain tree raises seeded Perlin bumps, pins the edges and applies
-        /// the heights; its general tree blankets the land with placeholder rocks.
+        /// A plain island. Its terrain tree raises seeded bumps (Perlin or simplex, picked by the
+        /// seed), rounds them off toward the shore, pins the edges and applies the heights, then
+        /// picks a clearing, flattens it and applies the heights again. Its general tree paints
+        /// sand, grass and cliff, grows grass and bushes, places trees, rocks clear of the trees,
+        /// a shelter in the clearing and flotsam on the water by the shore.
         /// </summary>
         static GameObject IslandPrefab(Transform holder) {
             var island = new GameObject("PlainIsland");
@@ -133,34 +136,105 @@ namespace Play {
             var generator = island.AddComponent<IslandGenerator>();
             generator.terrainDimensions = new Vector3(IslandSize, 4f, IslandSize);
             generator.heightmapResolution = 33;
+            island.AddComponent<ExclusivePositions>().positions = new System.Collections.Generic.List<RadiusPosition>();
 
             var terrainTree = Child<AsyncTree>(island, "TerrainTree");
-            var bump = Node<PerlinBumpAddon>(terrainTree.gameObject, "PerlinBump");
+            var bumps = Node<SelectorAddon>(terrainTree.gameObject, "Bumps");
+            bumps.randomString = "Bumps";
+            var bump = Node<PerlinBumpAddon>(bumps.gameObject, "PerlinBump");
             bump.randomize = true;
             bump.perlin1 = new PerlinNoiseParameters();
             bump.perlin2 = new PerlinNoiseParameters();
             bump.mixMask = new PerlinNoiseParameters();
+            var simplex = Node<SimplexBumpAddon>(bumps.gameObject, "SimplexBump");
+            simplex.randomizeString = "Simplex";
+            simplex.simplex1 = Simplex(0.05f, 0.15f);
+            simplex.simplex2 = Simplex(0.1f, 0.3f);
+            simplex.simplexMixMask = Simplex(0.02f, 0.1f);
+            bumps.children = new AsyncTreeNode[] { bump, simplex };
+            var mask = Node<CircularGradientMaskAddon>(terrainTree.gameObject, "ShoreMask");
+            mask.randomizeString = "ShoreMask";
+            // Twice the bumps' height at the centre, falling to the sea a metre short of the edges.
+            mask.old = false;
+            mask.gradientCurve = new AnimationCurve(new Keyframe(0, 2, -2.25f, -2.25f), new Keyframe(0.875f, 0, -2.25f, -2.25f));
             var pin = Node<PinEdgesAddon>(terrainTree.gameObject, "PinEdges");
             var apply = Node<ApplyBumpMapAddon>(terrainTree.gameObject, "ApplyBumpMap");
-            terrainTree.children = new AsyncTreeNode[] { bump, pin, apply };
+            var clearing = Node<LocationChooserAddon>(terrainTree.gameObject, "Clearing");
+            clearing.randomizeString = "Clearing";
+            clearing.minHeight = 0.5f;
+            clearing.radiusFromCenter = 4f;
+            clearing.minSpawnPointCount = clearing.maxSpawnPointCount = 1;
+            clearing.exclusiveRadius = 2f;
+            var flatten = Node<FlattenRadiusAddon>(terrainTree.gameObject, "FlattenClearing");
+            flatten.locationsAddon = clearing;
+            flatten.radius = 2f;
+            flatten.terrainCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+            var applyFlat = Node<ApplyBumpMapAddon>(terrainTree.gameObject, "ApplyFlattened");
+            terrainTree.children = new AsyncTreeNode[] { bumps, mask, pin, apply, clearing, flatten, applyFlat };
             generator.terrainGenStartAddon = terrainTree;
 
             var generalTree = Child<AsyncTree>(island, "GeneralTree");
-            var rocks = Node<BlanketPrefabsAddon>(generalTree.gameObject, "Rocks");
-            rocks.randomizeString = "Rocks";
-            rocks.prefab = new GameObject("Rock");
-            rocks.prefab.transform.SetParent(holder, false);
+            var paint = Node<PaintTerrainAddon>(generalTree.gameObject, "Paint");
+            paint.grassLevel = 1f;
+            paint.landTextures = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+            var foliage = Node<FoliageAddon>(generalTree.gameObject, "Grass");
+            foliage.randomizeString = "Grass";
+            foliage.foliageDetailResolution = 32;
+            foliage.detailPrototypes = new[] { new IslandGenDetail { prototypeTexture = new Texture2D(1, 1), minSpawnHeight = 1f, maximumPerBlock = 16 } };
+            var bushes = Node<FoliagePrefabAddon>(foliage.gameObject, "Bushes");
+            bushes.detailPrototypes = new[] { new IslandGenDetail { prototype = Placeholder(holder, "Bush"), minSpawnHeight = 1.5f, maximumPerBlock = 2 } };
+
+            var trees = Blanket(generalTree.gameObject, "Trees", Placeholder(holder, "Tree"), 1f, 3f);
+            trees.usePerlinMask = true;
+            var rocks = Blanket(generalTree.gameObject, "Rocks", Placeholder(holder, "Rock"), 0.3f, 2f);
             rocks.radius = 0.5f;
-            rocks.spread = 2f;
-            rocks.scatter = 1f;
-            rocks.minAltitude = 0.3f;
-            rocks.steepnessThreshold = 60f;
-            rocks.markAsUnwalkable = false;
-            rocks.perlinParams = new PerlinNoiseParameters();
-            rocks.exclusiveBlankets = new BlanketPrefabsAddon[0];
-            generalTree.children = new AsyncTreeNode[] { rocks };
+            rocks.exclusiveBlankets = new[] { trees };
+
+            var shelter = Node<SpawnPrefabAddon>(generalTree.gameObject, "Shelter");
+            shelter.randomizeString = "Shelter";
+            shelter.prefab = Placeholder(holder, "Shelter");
+            shelter.centerLocs = clearing;
+            shelter.minHeight = 0.3f;
+            shelter.radiusFromCenter = 0.5f;
+            shelter.minSpawnPointCount = shelter.maxSpawnPointCount = 1;
+            var flotsam = Node<SpawnPrefabInWaterAddon>(generalTree.gameObject, "Flotsam");
+            flotsam.randomizeString = "Flotsam";
+            flotsam.prefab = Placeholder(holder, "Flotsam");
+            flotsam.minDepth = 0f;
+            flotsam.minDistanceFromCenter = 0.9f;
+            flotsam.maxSpawnPointCount = 3;
+            generalTree.children = new AsyncTreeNode[] { paint, bushes, foliage, trees, rocks, shelter, flotsam };
             generator.normalGenTree = generalTree;
             return island;
+        }
+
+        static SimplexBumpAddon.SimplexNoiseParamRange Simplex(float minFrequency, float maxFrequency) {
+            return new SimplexBumpAddon.SimplexNoiseParamRange {
+                minParam = new NoiseSampleParameters { frequency = minFrequency, octaves = 1, persistence = 0.4f },
+                maxParam = new NoiseSampleParameters { frequency = maxFrequency, octaves = 3, persistence = 0.6f },
+            };
+        }
+
+        /// <summary>A blanket of placeholders over the land above an altitude, spread apart.</summary>
+        static BlanketPrefabsAddon Blanket(GameObject tree, string name, GameObject prefab, float minAltitude, float spread) {
+            var blanket = Node<BlanketPrefabsAddon>(tree, name);
+            blanket.randomizeString = name;
+            blanket.prefab = prefab;
+            blanket.radius = 1f;
+            blanket.spread = spread;
+            blanket.scatter = 1f;
+            blanket.minAltitude = minAltitude;
+            blanket.steepnessThreshold = 60f;
+            blanket.markAsUnwalkable = false;
+            blanket.perlinParams = new PerlinNoiseParameters { zoom = 6f };
+            blanket.exclusiveBlankets = new BlanketPrefabsAddon[0];
+            return blanket;
+        }
+
+        static GameObject Placeholder(Transform holder, string name) {
+            var go = new GameObject(name);
+            go.transform.SetParent(holder, false);
+            return go;
         }
 
         static T Child<T>(GameObject parent, string name) where T : Component {

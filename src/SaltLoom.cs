@@ -35,7 +35,8 @@ public class SaltLoom : MonoBehaviour {
     }
 
     /// <summary>
-    /// Safe from any thread; the action runs in the next Update, in the order queued.
+    /// Safe from any thread; the action runs in the next Update, in the order queued; an exception
+    /// in it is logged and the actions queued after it still run.
     /// </summary>
     public static void QueueOnMainThread(Action action) {
         lock (_lock) {
@@ -53,7 +54,13 @@ public class SaltLoom : MonoBehaviour {
             _queued.Clear();
         }
         foreach (var action in actions) {
-            action();
+            // One that fails (say, the callback of an island torn down meanwhile) is logged, and
+            // the others still run.
+            try {
+                action();
+            } catch (Exception e) {
+                Debug.LogError(e.ToString());
+            }
         }
     }
 }

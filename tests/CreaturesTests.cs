@@ -16,7 +16,7 @@ public class CreaturesTests : GameTest {
     }
 
     /// <summary>Along the dock and over the gangplank onto the island.</summary>
-    const string ToTheIsland = "hold Horizontal -1|wait 0.5|release Horizontal|hold Vertical 1|wait 3.5|release Vertical|hold Horizontal 1|wait 6|release Horizontal";
+    const string ToTheIsland = "hold Horizontal -1|wait 0.5|release Horizontal|hold Vertical 1|wait 3.5|release Vertical|hold Horizontal 1|wait 6.5|release Horizontal";
 
     [Fact]
     public void SpawnGroupPlacesCrabsOnTheIslandSavesTheCountAndRespawnsTheDead() {
@@ -80,5 +80,20 @@ public class CreaturesTests : GameTest {
         Assert.True((enemy.transform.position - spawned).magnitude > 0.5f);
         Assert.InRange((enemy.transform.position - player.position).magnitude, 0, 2);
         Assert.True(Health < 100);
+    }
+
+    [Fact]
+    public void EnemyHearsASneakingPlayerItCannotSeeAndComesToThem() {
+        EnterGame(session, 1234);
+        var enemy = Units("Raider").Single();
+        var spawned = enemy.transform.position;
+
+        // Crouched along the dock and over the gangplank to the island's shore: too hidden to be
+        // seen from afar, yet heard.
+        Play("press Crouch", "hold Horizontal -1", "wait 1.25", "release Horizontal", "hold Vertical 1", "wait 8.75",
+            "release Vertical", "hold Horizontal 1", "wait 16", "release Horizontal", "wait 0.5");
+        Assert.Null(enemy.GetComponent<AITarget>().target);
+        Assert.True((enemy.transform.position - spawned).magnitude > 2);
+        Assert.InRange((enemy.transform.position - Player.instance.transform.position).magnitude, 0, 2.5);
     }
 }

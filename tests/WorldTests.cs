@@ -69,23 +69,33 @@ public class WorldTests : GameTest {
     public void TheSameSeedGivesTheSameIsland() {
         EnterGame(session, 1234);
         var heights = Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray();
-        var rocks = Rocks();
-        Assert.NotEmpty(rocks);
+        var placed = Placed();
+        // Trees, rocks, a shelter in the flattened clearing and flotsam offshore; sand and grass
+        // painted on their own layers; grass and bushes grown.
+        Assert.Equal(Placeholders, placed.Select(p => p.Key).Distinct());
+        var paint = Island().GetComponentInChildren<PaintTerrainAddon>().splatmapData;
+        Assert.Equal(3, Island().terrainData.alphamapLayers);
+        Assert.Contains(1f, Enumerable.Range(0, 32).Select(i => paint[i, i, 0]));
+        Assert.Contains(1f, Enumerable.Range(0, 32).Select(i => paint[i, i, 1]));
+        Assert.Equal(2, Island().terrainData.detailPrototypes.Length);
 
         EnterGame(NewRun(), 0);
         Assert.Equal(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
-        Assert.Equal(rocks, Rocks());
+        Assert.Equal(placed, Placed());
 
         EnterGame(NewRun(), 777);
         Assert.NotEqual(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
     }
 
+    static readonly string[] Placeholders = { "Flotsam", "Rock", "Shelter", "Tree" };
+
     /// <summary>
-    /// The placed rocks, once the frames that instantiate them have run.
+    /// What the island's tree placed, by name, once the frames that instantiate them have run.
     /// </summary>
-    Vector3[] Rocks() {
+    System.Collections.Generic.KeyValuePair<string, Vector3>[] Placed() {
         Play("frames 3");
-        return Island().GetComponentsInChildren<Transform>()
-            .Where(t => t.name == "Rock(Clone)").Select(t => t.localPosition).ToArray();
+        return Island().GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("(Clone)"))
+            .Select(t => new System.Collections.Generic.KeyValuePair<string, Vector3>(t.name.Replace("(Clone)", ""), t.localPosition))
+            .Where(p => Placeholders.Contains(p.Key)).OrderBy(p => p.Key).ToArray();
     }
 }
