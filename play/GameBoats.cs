@@ -56,6 +56,8 @@ namespace Play {
         static GameObject BoatPrefab(Transform holder) {
             var boat = new GameObject("Boat");
             boat.transform.SetParent(holder, false);
+            // The tag tells that the player stands on a boat.
+            boat.tag = "Boat";
             boat.AddComponent<BoxCollider>().size = new Vector3(3, 1, 6);
             var body = boat.AddComponent<Rigidbody>();
             body.mass = 10f;

@@ -8,6 +8,8 @@ namespace Play {
     /// player can be hit, dies, and wakes again.
     /// </summary>
     public static class GameCreatures {
+        public const string CrabSwarm = "CrabSwarm";
+
         public static void Build() {
             var player = GameScene.player;
             // The player's body takes hits; its death shows a window until the respawn.
@@ -36,6 +38,7 @@ namespace Play {
             vest.transform.SetParent(player.transform, false);
             vest.AddComponent<HitMessageModifier>().scalar = 0.5f;
             FireTrap();
+            DriftSpot();
 
             // The island builds its nav grid, then spawns its groups over it.
             var island = Object.FindObjectOfType<IslandPlacement>().homeIsland;
@@ -46,7 +49,14 @@ namespace Play {
             template.unwalkableDegrees = 55f;
             navNode.addRadiusModiferPostprocess = false;
             var enemies = SpawnNode(tree.gameObject, "EnemySpawn", Group("EnemyGroup", Enemy(player)), 1, false);
-            var crabs = SpawnNode(tree.gameObject, "CrabSpawn", Group("CrabGroup", Crab()), 3, true);
+            var crabGroup = Group("CrabGroup", Crab());
+            // Three crabs on an island start the swarm.
+            crabGroup.AddComponent<GameEvent>().name = CrabSwarm;
+            crabGroup.GetComponent<GameEvent>().timeDependent = false;
+            var swarm = crabGroup.AddComponent<SpawnGroupCountEventStarter>();
+            swarm.compareType = CompareType.GreaterEqual;
+            swarm.threshold = 3;
+            var crabs = SpawnNode(tree.gameObject, "CrabSpawn", crabGroup, 3, true);
             var children = new System.Collections.Generic.List<AsyncTreeNode>(tree.children);
             children.AddRange(new AsyncTreeNode[] { navNode, enemies, crabs });
             tree.children = children.ToArray();
@@ -69,6 +79,21 @@ namespace Play {
             burn.damagePerTick = Hit(HitMessageTag.Heat, 5);
             burn.duration = 5f;
             burn.tickLength = 1f;
+        }
+
+        /// <summary>
+        /// A static spawn spot on the dock's right edge near its end: the world seed and the spot's
+        /// place pick what lies there, a barrel or driftwood, the same in every run of a world.
+        /// </summary>
+        static void DriftSpot() {
+            var spot = new GameObject("DriftSpot");
+            spot.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            spot.transform.position = new Vector3(-13f, 1.5f, 24f);
+            var drift = spot.AddComponent<StaticSpawnGroupObject>();
+            drift.saveKey = "DriftSpot";
+            drift.possibles = new[] {
+                new SpawnGroupPrefab { prefab = Prefab("Barrel"), chance = 1 }, new SpawnGroupPrefab { prefab = Prefab("Driftwood"), chance = 1 },
+            };
         }
 
         /// <summary>

@@ -11,6 +11,11 @@ namespace Play {
         /// <summary>The Draegon's hour: from 01:00 to 05:00 each day (at a day a minute, 2.5 s to 12.5 s).</summary>
         public const string DraegonHour = "DraegonHour";
         public const string OpenSea = "OpenSea";
+        public const string OnBoat = "OnBoat";
+        /// <summary>Started by the rune pillar; it wakes the ancient skull.</summary>
+        public const string SkullAwakens = "SkullAwakens";
+        /// <summary>Lasts while the ancient skull is awake.</summary>
+        public const string SkullBattle = "SkullBattle";
 
         /// <summary>The event each phase of the Draegon starts and ends, by phase.</summary>
         public static readonly string[] AttackEvents = { "DeathAttack", "DarkAttack", "DestructionAttack" };
@@ -35,7 +40,80 @@ namespace Play {
                 Event(name, root.transform);
             }
 
+            // Aboard while the player stands on a boat.
+            Event(OnBoat, root.transform).gameObject.AddComponent<PlayerOnBoatEventStarter>();
+
             BuildDraegon(world);
+            BuildSkull(world, root.transform);
+        }
+
+        /// <summary>
+        /// A rune pillar on the dock's right edge, 16 m ahead of the start. Interact at it by night
+        /// (20:00 to 06:00) and answer yes: it starts its event, and that wakes the ancient skull
+        /// over the sea beyond the dock's end, with three pillar tops round it. Awake, it blasts a
+        /// pillar top every 15 s (two from the fourth round, three from the eighth) and its skull
+        /// every 30 s after the first 15.
+        /// </summary>
+        static void BuildSkull(Transform world, Transform events) {
+            var pillar = new GameObject("RunePillar");
+            pillar.transform.SetParent(world, false);
+            pillar.transform.position = new Vector3(-13f, 2.5f, 8f);
+            pillar.AddComponent<BoxCollider>().size = new Vector3(1, 3, 1);
+            pillar.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Standard"));
+            pillar.AddComponent<WorldInteractable>();
+            pillar.AddComponent<SparkActionOnInteract>();
+            var night = new GameObject("Conditions");
+            night.transform.SetParent(pillar.transform, false);
+            var time = night.AddComponent<TimeOfDayCondition>();
+            time.startTime = 20f;
+            time.endTime = 6f;
+            var sender = pillar.AddComponent<ConditionalMessageSender>();
+            sender.conditionsTransform = night.transform;
+            pillar.AddComponent<SparkConditionalAction>().targetConditional = sender;
+            pillar.AddComponent<RunePillar>().dialogText = "Touch the rune?";
+            var awakens = pillar.AddComponent<GameEvent>();
+            awakens.name = SkullAwakens;
+            awakens.timeDependent = false;
+
+            var skull = new GameObject("AncientSkull");
+            skull.transform.SetParent(world, false);
+            skull.transform.position = new Vector3(-20, 4, 60);
+            skull.SetActive(false);
+            skull.AddComponent<UnitStats>().initialStats = new[] {
+                new UnitStatValue(UnitStat.MaxHealth, 500), new UnitStatValue(UnitStat.Health, 500),
+            };
+            skull.AddComponent<GameUnit>().unitName = "Ancient Skull";
+            var boss = skull.AddComponent<AncientSkullBoss>();
+            boss.SkullExplosionPrefab = Blast("SkullExplosion");
+            boss.PillarExplosionPrefab = Blast("PillarExplosion");
+            boss.skullPosition = Spot(skull, "Skull", new Vector3(0, 2, 0));
+            boss.pillarTopLocations = new[] {
+                Spot(skull, "PillarTop0", new Vector3(-8, 6, 0)), Spot(skull, "PillarTop1", new Vector3(8, 6, 0)),
+                Spot(skull, "PillarTop2", new Vector3(0, 6, 8)),
+            };
+            Event(SkullBattle, events);
+            boss.OnEnableActions = EventAction(skull, "OnEnableActions", SkullBattle, true);
+            boss.OnDisableActions = EventAction(skull, "OnDisableActions", SkullBattle, false);
+
+            var wake = new GameObject("WakeTheSkull");
+            wake.transform.SetParent(events, false);
+            wake.AddComponent<SparkActionOnGameEvent>().eventName = SkullAwakens;
+            wake.AddComponent<ActivateGameObjectAction>().target = skull;
+        }
+
+        static Transform Spot(GameObject parent, string name, Vector3 localPosition) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            go.transform.localPosition = localPosition;
+            return go.transform;
+        }
+
+        /// <summary>A blast placeholder, gone after two seconds.</summary>
+        static GameObject Blast(string name) {
+            var blast = new GameObject(name);
+            blast.transform.SetParent(GameScene.prefabs, false);
+            blast.AddComponent<DestroyAfterTime>().lifetime = 2f;
+            return blast;
         }
 
         static GameEvent Event(string name, Transform parent) {

@@ -1,3 +1,4 @@
+using Play;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -26,6 +27,8 @@ public class CreaturesTests : GameTest {
         Assert.Equal(3, crabs.Length);
         Assert.True(crabs.All(c => c.transform.GetVirtualPosition().y > 0.5f));
         var group = crabs[0].GetComponentInParent<SpawnGroup>();
+        // Three crabs have started the swarm.
+        Assert.True(EventMaster.GetEvent(GameCreatures.CrabSwarm).isActive);
 
         // A weapon's blow kills one; the island the player is on saves the group's lower count.
         var hit = new HitMessage();

@@ -30,4 +30,35 @@ public class EventsTests : GameTest {
         Assert.False(Active(GameEvents.DraegonHour));
         Assert.DoesNotContain(GameEvents.AttackEvents, Active);
     }
+
+    static int Blasts(string name) {
+        return Object.FindObjectsOfType<Transform>().Count(t => t.name == name + "(Clone)");
+    }
+
+    [Fact]
+    public void TheRunePillarByNightWakesTheAncientSkullWhosePhasesBlastItsPillarsAndSkull() {
+        EnterGame();
+        // Up the dock, a right turn to the rune pillar at its edge, and Interact at it: yes.
+        Play("hold Vertical 1", "wait 4", "release Vertical", "mouse 60 0", "frames 2", "hold Vertical 1", "wait 2",
+            "release Vertical", "press Interact", "click DialogYes", "frames 2");
+        Assert.True(Active(GameEvents.SkullAwakens));
+        Assert.True(Active(GameEvents.SkullBattle));
+
+        // A pillar top blasts every 15 s; the skull from 45 s; two pillars at a time from the fourth round.
+        Play("wait 15.5");
+        Assert.Equal(new[] { 1, 0 }, new[] { Blasts("PillarExplosion"), Blasts("SkullExplosion") });
+        Play("wait 30");
+        Assert.Equal(new[] { 1, 1 }, new[] { Blasts("PillarExplosion"), Blasts("SkullExplosion") });
+        Play("wait 15");
+        Assert.Equal(new[] { 2, 0 }, new[] { Blasts("PillarExplosion"), Blasts("SkullExplosion") });
+    }
+
+    [Fact]
+    public void BoardingTheBoatStartsTheOnBoatEvent() {
+        EnterGame(session, 1);
+        Play("hold Vertical 1", "wait 9", "release Vertical", "wait 1");
+        Assert.False(Active(GameEvents.OnBoat));
+        Play("press Interact", "wait 1.5");
+        Assert.True(Active(GameEvents.OnBoat));
+    }
 }

@@ -78,10 +78,13 @@ public class WorldTests : GameTest {
         Assert.Contains(1f, Enumerable.Range(0, 32).Select(i => paint[i, i, 0]));
         Assert.Contains(1f, Enumerable.Range(0, 32).Select(i => paint[i, i, 1]));
         Assert.Equal(2, Island().terrainData.detailPrototypes.Length);
+        // The static spawn spot on the dock holds what the seed picked there.
+        var drift = GameObject.Find("DriftSpot").transform.GetChild(0).name;
 
         EnterGame(NewRun(), 0);
         Assert.Equal(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
         Assert.Equal(placed, Placed());
+        Assert.Equal(drift, GameObject.Find("DriftSpot").transform.GetChild(0).name);
 
         EnterGame(NewRun(), 777);
         Assert.NotEqual(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
