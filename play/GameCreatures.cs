@@ -4,8 +4,9 @@ using UnityEngine;
 namespace Play {
     /// <summary>
     /// Units that are hit and die, the enemies and their behaviour trees, and the spawn groups.
-    /// The home island builds a nav grid, then its spawn groups place an enemy and a few crabs; the
-    /// player can be hit, dies, and wakes again.
+    /// The home island builds a nav grid, then its spawn groups place an enemy and a few crabs, whose
+    /// full count starts the crab swarm; a static spawn spot on the dock holds what the seed picks;
+    /// the player can be hit, dies, and wakes again.
     /// </summary>
     public static class GameCreatures {
         public const string CrabSwarm = "CrabSwarm";

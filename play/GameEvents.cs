@@ -3,9 +3,10 @@ using UnityEngine;
 namespace Play {
     /// <summary>
     /// World events and the bosses: the Draegon's hour, a daily event the EventMaster starts and ends
-    /// by the clock; the open sea, started by the player's distance from the islands; and the Draegon
-    /// beyond the end of the dock, whose phases start and end their attack events while its hour
-    /// lasts and the player is not out at sea. (The moon's phase events are the environment's.)
+    /// by the clock; the open sea, started by the player's distance from the islands; aboard, while
+    /// the player stands on a boat; the Draegon beyond the end of the dock, whose phases start and
+    /// end their attack events while its hour lasts and the player is not out at sea; and the rune
+    /// pillar that wakes the ancient skull. (The moon's phase events are the environment's.)
     /// </summary>
     public static class GameEvents {
         /// <summary>The Draegon's hour: from 01:00 to 05:00 each day (at a day a minute, 2.5 s to 12.5 s).</summary>

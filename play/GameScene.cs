@@ -181,6 +181,7 @@ namespace Play {
             foliage.randomizeString = "Grass";
             foliage.foliageDetailResolution = 32;
             foliage.detailPrototypes = new[] { new IslandGenDetail { prototypeTexture = new Texture2D(1, 1), minSpawnHeight = 1f, maximumPerBlock = 16 } };
+            // The bushes join the grass's details, so they run just before it.
             var bushes = Node<FoliagePrefabAddon>(foliage.gameObject, "Bushes");
             bushes.detailPrototypes = new[] { new IslandGenDetail { prototype = Placeholder(holder, "Bush"), minSpawnHeight = 1.5f, maximumPerBlock = 2 } };
 
