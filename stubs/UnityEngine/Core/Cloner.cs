@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly Dictionary<Type, bool> plainStructs = new Dictionary<Type, bool>();
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-        internal static Object Clone(Object original, Transform parent, bool worldStays, bool setPose, Vector3 position, Quaternion rotation)
+        internal static Object Clone(Object original, bool setPose, Vector3 position, Quaternion rotation)
         {
             if ((object)original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -36,21 +36,15 @@ namespace UnityEngine
             Transform st = source.transform;
             if (setPose)
             {
-                t.Reparent(parent, false);
+                t.Reparent(null, false);
                 t.position = position;
                 t.rotation = rotation;
             }
-            else if ((object)parent == null || worldStays)
+            else
             {
                 t.localPosition = st.position;
                 t.localRotation = st.rotation;
-                if ((object)parent != null)
-                    t.localScale = st.lossyScale;
-                t.Reparent(parent, true);
-            }
-            else
-            {
-                t.Reparent(parent, false);
+                t.Reparent(null, true);
             }
             clone.UpdateActiveState();
             return original is Component ? map[original] : clone;

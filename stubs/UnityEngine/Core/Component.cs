@@ -105,34 +105,14 @@ namespace UnityEngine
             go.SendMessageUpwards(methodName, value);
         }
 
-        public void SendMessageUpwards(string methodName, SendMessageOptions options)
-        {
-            go.SendMessageUpwards(methodName, options);
-        }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            go.SendMessageUpwards(methodName, value, options);
-        }
-
         public void BroadcastMessage(string methodName)
         {
             go.BroadcastMessage(methodName);
         }
 
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            go.BroadcastMessage(methodName, parameter);
-        }
-
         public void BroadcastMessage(string methodName, SendMessageOptions options)
         {
             go.BroadcastMessage(methodName, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            go.BroadcastMessage(methodName, parameter, options);
         }
     }
 

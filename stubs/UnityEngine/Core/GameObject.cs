@@ -279,29 +279,14 @@ namespace UnityEngine
             Messages.Send(this, methodName, null, options, Messages.Scope.Upwards);
         }
 
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            Messages.Send(this, methodName, value, options, Messages.Scope.Upwards);
-        }
-
         public void BroadcastMessage(string methodName)
         {
             Messages.Send(this, methodName, null, SendMessageOptions.RequireReceiver, Messages.Scope.Broadcast);
         }
 
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            Messages.Send(this, methodName, parameter, SendMessageOptions.RequireReceiver, Messages.Scope.Broadcast);
-        }
-
         public void BroadcastMessage(string methodName, SendMessageOptions options)
         {
             Messages.Send(this, methodName, null, options, Messages.Scope.Broadcast);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            Messages.Send(this, methodName, parameter, options, Messages.Scope.Broadcast);
         }
 
         // By name, or by path "a/b" ("/a/b" starts at a root object); active objects only.

@@ -69,14 +69,6 @@ namespace UnityEngine
             }
         }
 
-        // The height in world units of sample (x, y), clamped to the heightmap.
-        public float GetHeight(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, heightRes - 1);
-            y = Mathf.Clamp(y, 0, heightRes - 1);
-            return heights[y, x] * terrainSize.y;
-        }
-
         // The height in world units at normalized position (x, y) in 0..1 across the terrain,
         // bilinear between the four surrounding samples.
         public float GetInterpolatedHeight(float x, float y)

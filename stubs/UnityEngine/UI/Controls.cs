@@ -249,16 +249,10 @@ namespace UnityEngine.UI
         }
     }
 
-    // Setting text (cut to characterLimit when above 0) invokes onValueChanged when it changes and shows it in
-    // textComponent. A click or submit focuses the field; losing the selection or DeactivateInputField ends the
-    // edit and invokes onEndEdit with the text. Typing is done by UIInput.Type.
+    // Setting text invokes onValueChanged when it changes and shows it in textComponent. A click or submit
+    // focuses the field; losing the selection or DeactivateInputField ends the edit. Typing is done by UIInput.Type.
     public class InputField : Selectable, IPointerClickHandler, ISubmitHandler
     {
-        [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
         [Serializable]
         public class OnChangeEvent : UnityEvent<string>
         {
@@ -267,11 +261,7 @@ namespace UnityEngine.UI
         [SerializeField]
         string m_Text = "";
         [SerializeField]
-        int m_CharacterLimit;
-        [SerializeField]
         Text m_TextComponent;
-        [SerializeField]
-        SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField]
         OnChangeEvent m_OnValueChanged = new OnChangeEvent();
         [NonSerialized]
@@ -287,8 +277,6 @@ namespace UnityEngine.UI
             set
             {
                 string v = value ?? "";
-                if (m_CharacterLimit > 0 && v.Length > m_CharacterLimit)
-                    v = v.Substring(0, m_CharacterLimit);
                 if (m_Text == v)
                     return;
                 m_Text = v;
@@ -298,26 +286,10 @@ namespace UnityEngine.UI
             }
         }
 
-        public int characterLimit
-        {
-            get { return m_CharacterLimit; }
-            set
-            {
-                m_CharacterLimit = Math.Max(0, value);
-                text = m_Text;
-            }
-        }
-
         public Text textComponent
         {
             get { return m_TextComponent; }
             set { m_TextComponent = value; }
-        }
-
-        public SubmitEvent onEndEdit
-        {
-            get { return m_OnEndEdit; }
-            set { m_OnEndEdit = value; }
         }
 
         public OnChangeEvent onValueChanged
@@ -340,10 +312,7 @@ namespace UnityEngine.UI
 
         public void DeactivateInputField()
         {
-            if (!m_HasFocus)
-                return;
             m_HasFocus = false;
-            m_OnEndEdit.Invoke(m_Text);
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)

@@ -1,13 +1,10 @@
-// Stand-in for the engine's immediate-mode GUI (GUI, GUIStyle, GUITexture): nothing is drawn; GUI.Button sees clicks set by GUI.SetClick.
+// Stand-in for the engine's immediate-mode GUI (GUI, GUIStyle, GUITexture): nothing is drawn and GUI.Button sees no click.
 using System;
 
 namespace UnityEngine
 {
     public class GUI
     {
-        static Vector2 clickPoint;
-        static int clickFrame = -1;
-
         protected GUI()
         {
         }
@@ -38,23 +35,9 @@ namespace UnityEngine
         {
         }
 
-        // Stand-in's own: a left click at this point in GUI coordinates (pixels from the top-left corner),
-        // seen by the first GUI.Button whose rect holds it during the next frame's OnGUI pass.
-        public static void SetClick(Vector2 guiPoint)
-        {
-            clickPoint = guiPoint;
-            clickFrame = Time.frameCount + 1;
-        }
-
-        // True once, for the button under a click set with SetClick.
         public static bool Button(Rect position, string text)
         {
-            if (clickFrame != Time.frameCount)
-                return false;
-            if (clickPoint.x < position.xMin || clickPoint.x >= position.xMax || clickPoint.y < position.yMin || clickPoint.y >= position.yMax)
-                return false;
-            clickFrame = -1;
-            return true;
+            return false;
         }
     }
 

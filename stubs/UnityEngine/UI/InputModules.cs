@@ -132,8 +132,6 @@ namespace UnityEngine.EventSystems
         float m_InputActionsPerSecond = 10f;
         [SerializeField]
         float m_RepeatDelay = 0.5f;
-        [SerializeField]
-        bool m_ForceModuleActive;
 
         [NonSerialized]
         float m_PrevActionTime;
@@ -147,14 +145,6 @@ namespace UnityEngine.EventSystems
         protected StandaloneInputModule()
         {
         }
-
-        public string horizontalAxis { get { return m_HorizontalAxis; } set { m_HorizontalAxis = value; } }
-        public string verticalAxis { get { return m_VerticalAxis; } set { m_VerticalAxis = value; } }
-        public string submitButton { get { return m_SubmitButton; } set { m_SubmitButton = value; } }
-        public string cancelButton { get { return m_CancelButton; } set { m_CancelButton = value; } }
-        public float inputActionsPerSecond { get { return m_InputActionsPerSecond; } set { m_InputActionsPerSecond = value; } }
-        public float repeatDelay { get { return m_RepeatDelay; } set { m_RepeatDelay = value; } }
-        public bool forceModuleActive { get { return m_ForceModuleActive; } set { m_ForceModuleActive = value; } }
 
         // Selects the current selection again, or the first-selected object when there is none.
         public override void ActivateModule()
