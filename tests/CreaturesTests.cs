@@ -1,3 +1,4 @@
+using Play;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -16,7 +17,7 @@ public class CreaturesTests : GameTest {
     }
 
     /// <summary>Along the dock and over the gangplank onto the island.</summary>
-    const string ToTheIsland = "hold Horizontal -1|wait 0.5|release Horizontal|hold Vertical 1|wait 3.5|release Vertical|hold Horizontal 1|wait 6|release Horizontal";
+    const string ToTheIsland = "hold Horizontal -1|wait 0.5|release Horizontal|hold Vertical 1|wait 3.5|release Vertical|hold Horizontal 1|wait 6.5|release Horizontal";
 
     /// <summary>
     /// With the sword in hand on the island: the raider comes up in front of the player, who turns a little
@@ -32,6 +33,8 @@ public class CreaturesTests : GameTest {
         var crabs = Units("Crab");
         Assert.Equal(3, crabs.Length);
         Assert.True(crabs.All(c => c.transform.GetVirtualPosition().y > 0.5f));
+        // Three crabs have started the swarm.
+        Assert.True(EventMaster.GetEvent(GameCreatures.CrabSwarm).isActive);
 
         // The raider out of the way, on along the shore to a crab, turned to it, crouched and looking down:
         // the sword kills it, and the island the player is on saves the group's lower count.
@@ -116,5 +119,20 @@ public class CreaturesTests : GameTest {
         float health = Health;
         Play("wait 2");
         Assert.Equal(health, Health);
+    }
+
+    [Fact]
+    public void EnemyHearsASneakingPlayerItCannotSeeAndComesToThem() {
+        EnterGame(session, 1234);
+        var enemy = Units("Raider").Single();
+        var spawned = enemy.transform.position;
+
+        // Crouched along the dock and over the gangplank to the island's shore: too hidden to be
+        // seen from afar, yet heard.
+        Play("press Crouch", "hold Horizontal -1", "wait 1.25", "release Horizontal", "hold Vertical 1", "wait 8.75",
+            "release Vertical", "hold Horizontal 1", "wait 16", "release Horizontal", "wait 0.5");
+        Assert.Null(enemy.GetComponent<AITarget>().target);
+        Assert.True((enemy.transform.position - spawned).magnitude > 2);
+        Assert.InRange((enemy.transform.position - Player.instance.transform.position).magnitude, 0, 2.5);
     }
 }
