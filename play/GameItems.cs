@@ -9,11 +9,22 @@ namespace Play {
         public const int BerriesID = 101;
         public const int SwordID = 102;
         public const int TonicID = 103;
+        public const int BowID = 104;
+        public const int ArrowsID = 105;
+        public const int ThrowingAxeID = 106;
+        public const int TorchID = 107;
+        public const int SalveID = 108;
+
+        /// <summary>The pack window's slots, one for each place in the pack.</summary>
+        public const int PackSlots = 24;
 
         /// <summary>The item prefabs, under the scene's prefab holder.</summary>
         public static GameObject berriesPrefab;
         public static GameObject swordPrefab;
         public static GameObject tonicPrefab;
+        public static GameObject bowPrefab, arrowsPrefab, throwingAxePrefab, torchPrefab, salvePrefab;
+        /// <summary>Money: the stackable gold item (id 58) that Inventory.money counts, one prefab for all who pay it.</summary>
+        public static GameObject goldPrefab;
 
         public static void Build() {
             new GameObject("ItemMaster").AddComponent<ItemMaster>().rarityColors = new ItemRarityColor[0];
@@ -26,8 +37,17 @@ namespace Play {
             berriesPrefab = Berries(GameScene.prefabs);
             swordPrefab = Sword(GameScene.prefabs);
             tonicPrefab = Tonic(GameScene.prefabs);
+            var gold = NewItem(GameScene.prefabs, "Gold", GameQuests.GoldID);
+            gold.maxStackSize = 1000;
+            gold.price = 1;
+            goldPrefab = gold.gameObject;
+            arrowsPrefab = Arrows(GameScene.prefabs);
+            bowPrefab = Bow(GameScene.prefabs, ArrowCount());
+            throwingAxePrefab = ThrowingAxe(GameScene.prefabs);
+            torchPrefab = Torch(GameScene.prefabs);
+            salvePrefab = Salve(GameScene.prefabs);
             var table = new GameObject("ItemReferenceTable").AddComponent<PrefabRefTable>();
-            table.prefabs2 = new[] { berriesPrefab, swordPrefab, tonicPrefab };
+            table.prefabs2 = new GameObject[0];
             var saveMaster = Object.FindObjectOfType<SaveMaster>();
             if (saveMaster.itemReferenceTable == null) {
                 saveMaster.itemReferenceTable = table;
@@ -41,12 +61,17 @@ namespace Play {
             var inventory = BuildInventory(player.transform);
             BuildWindows(inventory);
 
-            // A new game starts with a sword and a tonic in the pack; the kit is carried by the player.
+            // A new game starts with a sword, a tonic, a bow with 5 arrows, 3 throwing axes and 2 salves
+            // in the pack; the kit is carried by the player.
             var initial = new GameObject("InitialItems");
             initial.transform.SetParent(player.transform, false);
             initial.AddComponent<AddInitialItemsToInventory>();
-            Object.Instantiate(swordPrefab).transform.SetParent(initial.transform, false);
-            Object.Instantiate(tonicPrefab).transform.SetParent(initial.transform, false);
+            Kit(initial.transform, swordPrefab, 1);
+            Kit(initial.transform, tonicPrefab, 1);
+            Kit(initial.transform, bowPrefab, 1);
+            Kit(initial.transform, arrowsPrefab, 5);
+            Kit(initial.transform, throwingAxePrefab, 3);
+            Kit(initial.transform, salvePrefab, 2);
 
             // Berries on a shelf at eye height by the dock's left side, a few steps left of the player, one
             // behind the other.
@@ -54,16 +79,75 @@ namespace Play {
             Pickup("BerriesPickup2", new Vector3(-24.5f, 2.8f, -5.5f));
 
             // A practice target for the sword, further along the dock's left side.
-            var dummy = new GameObject("TrainingDummy");
-            dummy.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
-            dummy.transform.position = new Vector3(-27f, 2.5f, -6.8f);
-            dummy.AddComponent<BoxCollider>().size = new Vector3(0.6f, 2f, 0.6f);
-            var stats = dummy.AddComponent<UnitStats>();
+            Target("TrainingDummy", new Vector3(-27f, 2.5f, -6.8f), new Vector3(0.6f, 2f, 0.6f));
+
+            // A target for the bow and the axes, far ahead of the shelf along the dock's left side.
+            Target("ArcheryTarget", new Vector3(-23.5f, 2.5f, 2f), new Vector3(1.2f, 2f, 0.4f));
+
+            // A berry bush a few steps right of the player that gives its loot once, and a torch in its
+            // bracket a few steps left, taken into the pack.
+            var bush = WorldThing("BerryBush", new Vector3(-17.5f, 2.8f, -6.5f));
+            bush.AddComponent<Lootable>().lootGroups = new System.Collections.Generic.List<LootGroup> {
+                new LootGroup { items = new System.Collections.Generic.List<LootItem> {
+                    new LootItem { prefab = berriesPrefab, minStackSize = 3, maxStackSize = 3 },
+                } },
+            };
+            bush.AddComponent<GiveLootOnInteract>();
+            var bracket = WorldThing("TorchBracket", new Vector3(-22f, 2.8f, -6.5f));
+            // Reached by the look, but walked past: the way to the island runs by it.
+            bracket.GetComponent<BoxCollider>().isTrigger = true;
+            var torch = Object.Instantiate(torchPrefab, bracket.transform);
+            torch.SetActive(false);
+            torch.AddComponent<AddToInventory>().waitForLoadComplete = false;
+            bracket.AddComponent<SparkActionOnInteract>();
+            var take = bracket.AddComponent<InstantiatePrefabAction>();
+            take.prefab = torch;
+            bracket.AddComponent<DestroyGameObjectAction>();
+        }
+
+        static void Kit(Transform kit, GameObject prefab, int count) {
+            var item = Object.Instantiate(prefab, kit);
+            if (count > 1) {
+                item.AddComponent<InitialItemStacksize>().stackSize = count;
+            }
+        }
+
+        /// <summary>A thing in the world at eye height that the player interacts with.</summary>
+        static GameObject WorldThing(string name, Vector3 position) {
+            var go = new GameObject(name);
+            go.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            go.transform.position = position;
+            go.AddComponent<BoxCollider>().size = new Vector3(1f, 0.5f, 0.5f);
+            go.AddComponent<WorldInteractable>();
+            return go;
+        }
+
+        static void Target(string name, Vector3 position, Vector3 size) {
+            var target = new GameObject(name);
+            target.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            target.transform.position = position;
+            target.AddComponent<BoxCollider>().size = size;
+            var stats = target.AddComponent<UnitStats>();
             stats.initialStats = new[] {
                 new UnitStatValue(UnitStat.MaxHealth, 100),
                 new UnitStatValue(UnitStat.Health, 100),
             };
-            dummy.AddComponent<GameUnit>().unitStats = stats;
+            target.AddComponent<GameUnit>().unitStats = stats;
+        }
+
+        /// <summary>
+        /// Called once every part of the scene has built its items: the item reference table, that a
+        /// load finds the saved items by, holds every item prefab under the scene's prefab holder.
+        /// </summary>
+        public static void FillItemTable() {
+            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
+            var items = new System.Collections.Generic.List<GameObject>(table.prefabs2);
+            foreach (Transform prefab in GameScene.prefabs) {
+                if (prefab.GetComponent<Item>() != null && !items.Contains(prefab.gameObject)) {
+                    items.Add(prefab.gameObject);
+                }
+            }
+            table.prefabs2 = items.ToArray();
         }
 
         /// <summary>
@@ -105,7 +189,7 @@ namespace Play {
             canvasGO.AddComponent<GraphicRaycaster>();
             var window = SceneUI.Panel("InventoryWindow", canvasGO.transform, true);
             window.AddComponent<InventoryUI>().initialState = true;
-            var packUI = ContainerUI("PackUI", window.transform, "InventorySlot", 6, 100);
+            var packUI = ContainerUI("PackUI", window.transform, "InventorySlot", PackSlots, 100);
             packUI.initialItemContainer = inventory.inactiveItemContainer;
             var equippedUI = ContainerUI("EquippedUI", window.transform, "EquippedSlot", 2, 200);
             equippedUI.initialItemContainer = inventory.activeItemContainer;
@@ -143,6 +227,8 @@ namespace Play {
                 image.transform.SetParent(slot.transform, false);
                 slotUI.rawImageScript = image.AddComponent<RawImage>();
                 slotUI.stackSizeText = SceneUI.Label(slotName + i + "Count", slot.transform, string.Empty);
+                // The count is drawn over the slot, and the pointer passes through it.
+                slotUI.stackSizeText.raycastTarget = false;
                 ui.slots[i] = slotUI;
             }
             return ui;
@@ -235,6 +321,129 @@ namespace Play {
             buff.tickLength = 1;
             buff.statBuffs = new[] { new UnitStatValue(UnitStat.Strength, 10) };
             return item.gameObject;
+        }
+
+        /// <summary>
+        /// Arrows, stacked 20 to a slot: equipped, the bow notches them. Each points at the arrow that
+        /// flies, which hits with 15 pierce and can be picked up again where it sticks.
+        /// </summary>
+        static GameObject Arrows(Transform holder) {
+            var item = NewItem(holder, "Arrows", ArrowsID);
+            item.maxStackSize = 20;
+            item.canActivate = true;
+            item.tags.Add(ItemTag.Arrow);
+            var arrow = new GameObject("Arrow");
+            arrow.transform.SetParent(holder, false);
+            arrow.AddComponent<CastCollider>();
+            var script = arrow.AddComponent<Arrow>();
+            script.hitMessage = Hit(HitMessageTag.Pierce, 15);
+            script.itemPrefab = item.gameObject;
+            script.retrievableChance = 1;
+            item.gameObject.AddComponent<PrefabReference>().prefab = arrow;
+            return item.gameObject;
+        }
+
+        /// <summary>
+        /// A bow held in the right hand: Fire1 raises it to the eye and draws the notched arrow, and its
+        /// release shoots it; while it is equipped the HUD counts the equipped arrows.
+        /// </summary>
+        static GameObject Bow(Transform holder, GameObject arrowCount) {
+            var handheld = Handheld(holder, "Bow", BowID);
+            var model = handheld.model.gameObject;
+            model.AddComponent<AudioSource>();
+            model.AddComponent<Animator>();
+            var bow = model.AddComponent<HandheldBow>();
+            bow.handType = HandType.RightHand;
+            bow.handheldItem = handheld;
+            bow.aimingPosition = new Vector3(0, -0.2f, 0.5f);
+            bow.baseArrowSpeed = 2000;
+            bow.arrowHitMessageAddition = new HitMessage();
+            bow.arrowNotchPoint = Child(model.transform, "Notch", new Vector3(0, 0, -0.2f));
+            bow.arrowRestPoint = Child(model.transform, "Rest", new Vector3(0, 0, 0.2f));
+            handheld.gameObject.AddComponent<ActivateGameObjectWhileEquipped>().targetGO = arrowCount;
+            return handheld.gameObject;
+        }
+
+        /// <summary>The HUD's count of the equipped arrows, shown while the bow is equipped.</summary>
+        static GameObject ArrowCount() {
+            var go = new GameObject("ArrowCount");
+            go.transform.SetParent(GameObject.Find("HUD").transform, false);
+            go.SetActive(false);
+            go.AddComponent<CanvasGroup>();
+            go.AddComponent<ArrowCountGUI>().arrowCountText = SceneUI.Label("ArrowCountText", go.transform, "0");
+            return go;
+        }
+
+        /// <summary>
+        /// Throwing axes, 3 to a stack, held in the right hand: Fire1 held draws the hand back, and let
+        /// go, an axe flies along the view, harder the longer it was held; it hits with 25 axe and can be
+        /// picked up again where it sticks.
+        /// </summary>
+        static GameObject ThrowingAxe(Transform holder) {
+            var handheld = Handheld(holder, "Throwing Axe", ThrowingAxeID);
+            var item = handheld.GetComponent<Item>();
+            item.maxStackSize = 3;
+            var throwable = handheld.model.gameObject.AddComponent<HandheldThrowable>();
+            throwable.handType = HandType.RightHand;
+            throwable.handheldItem = handheld;
+            throwable.throwPos = new Vector3(0.3f, 0f, 0.1f);
+            throwable.maxThrowForce = 1500;
+
+            var axe = new GameObject("ThrownAxe");
+            axe.transform.SetParent(holder, false);
+            axe.AddComponent<Rigidbody>();
+            axe.AddComponent<CastCollider>();
+            var flight = axe.AddComponent<Arrow>();
+            flight.shootOnStart = true;
+            flight.hitMessage = Hit(HitMessageTag.Axe, 25);
+            flight.itemPrefab = item.gameObject;
+            flight.retrievableChance = 1;
+            throwable.prefab = axe;
+            return item.gameObject;
+        }
+
+        /// <summary>
+        /// A torch held in the right hand: equipped, its flame is lit and burns down over 4 game hours
+        /// on its timer, which is kept with the item when the game is saved.
+        /// </summary>
+        static GameObject Torch(Transform holder) {
+            var handheld = Handheld(holder, "Torch", TorchID);
+            var item = handheld.GetComponent<Item>();
+            var model = handheld.model.gameObject;
+            var held = model.AddComponent<HandheldModel>();
+            held.handType = HandType.RightHand;
+            held.handheldItem = handheld;
+            var torch = model.AddComponent<Torch>();
+            torch.hoursDuration = 4;
+            torch.torchLight = Child(model.transform, "Flame", new Vector3(0, 0.3f, 0)).gameObject.AddComponent<Light>();
+            model.AddComponent<TorchDescription>().torch = torch;
+            item.childSaveData = new[] { model };
+            return item.gameObject;
+        }
+
+        /// <summary>A salve, 5 to a stack: a click rubs one in, which gives the player 10 armor for a minute.</summary>
+        static GameObject Salve(Transform holder) {
+            var item = NewItem(holder, "Salve", SalveID);
+            item.maxStackSize = 5;
+            item.hasClickEffect = true;
+            item.gameObject.AddComponent<ApplyEffectOnClick>();
+            var effect = Child(item.transform, "Armored", Vector3.zero).gameObject.AddComponent<PlayerStatDurationEffect>();
+            effect.statChanges = new[] { new UnitStatValue(UnitStat.Armor, 10) };
+            effect.duration = 60;
+            return item.gameObject;
+        }
+
+        static Transform Child(Transform parent, string name, Vector3 localPosition) {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            go.transform.localPosition = localPosition;
+            return go.transform;
+        }
+
+        static HitMessage Hit(HitMessageTag tag, float power) {
+            var hit = new HitMessage();
+            hit.components.Add(new HitMessageComponent(tag, power));
+            return hit;
         }
 
         /// <summary>

@@ -158,25 +158,11 @@ namespace Play {
             go.AddComponent<SaveFlagCondition>().flag = "DugUpChest";
 
             var reward = go.AddComponent<GivePlayerItemsAction>();
-            reward.items = new[] { new ItemCount(Gold(holder), 25) };
+            reward.items = new[] { new ItemCount(GameItems.goldPrefab, 25) };
             go.AddComponent<SaveFlagAction>().flag = "TreasureHunterPaid";
             var entry = go.AddComponent<CurrentLocationQuestJournalEntryAction>();
             entry.nodeKey = "ChestFound";
             entry.replacementKeys = new[] { "location" };
-            return go;
-        }
-
-        /// <summary>A plain stack of gold coins, the player's money.</summary>
-        static GameObject Gold(Transform holder) {
-            var go = new GameObject("Gold");
-            go.transform.SetParent(holder, false);
-            var item = go.AddComponent<Item>();
-            item.id = GoldID;
-            item.title = "Gold";
-            item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
-            item.childSaveData = new GameObject[0];
-            item.maxStackSize = 1000;
             return go;
         }
     }

@@ -107,6 +107,7 @@ namespace Play {
             GameLoot.Build();
             GameTrade.Build();
             GameFishing.Build();
+            GameItems.FillItemTable();
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Play {
         public static void Build() {
             var canvas = GameScene.canvas.transform;
             // Money is the stackable gold item (id 58) that Inventory.money counts.
-            var gold = Plain("Gold", GameQuests.GoldID, 1000, 1);
+            var gold = GameItems.goldPrefab;
             Inventory0().moneyPrefab = gold;
             var bread = Plain("Bread", BreadID, 20, 1);
 

@@ -39,6 +39,9 @@ namespace Play {
             motor.movement.maxBackwardsSpeed = 3;
             player.AddComponent<FPSInputController>();
             player.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseX;
+            // The right stick turns the body as the mouse does, and pitches the camera.
+            var controller = new GameObject("ControllerMaster").AddComponent<ControllerMaster>();
+            controller.xJoystickLook = player.AddComponent<JoystickLook>();
             player.AddComponent<AudioSource>();
             player.AddComponent<AIVisible>();
             player.AddComponent<SurfaceHitSound>().initialGroups = new SurfaceHitSound.SurfaceHitSoundGroup[0];
@@ -56,6 +59,8 @@ namespace Play {
             camera.AddComponent<Camera>();
             camera.AddComponent<AudioListener>();
             camera.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseY;
+            controller.yJoystickLook = camera.AddComponent<JoystickLook>();
+            controller.yJoystickLook.direction = JoystickLook.Direction.Vertical;
             var cameraAnimator = camera.AddComponent<Animator>();
             // Both hands bob together as the player moves; each hand is moved by its own animator.
             var hands = new GameObject("Hands");

@@ -22,8 +22,6 @@ public class HandheldSwingAnimation : AnimatedHandheldAction
 
     private CastCollider[] _colliders;
 
-    private SurfaceHitSound _hitSound;
-
     private float _soundOnHitVolume = 10;
 
     public event Action<RaycastHit, HitMessage> swingHitEvent;
@@ -140,7 +138,9 @@ public class HandheldSwingAnimation : AnimatedHandheldAction
             surfaceType = hitableSurface.type;
         }
 
-        _hitSound.Play(surfaceType);
+        // Looked up at the hit, in the player's hand: an item loaded from a save starts before it is
+        // put in the inventory, with no player above it yet.
+        transform.GetComponentInAncestors<SurfaceHitSound>().Play(surfaceType);
 
         AIHearing.MakeSound(transform, _soundOnHitVolume);
     }
@@ -157,7 +157,6 @@ public class HandheldSwingAnimation : AnimatedHandheldAction
         base.Start();
 
         _colliders = transform.parent.GetComponentsInChildren<CastCollider>();
-        _hitSound = transform.GetComponentInAncestors<SurfaceHitSound>();
     }
 
     protected override void OnDestroy()
