@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using Play;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,6 +14,17 @@ public class ItemsTests : GameTest {
     static bool Equipped(string title) {
         return Inventory.instance.activeItemContainer.items.Any(i => i.title == title);
     }
+
+    static float TargetHealth {
+        get { return GameObject.Find("ArcheryTarget").GetComponent<UnitStats>().GetStat(UnitStat.Health); }
+    }
+
+    static string ArrowCount {
+        get { return GameObject.Find("ArrowCountText").GetComponent<Text>().text; }
+    }
+
+    const string ToTarget = "hold Horizontal -1|wait 0.85|release Horizontal|wait 0.5";
+    const string ToBracket = "hold Horizontal -1|wait 0.5|release Horizontal|wait 0.5|press Interact|frames 2";
 
     void ToShelf() {
         // A few steps left to the shelf, and two berries picked up off it.
@@ -64,14 +78,126 @@ public class ItemsTests : GameTest {
     }
 
     [Fact]
-    public void EatBerriesByClicking() {
+    public void ShootTheBowThenPickTheArrowUp() {
         EnterGame();
-        ToShelf();
+        // Arrows and the bow equipped: the HUD counts the arrows, and one is notched.
+        Play("wait 1", "click " + SlotOf("Arrows"), "click " + SlotOf("Bow"), "wait 1");
+        Assert.Equal("5", ArrowCount);
+        // A few steps left to face the archery target far along the dock, then drawn for a second and let go.
+        Play(ToTarget.Split('|'));
+        Play("hold Fire1", "wait 1.2", "release Fire1", "wait 1");
+        Assert.True(TargetHealth < 100);
+        Assert.Equal("4", ArrowCount);
+        // Up to the target, and the arrow picked out of it.
+        Play("hold Vertical 1", "wait 1.9", "release Vertical", "wait 0.5", "press Interact", "frames 2");
+        Assert.Equal(5, Held("Arrows").stackSize);
+        Assert.Equal("5", ArrowCount);
+    }
+
+    float StickTurn() {
+        float before = Player.instance.transform.eulerAngles.y;
+        Play("hold Horizontal2 0.5", "frames 4", "release Horizontal2");
+        return (Player.instance.transform.eulerAngles.y - before + 360) % 360;
+    }
+
+    [Fact]
+    public void TheRightStickTurnsThePlayerLessWhileTheBowIsAimed() {
+        EnterGame();
+        Play("wait 1", "click " + SlotOf("Arrows"), "click " + SlotOf("Bow"), "wait 1");
+        float turned = StickTurn();
+        Assert.True(turned > 10);
+        // Aimed, the stick turns at 45 per cent; lowered, at its full speed again.
+        Play("hold Fire2", "wait 1");
+        Assert.Equal(turned * 0.45f, StickTurn(), 2);
+        Play("release Fire2", "wait 1");
+        Assert.Equal(turned, StickTurn(), 2);
+    }
+
+    [Fact]
+    public void ThrowAnAxeAtTheTarget() {
+        EnterGame();
+        Play("wait 1", "click " + SlotOf("Throwing Axe"), "wait 1");
+        Play(ToTarget.Split('|'));
+        // Drawn back for a second it flies its hardest; the next axe comes to hand.
+        Play("hold Fire1", "wait 1", "release Fire1", "wait 1");
+        Assert.Equal(75, TargetHealth);
+        Assert.Equal(2, Held("Throwing Axe").stackSize);
+        Assert.True(Equipped("Throwing Axe"));
+    }
+
+    [Fact]
+    public void TakeTheTorchFromItsBracketLightItAndItBurnsDown() {
+        EnterGame();
+        Play(ToBracket.Split('|'));
+        Assert.Null(GameObject.Find("TorchBracket"));
+        // Lit in the hand, its flame dims as it burns down over 4 game hours (10 s), and then it is gone.
+        Play("click " + SlotOf("Torch"), "wait 5");
+        Assert.InRange(GameObject.Find("Flame").GetComponent<Light>().intensity, 0.5f, 0.9f);
+        Play("wait 6", "screen");
+        Assert.Null(Held("Torch"));
+        Assert.Contains("Your torch has burned out", output.ToString());
+    }
+
+    [Fact]
+    public void PickTheBushThenEatBerriesAndRubInASalveByClicking() {
+        EnterGame();
+        // A few steps right, the bush gives its berries and is gone.
+        Play("wait 1", "hold Horizontal 1", "wait 0.6", "release Horizontal", "wait 0.5", "press Interact", "frames 2");
+        Assert.Null(GameObject.Find("BerryBush"));
+        Assert.Equal(3, Held("Berries").stackSize);
         float food = Player.unitStats.GetStat(UnitStat.Food);
         string slot = SlotOf("Berries");
         Play("click " + slot);
         Assert.Equal(food + 10, Player.unitStats.GetStat(UnitStat.Food), 1);
-        Assert.Equal(1, Held("Berries").stackSize);
-        Assert.Equal("1", GameObject.Find(slot + "Count").GetComponent<Text>().text);
+        Assert.Equal(2, Held("Berries").stackSize);
+        Assert.Equal("2", GameObject.Find(slot + "Count").GetComponent<Text>().text);
+        // The salve's effect passes to the player, and one salve is used up.
+        Play("click " + SlotOf("Salve"));
+        Assert.Equal(10, Player.unitStats.GetStat(UnitStat.Armor));
+        Assert.Equal(1, Held("Salve").stackSize);
+    }
+
+    [Fact]
+    public void ALoadKeepsEveryItemAndTheBurningTorchAndTheSwordStillHits() {
+        // A load finds every item the scene builds by its id, gold among them once.
+        EnterGame(session, 1234);
+        foreach (Transform prefab in GameScene.prefabs) {
+            var item = prefab.GetComponent<Item>();
+            if (item != null) {
+                Assert.Same(prefab.gameObject, SaveMaster.instance.itemReferenceTable.GetPrefab(item.id));
+            }
+        }
+        // The torch taken and lit, and saved as it burns.
+        Play(ToBracket.Split('|'));
+        Play("click " + SlotOf("Torch"), "wait 2", "click SaveButton", "click DialogYes");
+        float burned = UnityEngine.Object.FindObjectOfType<Torch>().torchTimer.percentComplete;
+
+        // A new run continues the save, with the torch burning on from where it was.
+        EngineLoop.Reset();
+        PlayerPrefs.Reload();
+        var run = new Session(output);
+        run.Start();
+        var errors = new StringWriter();
+        var console = Console.Error;
+        Console.SetError(errors);
+        try {
+            foreach (var line in new[] { "press Jump", "click ContinueButton", "frames 2" }) {
+                run.Execute(line);
+            }
+            WaitForLoad(run);
+            Assert.Equal(new[] { "Boat", "Sword", "Tonic", "Bow", "Arrows", "Throwing Axe", "Salve", "Flint", "Stick", "Fishing Rod", "Torch" },
+                Inventory.instance.items.Select(i => i.title));
+            Assert.True(Equipped("Torch"));
+            Assert.Equal(burned, UnityEngine.Object.FindObjectOfType<Torch>().torchTimer.percentComplete, 1);
+
+            // The sword in hand, a few steps left to the dummy, and a swing that hits it.
+            foreach (var line in new[] { "click " + SlotOf("Sword"), "hold Horizontal -1", "wait 1.7", "release Horizontal", "wait 1", "press Fire1", "wait 0.5" }) {
+                run.Execute(line);
+            }
+            Assert.True(GameObject.Find("TrainingDummy").GetComponent<UnitStats>().GetStat(UnitStat.Health) < 100);
+        } finally {
+            Console.SetError(console);
+        }
+        Assert.DoesNotContain("Exception", errors.ToString());
     }
 }
