@@ -171,6 +171,8 @@ namespace Play {
             var box = zone.AddComponent<BoxCollider>();
             box.size = size;
             box.isTrigger = true;
+            // Out of the way of the look, shots and blows, as a trigger volume is.
+            zone.layer = LayerMask.NameToLayer("Ignore Raycast");
             return zone;
         }
     }
