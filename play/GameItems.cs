@@ -112,7 +112,10 @@ namespace Play {
             }
         }
 
-        /// <summary>A thing in the world at eye height that the player interacts with.</summary>
+        /// <summary>
+        /// A thing at eye height that the player interacts with, part of the world, so it moves with it
+        /// when the world recentres.
+        /// </summary>
         static GameObject WorldThing(string name, Vector3 position) {
             var go = new GameObject(name);
             go.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
@@ -426,7 +429,7 @@ namespace Play {
             var item = NewItem(holder, "Salve", SalveID);
             item.maxStackSize = 5;
             item.hasClickEffect = true;
-            item.gameObject.AddComponent<ApplyEffectOnClick>();
+            item.gameObject.AddComponent<ApplyEffectOnClick>().successMessage = "The salve hardens your skin";
             var effect = Child(item.transform, "Armored", Vector3.zero).gameObject.AddComponent<PlayerStatDurationEffect>();
             effect.statChanges = new[] { new UnitStatValue(UnitStat.Armor, 10) };
             effect.duration = 60;
@@ -460,13 +463,7 @@ namespace Play {
         }
 
         static void Pickup(string name, Vector3 position) {
-            var go = new GameObject(name);
-            // Part of the world, so it moves with it when the world recentres.
-            go.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
-            go.transform.position = position;
-            go.AddComponent<BoxCollider>().size = new Vector3(1f, 0.5f, 0.5f);
-            go.AddComponent<WorldInteractable>();
-            go.AddComponent<GiveItemOnInteract>().itemPrefab = berriesPrefab;
+            WorldThing(name, position).AddComponent<GiveItemOnInteract>().itemPrefab = berriesPrefab;
         }
     }
 }
