@@ -84,9 +84,11 @@ namespace Play {
             // A target for the bow and the axes, far ahead of the shelf along the dock's left side.
             Target("ArcheryTarget", new Vector3(-23.5f, 2.5f, 2f), new Vector3(1.2f, 2f, 0.4f));
 
-            // A berry bush a few steps right of the player that gives its loot once, and a torch in its
-            // bracket a few steps left, taken into the pack.
-            var bush = WorldThing("BerryBush", new Vector3(-17.5f, 2.8f, -6.5f));
+            // A berry bush in a planter ahead of the player that gives its loot once, and a torch in its
+            // bracket a few steps left, taken into the pack. Both are reached by the look but walked
+            // through, as the ways along the dock run by them.
+            var bush = WorldThing("BerryBush", new Vector3(-20f, 2.8f, -5.5f));
+            bush.GetComponent<BoxCollider>().isTrigger = true;
             bush.AddComponent<Lootable>().lootGroups = new System.Collections.Generic.List<LootGroup> {
                 new LootGroup { items = new System.Collections.Generic.List<LootItem> {
                     new LootItem { prefab = berriesPrefab, minStackSize = 3, maxStackSize = 3 },
@@ -94,7 +96,6 @@ namespace Play {
             };
             bush.AddComponent<GiveLootOnInteract>();
             var bracket = WorldThing("TorchBracket", new Vector3(-22f, 2.8f, -6.5f));
-            // Reached by the look, but walked past: the way to the island runs by it.
             bracket.GetComponent<BoxCollider>().isTrigger = true;
             var torch = Object.Instantiate(torchPrefab, bracket.transform);
             torch.SetActive(false);

@@ -141,8 +141,8 @@ public class ItemsTests : GameTest {
     [Fact]
     public void PickTheBushThenEatBerriesAndRubInASalveByClicking() {
         EnterGame();
-        // A few steps right, the bush gives its berries and is gone.
-        Play("wait 1", "hold Horizontal 1", "wait 0.6", "release Horizontal", "wait 0.5", "press Interact", "frames 2");
+        // The bush ahead gives its berries and is gone.
+        Play("wait 1", "press Interact", "frames 2");
         Assert.Null(GameObject.Find("BerryBush"));
         Assert.Equal(3, Held("Berries").stackSize);
         float food = Player.unitStats.GetStat(UnitStat.Food);
