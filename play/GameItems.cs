@@ -97,8 +97,9 @@ namespace Play {
             bush.AddComponent<GiveLootOnInteract>();
             var bracket = WorldThing("TorchBracket", new Vector3(-22f, 2.8f, -6.5f));
             bracket.GetComponent<BoxCollider>().isTrigger = true;
-            var torch = Object.Instantiate(torchPrefab, bracket.transform);
+            var torch = Object.Instantiate(torchPrefab);
             torch.SetActive(false);
+            torch.transform.SetParent(bracket.transform, false);
             torch.AddComponent<AddToInventory>().waitForLoadComplete = false;
             bracket.AddComponent<SparkActionOnInteract>();
             var take = bracket.AddComponent<InstantiatePrefabAction>();
@@ -107,7 +108,8 @@ namespace Play {
         }
 
         static void Kit(Transform kit, GameObject prefab, int count) {
-            var item = Object.Instantiate(prefab, kit);
+            var item = Object.Instantiate(prefab);
+            item.transform.SetParent(kit, false);
             if (count > 1) {
                 item.AddComponent<InitialItemStacksize>().stackSize = count;
             }
