@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,8 +16,6 @@ namespace Play {
             var rope = LootItemPrefab("Rope", RopeID, 0);
             var gem = LootItemPrefab("Gem", GemID, 0);
             BuildWindow();
-            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
-            table.prefabs2 = table.prefabs2.Concat(new[] { coins, rope, gem }).ToArray();
 
             // A sea chest at eye height by the dock's right edge, a long walk right of the player. Its loot
             // is rolled the first time it is opened: two draws weighted 3 to 1 between a few coins and a

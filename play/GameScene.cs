@@ -113,6 +113,7 @@ namespace Play {
             GameLoot.Build();
             GameTrade.Build();
             GameFishing.Build();
+            GameItems.FillItemTable();
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,14 +12,10 @@ namespace Play {
         public static void Build() {
             var canvas = GameScene.canvas.transform;
             // Money is the stackable gold item (id 58) that Inventory.money counts.
-            var gold = Plain("Gold", GameQuests.GoldID, 1000, 1);
+            var gold = GameItems.goldPrefab;
             Inventory0().moneyPrefab = gold;
             var bread = Plain("Bread", BreadID, 20, 1);
-
             var fish = Plain("Salted Fish", FishID, 10, 1);
-            // The goods come back from a save.
-            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
-            table.prefabs2 = table.prefabs2.Concat(new[] { gold, bread, fish }).ToArray();
 
             // The merchant behind and to the left of the player's start, at the dock's back edge: his
             // wares (a stack of bread, sold for gold at its price, and salted fish, bartered a tonic
