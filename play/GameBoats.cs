@@ -8,10 +8,9 @@ namespace Play {
         public const int BoatID = 201;
 
         /// <summary>
-        /// Where a new game's boat lies: washed up hull-up on the home island's shore facing the dock, a push
-        /// from the sea.
+        /// Where a new game's boat lies: washed up hull-up on a sandbank off the dock's left side.
         /// </summary>
-        public static readonly Vector3 BoatStart = new Vector3(2.8f, 1.6f, 11.5f);
+        public static readonly Vector3 BoatStart = new Vector3(-33, 1.2f, 16);
 
         public static GameObject boatItemPrefab, boatPrefab;
 
@@ -49,7 +48,17 @@ namespace Play {
             var master = new GameObject("BoatMaster").AddComponent<BoatMaster>();
             master.boatPrefabReferences = new[] { new BoatPrefabReference { boatItem = itemGO, boatPrefab = boatPrefab } };
 
-            // A new game's first load wakes the boat model by the dock, which hands itself to the
+            // The sandbank: a flat bar of sand just above the highest tide, along the dock's left side and a
+            // step down from it; a push sends a boat on it off into the sea.
+            var sand = new TerrainData();
+            sand.heightmapResolution = 33;
+            sand.size = new Vector3(8, 1, 8);
+            var bank = Terrain.CreateTerrainGameObject(sand);
+            bank.name = "Sandbank";
+            bank.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            bank.transform.position = new Vector3(-36, 0.6f, 12);
+
+            // A new game's first load wakes the boat model on the sandbank, which hands itself to the
             // boat master as a boat item in the pack; later loads place the saved boat instead.
             var starter = new GameObject("StarterBoat");
             starter.SetActive(false);
@@ -70,6 +79,8 @@ namespace Play {
         static GameObject BoatPrefab(Transform holder) {
             var boat = new GameObject("Boat");
             boat.transform.SetParent(holder, false);
+            // The tag tells that the player stands on a boat.
+            boat.tag = "Boat";
             boat.AddComponent<BoxCollider>().size = new Vector3(3, 1, 6);
             // The hull: a swimmer boards it, a player on land pushes it, and it is righted when upside down.
             boat.AddComponent<WorldInteractable>();
@@ -101,14 +112,14 @@ namespace Play {
             keel.slapForceScalar = 0f;
 
             var boarding = Part(boat, "BoatBoarding", new Vector3(0, 2, -2.9f));
-            boarding.AddComponent<BoxCollider>().size = new Vector3(2, 4, 0.2f);
+            Reach(boarding, new Vector3(2, 4, 0.2f));
             boarding.AddComponent<WorldInteractable>();
             var post = boarding.AddComponent<BoatInteractionModel>();
             post.teleportLoc = deck;
             post.pushForce = hull.pushForce;
 
             var mast = Part(boat, "Sail", new Vector3(0, 2.5f, 0.5f));
-            mast.AddComponent<BoxCollider>().size = new Vector3(0.3f, 4, 0.3f);
+            Reach(mast, new Vector3(0.3f, 4, 0.3f));
             mast.AddComponent<WorldInteractable>();
             mast.AddComponent<AudioSource>();
             var sail = mast.AddComponent<Sail>();
@@ -121,7 +132,7 @@ namespace Play {
             rudder.maxDegrees = 30f;
             rudder.turnForce = 0.1f;
             var wheelGO = Part(boat, "Wheel", new Vector3(1, 2.3f, -0.5f));
-            wheelGO.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 0.2f);
+            Reach(wheelGO, new Vector3(0.8f, 0.8f, 0.2f));
             wheelGO.AddComponent<WorldInteractable>();
             var wheel = wheelGO.AddComponent<TurnWheel>();
             wheel.targetRigidbody = body;
@@ -132,7 +143,7 @@ namespace Play {
             // blade drives the boat while it sweeps back through the water.
             var oarlock = Part(boat, "Oarlock", new Vector3(-1.8f, 0.6f, -1.5f));
             oarlock.transform.localRotation = Quaternion.Euler(0, 0, -90);
-            oarlock.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+            Reach(oarlock, new Vector3(0.5f, 0.5f, 0.5f));
             oarlock.AddComponent<WorldInteractable>();
             oarlock.AddComponent<RotateWithController>().rotationSpeed = 3f;
             var oar = new GameObject("Oar");
@@ -143,6 +154,16 @@ namespace Play {
             blade.forceScalar = 10000f;
             blade.forwardScalar = 0f;
             return boat;
+        }
+
+        /// <summary>
+        /// The space of a part the player looks at to use it; it bears nothing, so the hull alone is what the
+        /// boat lies on, whichever way up.
+        /// </summary>
+        static void Reach(GameObject part, Vector3 size) {
+            var box = part.AddComponent<BoxCollider>();
+            box.size = size;
+            box.isTrigger = true;
         }
 
         static GameObject Part(GameObject boat, string name, Vector3 localPosition) {

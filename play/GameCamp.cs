@@ -10,7 +10,7 @@ namespace Play {
     /// placed campfire is saved by its prefab saver, and resting at it (the rest window's RestButton)
     /// passes the hours chosen. At the dock's end lie a boat rack (placed on the boat as an upgrade, it holds
     /// a tonic; held Interact at its frame takes it off again, back into the pack) and a float torch (placed
-    /// on the water); a hammock behind the player passes six hours.
+    /// on the water); a hammock a few steps ahead passes six hours.
     /// </summary>
     public static class GameCamp {
         public const int CampfireKitID = 121;
@@ -76,11 +76,11 @@ namespace Play {
             Pickup("BoatRackPickup", new Vector3(-21.6f, 2.8f, 29), boatRackPrefab);
             Pickup("FloatTorchPickup", new Vector3(-18.4f, 2.8f, 29), floatTorchPrefab);
 
-            // A hammock slung across the dock just behind the player: Interact there passes six hours.
+            // A hammock slung along the dock's right side, a few steps ahead: Interact there passes six hours.
             var hammock = new GameObject("Hammock");
             hammock.transform.SetParent(world, false);
-            hammock.transform.position = new Vector3(-20, 2.5f, -9.6f);
-            hammock.AddComponent<BoxCollider>().size = new Vector3(2, 0.5f, 0.4f);
+            hammock.transform.position = new Vector3(-17.5f, 2.5f, 1.5f);
+            hammock.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.5f, 2);
             hammock.AddComponent<WorldInteractable>();
             hammock.AddComponent<SparkActionOnInteract>();
             hammock.AddComponent<PassTimeAction>().hours = 6;

@@ -4,10 +4,13 @@ using UnityEngine;
 namespace Play {
     /// <summary>
     /// Units that are hit and die, the enemies and their behaviour trees, and the spawn groups.
-    /// The home island builds a nav grid, then its spawn groups place an enemy and a few crabs; the
-    /// player can be hit, dies, and wakes again.
+    /// The home island builds a nav grid, then its spawn groups place an enemy and a few crabs, whose
+    /// full count starts the crab swarm; a static spawn spot on the dock holds what the seed picks;
+    /// the player can be hit, dies, and wakes again.
     /// </summary>
     public static class GameCreatures {
+        public const string CrabSwarm = "CrabSwarm";
+
         public static void Build() {
             var player = GameScene.player;
             // The player's body takes hits; its death shows a window until the respawn.
@@ -36,6 +39,7 @@ namespace Play {
             vest.transform.SetParent(player.transform, false);
             vest.AddComponent<HitMessageModifier>().scalar = 0.5f;
             FireTrap();
+            DriftSpot();
 
             // The island builds its nav grid, then spawns its groups over it.
             var island = Object.FindObjectOfType<IslandPlacement>().homeIsland;
@@ -46,7 +50,14 @@ namespace Play {
             template.unwalkableDegrees = 55f;
             navNode.addRadiusModiferPostprocess = false;
             var enemies = SpawnNode(tree.gameObject, "EnemySpawn", Group("EnemyGroup", Enemy(player)), 1, false);
-            var crabs = SpawnNode(tree.gameObject, "CrabSpawn", Group("CrabGroup", Crab()), 3, true);
+            var crabGroup = Group("CrabGroup", Crab());
+            // Three crabs on an island start the swarm.
+            crabGroup.AddComponent<GameEvent>().name = CrabSwarm;
+            crabGroup.GetComponent<GameEvent>().timeDependent = false;
+            var swarm = crabGroup.AddComponent<SpawnGroupCountEventStarter>();
+            swarm.compareType = CompareType.GreaterEqual;
+            swarm.threshold = 3;
+            var crabs = SpawnNode(tree.gameObject, "CrabSpawn", crabGroup, 3, true);
             var children = new System.Collections.Generic.List<AsyncTreeNode>(tree.children);
             children.AddRange(new AsyncTreeNode[] { navNode, enemies, crabs });
             tree.children = children.ToArray();
@@ -72,8 +83,23 @@ namespace Play {
         }
 
         /// <summary>
+        /// A static spawn spot on the dock's right edge near its end: the world seed and the spot's
+        /// place pick what lies there, a barrel or driftwood, the same in every run of a world.
+        /// </summary>
+        static void DriftSpot() {
+            var spot = new GameObject("DriftSpot");
+            spot.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
+            spot.transform.position = new Vector3(-13f, 1.5f, 24f);
+            var drift = spot.AddComponent<StaticSpawnGroupObject>();
+            drift.saveKey = "DriftSpot";
+            drift.possibles = new[] {
+                new SpawnGroupPrefab { prefab = Prefab("Barrel"), chance = 1 }, new SpawnGroupPrefab { prefab = Prefab("Driftwood"), chance = 1 },
+            };
+        }
+
+        /// <summary>
         /// An enemy that looks for the player, walks to them over the island's nav grid and bites:
-        /// a hit around it and a poison passed to the player.
+        /// a hit and a poison passed to the player.
         /// </summary>
         static GameObject Enemy(GameObject player) {
             var enemy = Prefab("Enemy");
@@ -81,10 +107,10 @@ namespace Play {
                 new UnitStatValue(UnitStat.MaxHealth, 30), new UnitStatValue(UnitStat.Health, 30),
             };
             enemy.AddComponent<CharacterController>();
-            enemy.AddComponent<GameUnit>().unitName = "Raider";
+            enemy.AddComponent<LootableGameUnit>().unitName = "Raider";
             enemy.AddComponent<AITarget>();
             var vision = enemy.AddComponent<AIVision>();
-            vision.acuity = 60f;
+            vision.acuity = 10f;
             vision.visionHalfAngle = 180f;
             vision.minDistanceChance = 1f;
             vision.maxDistanceChance = 1f;
@@ -96,10 +122,9 @@ namespace Play {
             enemy.AddComponent<AIAttack>().attackDuration = 1f;
 
             var bite = Child(enemy, "Bite");
-            var aoe = bite.AddComponent<AOEDamageAction>();
-            aoe.damage = Hit(HitMessageTag.Slash, 10);
-            aoe.damageRadius = 2.5f;
-            aoe.requireLOS = false;
+            var hit = bite.AddComponent<DamageGameUnitAction>();
+            hit.target = player.GetComponent<PlayerUnit>();
+            hit.hit = Hit(HitMessageTag.Slash, 10);
             bite.AddComponent<ApplyChildEffectsOnTransformAction>().to = player.transform;
             var poison = Child(bite, "Poison").AddComponent<DamageOverTimeEffect>();
             poison.damagePerTick = Hit(HitMessageTag.Poison, 1);
@@ -107,8 +132,9 @@ namespace Play {
             poison.tickLength = 1f;
             enemy.AddComponent<SparkActionOnAIAttack>().actionGameObject = bite;
 
-            // Its mind: gather its parts, look, and while it has a target bite it in reach, else
-            // walk a path to it.
+            // Its mind: gather its parts, look and listen; while it has a target bite it in reach,
+            // else walk a path to it; a player it only hears (a sneaking one, out of sight) draws
+            // it the same way.
             var brain = Child(enemy, "Brain").AddComponent<BehaviorTreeRoot>();
             brain.runOnStart = true;
             brain.aiTransform = enemy.transform;
@@ -119,20 +145,52 @@ namespace Play {
             Reference(main, "AIAttack");
             Child(main.gameObject, "Look").AddComponent<AIVisionLeaf>();
             Child(main.gameObject, "Listen").AddComponent<AIHearingLeaf>();
-            Child(main.gameObject, "HasTarget").AddComponent<HasAITargetLeaf>();
             var act = Child(main.gameObject, "Act").AddComponent<Selector>();
-            var inReach = Child(act.gameObject, "InReach").AddComponent<WithinStopDistanceDecorator>();
+            var pursue = Child(act.gameObject, "Pursue").AddComponent<Sequence>();
+            Child(pursue.gameObject, "HasTarget").AddComponent<HasAITargetLeaf>();
+            var strike = Child(pursue.gameObject, "Strike").AddComponent<Selector>();
+            var inReach = Child(strike.gameObject, "InReach").AddComponent<WithinStopDistanceDecorator>();
             Child(inReach.gameObject, "Attack").AddComponent<AIAttackLeaf>();
-            var chase = Child(act.gameObject, "Chase").AddComponent<Sequence>();
+            var chase = Child(strike.gameObject, "Chase").AddComponent<Sequence>();
             Child(chase.gameObject, "TargetTransform").AddComponent<SetTargetTransformDataLeaf>();
-            Child(chase.gameObject, "TargetPosition").AddComponent<RelativeRadialPointDataLeaf>().distance = 1.2f;
-            Child(chase.gameObject, "FindPath").AddComponent<NavigationPathLeaf>();
-            // The walk is cut short each second, so the path follows the player and a foe in
-            // reach is bitten.
-            var walk = Child(chase.gameObject, "WalkForASecond").AddComponent<LimitRunningTime>();
+            WalkTo(chase.gameObject);
+            var heard = Child(act.gameObject, "Heard").AddComponent<HeardSomethingDecorator>();
+            heard.soundType = AISoundType.Regular;
+            var investigate = Child(heard.gameObject, "Investigate").AddComponent<Sequence>();
+            var toPlayer = Child(investigate.gameObject, "PlayerTransform").AddComponent<GetPlayerScriptReferenceLeaf>();
+            toPlayer.scriptName = "UnityEngine.Transform, UnityEngine";
+            toPlayer.dataKey = "TargetTransform";
+            WalkTo(investigate.gameObject);
+
+            // Its pack, filled when it spawns and looted from its body; its death stops its mind and
+            // is known to the world.
+            var pack = Child(enemy, "Pack");
+            pack.AddComponent<ItemContainer>();
+            var loot = pack.AddComponent<Lootable>();
+            loot.generateOnStart = true;
+            loot.lootGroups = new System.Collections.Generic.List<LootGroup> {
+                new LootGroup { items = new System.Collections.Generic.List<LootItem> {
+                    new LootItem { prefab = GameItems.berriesPrefab, minStackSize = 2, maxStackSize = 4 } } },
+                new LootGroup { items = new System.Collections.Generic.List<LootItem> { new LootItem { prefab = GameItems.tonicPrefab } } },
+            };
+            var death = Child(enemy, "DeathActions");
+            death.AddComponent<SparkActionsOnDeath>();
+            death.AddComponent<SaveFlagAction>().flag = "RaiderSlain";
+            death.AddComponent<InfoTextAction>().infoText = "The raider falls.";
+            death.AddComponent<DestroyGameObjectAction>().targetGameObject = brain.gameObject;
+            return enemy;
+        }
+
+        /// <summary>
+        /// A path to a point beside the "TargetTransform", walked for a second: the path then
+        /// follows a moving target, and a foe in reach is bitten.
+        /// </summary>
+        static void WalkTo(GameObject sequence) {
+            Child(sequence, "TargetPosition").AddComponent<RelativeRadialPointDataLeaf>().distance = 1.2f;
+            Child(sequence, "FindPath").AddComponent<NavigationPathLeaf>();
+            var walk = Child(sequence, "WalkForASecond").AddComponent<LimitRunningTime>();
             walk.minSeconds = walk.maxSeconds = 1f;
             Child(walk.gameObject, "WalkPath").AddComponent<NavigatePathLeaf>();
-            return enemy;
         }
 
         /// <summary>A placeholder creature: a unit with a body that takes hits.</summary>

@@ -77,22 +77,24 @@ public class BoatsTests : GameTest {
 
     [Fact]
     public void RightTheWashedUpBoatAndPushItOff() {
-        // A new game's boat lies hull-up on the island's shore: off the dock, across to the island, and a few
-        // steps towards the boat's stern post.
+        // A new game's boat lies hull-up on the sandbank by the dock: along the dock, then left off it onto the
+        // sand, up to the boat, looking down at its hull.
         EnterGame(session, 1);
-        Play("hold Horizontal -1", "wait 0.5", "release Horizontal", "hold Vertical 1", "wait 3.5", "release Vertical");
-        Play("hold Horizontal 1", "wait 6.3", "release Horizontal", "hold Vertical 1", "wait 0.4", "release Vertical", "wait 0.5");
+        Play("wait 1", "hold Vertical 1", "wait 6", "release Vertical", "mouse -60 0", "hold Vertical 1", "wait 2.6", "release Vertical");
+        Play("mouse -60 -100", "wait 0.5");
         Assert.True(Boat.up.y < -0.9f);
 
         // Interact rights it where it lies.
         Play("press Interact", "wait 2");
         Assert.True(Boat.up.y > 0.9f);
-        Assert.True(Boat.position.y > 1);
-        // From the land, Interact pushes it; a step after it, and a second push sends it off into the sea.
-        float z = Boat.position.z;
+        Assert.True(Boat.position.y > 0.8f);
+
+        // From the sand, Interact pushes it; a step after it, and a second push sends it off into the sea,
+        // where it floats upright.
+        float x = Boat.position.x;
         Play("press Interact", "wait 1");
-        Assert.True(Boat.position.z > z + 0.5f);
-        Play("hold Vertical 1", "wait 0.5", "release Vertical", "wait 0.5", "press Interact", "wait 2");
+        Assert.True(Boat.position.x < x - 1);
+        Play("hold Vertical 1", "wait 0.5", "release Vertical", "wait 0.5", "press Interact", "wait 6");
         Assert.InRange(Boat.position.y, -0.5f, 0.5f);
         Assert.True(Boat.up.y > 0.9f);
     }

@@ -43,9 +43,9 @@ public class CampTests : GameTest {
 
     [Fact]
     public void SleepFloatATorchAndUpgradeTheBoatWithARack() {
-        // Turned round to the hammock behind the player, Interact there passes six hours.
+        // A few steps along the dock and turned right to the hammock, Interact there passes six hours.
         EnterGame(session, 1);
-        Play("wait 1", "mouse 120 0", "frames 2");
+        Play("wait 1", "hold Vertical 1", "wait 2.4", "release Vertical", "mouse 60 0", "frames 2");
         double before = TimeMaster.instance.time.primaryTime;
         Play("press Interact", "wait 2", "screen");
         Assert.True(TimeMaster.instance.time.primaryTime - before >= 6 * 3600);
@@ -53,7 +53,7 @@ public class CampTests : GameTest {
 
         // The sword taken in hand, making room in the pack's window. Along the dock, the torch taken from its
         // post on the right at the end, then placed from the pack on the water ahead and to the right.
-        Play("click " + SlotOf("Sword"), "mouse 0 0", "hold Vertical 1", "wait 9", "release Vertical", "wait 0.5", "mouse 40 0", "press Interact", "frames 2");
+        Play("click " + SlotOf("Sword"), "mouse 0 0", "hold Vertical 1", "wait 6.6", "release Vertical", "wait 0.5", "mouse 40 0", "press Interact", "frames 2");
         Play("click " + SlotOf("Float Torch"), "mouse 30 -60", "frames 3", "press Fire1", "frames 2");
         Assert.InRange(Torch.position.y, -0.5f, 0.5f);
         Assert.Equal(0, Count("Float Torch"));

@@ -4,9 +4,10 @@ using Xunit;
 
 public class MenusInGameTests : GameTest {
     [Fact]
-    public void TheFishermansOptionsRunAndHisTradeAsksYesOrNo() {
+    public void TheFishermansOptionsRunHisTradeAsksYesOrNoAndTheDialogIsLeft() {
         EnterGame();
-        Play("click TalkButton", "screen");
+        // Turned to the fisherman behind and to the right.
+        Play("mouse 90 0", "press Interact", "screen");
         Assert.Contains("NPCDialogText: Ahoy! The fish are biting today.", output.ToString());
         Assert.Contains("DialogOptionButtonLabel: Any advice?", output.ToString());
         Play("click DialogOptionButton(Clone)", "screen");
@@ -17,24 +18,45 @@ public class MenusInGameTests : GameTest {
         Assert.Contains("The fisherman shrugs.", output.ToString());
         Play("click DialogOptionButton(Clone)", "click DialogYes", "wait 3", "screen");
         Assert.Contains("The fisherman hands you a fish.", output.ToString());
+
+        // The hat is gone, so only the goodbye is left: it brings back the leave button.
+        Play("click DialogOptionButton(Clone)", "click NPCDialogLeave");
+        Assert.False(NPCDialogGUI.instance.shownState);
     }
 
     [Fact]
     public void OptionsAppliedFromThePauseMenuComeBackOnTheNextRun() {
         EnterGame();
         Play("press Escape", "click OptionsButton", "click VSyncToggle", "click ShadowsToggle", "click InvertYToggle",
-            "click FOVSlider", "press Horizontal", "click OptionsApplyButton");
+            "click FOVSlider", "press Horizontal", "click MasterVolumeSlider", "hold Horizontal -1", "release Horizontal",
+            "hold Horizontal -1", "release Horizontal", "click MusicVolumeSlider", "hold Horizontal -1", "release Horizontal",
+            "click OptionsApplyButton");
         Assert.Equal(0, QualitySettings.vSyncCount);
         Assert.Equal(0, QualitySettings.shadowDistance);
         Assert.Equal(70, Camera.main.fieldOfView);
+        Assert.Equal(0.8f, AudioListener.volume, 3);
+        Assert.Equal(0.36f, MusicMaster.instance.GetComponent<AudioSource>().volume, 3);
 
         EngineLoop.Reset();
         PlayerPrefs.Reload();
         QualitySettings.vSyncCount = 1;
+        AudioListener.volume = 1;
         EnterGame(new Session(output), 0);
         Assert.Equal(0, QualitySettings.vSyncCount);
         Assert.Equal(70, Camera.main.fieldOfView);
         Assert.Equal(-1, Camera.main.GetComponent<MouseLook>().inversionScalar);
+        Assert.Equal(0.8f, AudioListener.volume, 3);
+        Play("wait 3");
+        Assert.Equal(0.36f, MusicMaster.instance.GetComponent<AudioSource>().volume, 3);
+    }
+
+    [Fact]
+    public void ThePauseMenuSavesTheGameToThePlayerPrefsFile() {
+        EnterGame();
+        Play("press Escape", "click PauseSaveButton", "screen");
+        Assert.Contains("Game Saved", output.ToString());
+        PlayerPrefs.Reload();
+        Assert.Equal(1, PlayerPrefs.GetInt("0HasManualSave"));
     }
 
     [Fact]
