@@ -2,7 +2,8 @@ using UnityEngine;
 
 namespace Play {
     /// <summary>
-    /// Boats: placed, boarded, sailed, steered and floating.
+    /// Boats: placed from the pack, boarded from the dock or the water, sailed, steered, rowed, righted,
+    /// pushed off and floating, with the upgrades they carry.
     /// </summary>
     public static class GameBoats {
         public const int BoatID = 201;
@@ -74,7 +75,7 @@ namespace Play {
 
         /// <summary>
         /// A 3 x 6 m hull floating on four points, a post at the stern to board by, a mast whose sail
-        /// is raised and lowered, and a wheel turning a rudder, right of the mast.
+        /// is raised and lowered, a wheel turning a rudder, right of the mast, and an oar on the port side.
         /// </summary>
         static GameObject BoatPrefab(Transform holder) {
             var boat = new GameObject("Boat");
