@@ -10,17 +10,19 @@ namespace Play {
     /// placed campfire is saved by its prefab saver, and resting at it (the rest window's RestButton)
     /// passes the hours chosen. At the dock's end lie a boat rack (placed on the boat as an upgrade, it holds
     /// a tonic; held Interact at its frame takes it off again, back into the pack) and a float torch (placed
-    /// on the water); a hammock a few steps ahead passes six hours.
+    /// on the water); a hammock a few steps ahead passes six hours, and firewood just past it is set down
+    /// as a campfire where the player looks.
     /// </summary>
     public static class GameCamp {
         public const int CampfireKitID = 121;
         public const int BoatRackID = 122;
         public const int FloatTorchID = 123;
+        public const int FirewoodID = 124;
         public const int BoatRackUpgradeID = 1;
 
         public static GameObject campfirePrefab;
         public static GameObject campfireKitPrefab;
-        public static GameObject boatRackPrefab, floatTorchPrefab;
+        public static GameObject boatRackPrefab, floatTorchPrefab, firewoodPrefab;
 
         public static void Build() {
             var canvas = GameScene.canvas;
@@ -75,6 +77,14 @@ namespace Play {
             // At the dock's end, on posts at eye height: a boat rack on the left, a float torch on the right.
             Pickup("BoatRackPickup", new Vector3(-21.6f, 2.8f, 29), boatRackPrefab);
             Pickup("FloatTorchPickup", new Vector3(-18.4f, 2.8f, 29), floatTorchPrefab);
+            // Firewood on a post just past the hammock: clicked in the pack, a campfire goes where the player
+            // looks, set down with Fire1 (Fire2 takes it back).
+            firewoodPrefab = GameItems.NewItem(GameScene.prefabs, "Firewood", FirewoodID).gameObject;
+            firewoodPrefab.GetComponent<Item>().hasClickEffect = true;
+            var placeOnClick = firewoodPrefab.AddComponent<PlaceOnClick>();
+            placeOnClick.prefab = campfirePrefab;
+            placeOnClick.consumeOnEffect = false;
+            Pickup("FirewoodPickup", new Vector3(-18.2f, 2.8f, 3.4f), firewoodPrefab);
 
             // A hammock slung along the dock's right side, a few steps ahead: Interact there passes six hours.
             var hammock = new GameObject("Hammock");
@@ -220,6 +230,8 @@ namespace Play {
             campfire.fireLight = go.AddComponent<Light>();
             campfire.fireLight.range = 8;
             campfire.fire = go.AddComponent<ParticleEmitter>();
+            // Carried where the player looks while set down from firewood.
+            go.AddComponent<PlacableObject>();
             var savable = go.AddComponent<CampfireSavable>();
             savable.prefab = SavablePrefabs.Campfire;
             savable.campfire = campfire;
