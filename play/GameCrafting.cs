@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,9 +26,6 @@ namespace Play {
             var knife = GameItems.NewItem(holder, "Knife", KnifeID).gameObject;
             var fineKnife = GameItems.NewItem(holder, "Fine Knife", FineKnifeID).gameObject;
             fineKnife.AddComponent<PlayerStatAffix>().statChanges = new[] { new UnitStatValue(UnitStat.Strength, 5) };
-
-            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
-            table.prefabs2 = table.prefabs2.Concat(new[] { flint, stick, knife, fineKnife }).ToArray();
 
             // A new game starts with a flint and a stick in the pack.
             var kit = new GameObject("CraftingKit");

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -62,8 +61,6 @@ namespace Play {
             distance.compareType = CompareType.GreaterEqual;
             distance.threshold = 25f;
             farOff.AddComponent<ConditionalDescription>().text = "It lies beyond the horizon, five cells or more away.";
-            var table = Object.FindObjectOfType<PrefabRefTable>();
-            table.prefabs2 = table.prefabs2.Concat(new[] { map.gameObject }).ToArray();
 
             // On a shelf at eye height, a step right of the player.
             var pickup = new GameObject("TreasureMapPickup");
