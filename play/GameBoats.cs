@@ -39,12 +39,6 @@ namespace Play {
             // The boat stays in the pack once placed.
             itemGO.AddComponent<PlaceObjectOnClick>().consumeOnEffect = false;
             boatItemPrefab = itemGO;
-            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
-            if (table != null) {
-                var list = new System.Collections.Generic.List<GameObject>(table.prefabs2 ?? new GameObject[0]);
-                list.Add(itemGO);
-                table.prefabs2 = list.ToArray();
-            }
 
             var master = new GameObject("BoatMaster").AddComponent<BoatMaster>();
             master.boatPrefabReferences = new[] { new BoatPrefabReference { boatItem = itemGO, boatPrefab = boatPrefab } };

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -55,10 +54,6 @@ namespace Play {
             campfireKitPrefab = CampfireKit(GameScene.prefabs, campfirePrefab);
             boatRackPrefab = BoatRack(canvas);
             floatTorchPrefab = FloatTorch(prefabMaster);
-            var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
-            if (table != null) {
-                table.prefabs2 = (table.prefabs2 ?? new GameObject[0]).Concat(new[] { campfireKitPrefab, boatRackPrefab, floatTorchPrefab }).ToArray();
-            }
 
             // The kit on a shelf at eye height by the dock's right side, a few steps right of the
             // player, before a rock; a campfire placed on the rock's face stands on its ledge.
