@@ -24,7 +24,7 @@ namespace Play {
 
         /// <summary>
         /// A fisherman to talk to, behind and to the right of the player's start: his greeting offers
-        /// advice, the advice offers a trade that asks yes or no, and the answer's actions show an info
+        /// advice (with the island he last saw), the advice offers a trade that asks yes or no, and the answer's actions show an info
         /// text. Each set of options ends with a goodbye that brings back the leave button.
         /// </summary>
         static void NPCDialog(Transform canvas) {
@@ -40,7 +40,16 @@ namespace Play {
             dialog.dialogActions = greeting;
             var ask = Option(greeting.transform, "AskOption", "Any advice?");
             greeting.AddComponent<ShowDialogOptionsAction>().optionsRoot = greeting.transform;
-            ask.gameObject.AddComponent<ChangeDialogTextAction>().text = "Keep clear of the reef, and the sharks keep clear of you.";
+            // His advice names the nearest island he knows of, when there is one near enough.
+            var tip = Child(npc.transform, "IslandTip");
+            var search = tip.AddComponent<IslandSearchRadius>();
+            search.searchGridRadius = 6;
+            search.islandTypePrefabs = new GameObject[0];
+            var tipText = tip.AddComponent<IslandSearchResultDescription>();
+            tipText.noFind = "Keep clear of the reef, and the sharks keep clear of you.";
+            tipText.beforePosition = tipText.noFind + " I saw land out at ";
+            tipText.afterPosition = ".";
+            ask.gameObject.AddComponent<ChangeDialogTextAction>().iDescriptionInterface = tip;
             ask.gameObject.AddComponent<ShowDialogOptionsAction>();
             var trade = Option(ask.transform, "TradeOption", "Trade you my hat for a fish?");
             var tradeDialog = trade.gameObject.AddComponent<RunChildActionOnDialog>();

@@ -11,7 +11,7 @@ public class MenusInGameTests : GameTest {
         Assert.Contains("NPCDialogText: Ahoy! The fish are biting today.", output.ToString());
         Assert.Contains("DialogOptionButtonLabel: Any advice?", output.ToString());
         Play("click DialogOptionButton(Clone)", "screen");
-        Assert.Contains("NPCDialogText: Keep clear of the reef", output.ToString());
+        Assert.Contains("NPCDialogText: Keep clear of the reef, and the sharks keep clear of you. I saw land out at ", output.ToString());
         Play("click DialogOptionButton(Clone)", "screen");
         Assert.Contains("DialogText: Give the fisherman your hat?", output.ToString());
         Play("click DialogNo", "wait 0.5", "screen");
