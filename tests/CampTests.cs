@@ -14,7 +14,8 @@ public class CampTests : GameTest {
         var offset = placed.transform.position - Player.instance.transform.position;
 
         // Saved and loaded back: a new campfire in the same place beside the player.
-        Play("click SaveButton", "click DialogYes", "click LoadButton", "click DialogYes", "frames 2");
+        Play("click SaveButton", "click DialogYes", "click LoadButton", "click DialogYes");
+        WaitForLoad(session);
         var loaded = Object.FindObjectsOfType<Campfire>().Single();
         Assert.NotSame(placed, loaded);
         Assert.True(Vector3.Distance(offset, loaded.transform.position - Player.instance.transform.position) < 0.1f);
