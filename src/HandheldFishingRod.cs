@@ -7,80 +7,80 @@ using UnityEngine;
 /// </summary>
 public class HandheldFishingRod : HandheldModel
 {
-	public GameObject bobberPrefab;
-	public float maxCastForce = 1000;
-	public float minCastForce = 100;
+    public GameObject bobberPrefab;
+    public float maxCastForce = 1000;
+    public float minCastForce = 100;
 
-	public float drawbackTime = 1;
-	public Vector3 castPos;
+    public float drawbackTime = 1;
+    public Vector3 castPos;
 
-	float _startDrawbackTime;
-	bool _drawing;
-	FishCatcher _bobber;
-	GameObject _bite;
+    private float _startDrawbackTime;
+    private bool _drawing;
+    private FishCatcher _bobber;
+    private GameObject _bite;
 
-	public override void OnAction1Down()
-	{
-		if (_bobber)
-		{
-			ReelIn(_bite);
-			return;
-		}
-		handGhettoAnimator.Move(castPos, drawbackTime);
-		_startDrawbackTime = Time.time;
-		_drawing = true;
-	}
+    public override void OnAction1Down()
+    {
+        if (_bobber)
+        {
+            ReelIn(_bite);
+            return;
+        }
+        handGhettoAnimator.Move(castPos, drawbackTime);
+        _startDrawbackTime = Time.time;
+        _drawing = true;
+    }
 
-	public override void OnAction1Up()
-	{
-		// The press that reels in lets go without casting again.
-		if (!_drawing)
-			return;
-		_drawing = false;
+    public override void OnAction1Up()
+    {
+        // The press that reels in lets go without casting again.
+        if (!_drawing)
+            return;
+        _drawing = false;
 
-		float power = Mathf.Lerp(minCastForce, maxCastForce, (Time.time - _startDrawbackTime) / drawbackTime);
-		var go = (GameObject)VirtualPosition.InstantiateGlobal(bobberPrefab, transform.position, Framework.mainCamera.transform.rotation);
-		go.SetActive(true);
-		go.GetComponent<Rigidbody>().AddForce(go.transform.forward * power);
+        float power = Mathf.Lerp(minCastForce, maxCastForce, (Time.time - _startDrawbackTime) / drawbackTime);
+        var go = (GameObject)VirtualPosition.InstantiateGlobal(bobberPrefab, transform.position, Framework.mainCamera.transform.rotation);
+        go.SetActive(true);
+        go.GetComponent<Rigidbody>().AddForce(go.transform.forward * power);
 
-		_bobber = go.GetComponent<FishCatcher>();
-		_bobber.catchFishEvent += OnCatchFish;
-		_bobber.fishGotAwayEvent += OnFishGotAway;
-		handGhettoAnimator.Move(handheldItem.localHandPosition, drawbackTime);
-	}
+        _bobber = go.GetComponent<FishCatcher>();
+        _bobber.catchFishEvent += OnCatchFish;
+        _bobber.fishGotAwayEvent += OnFishGotAway;
+        handGhettoAnimator.Move(handheldItem.localHandPosition, drawbackTime);
+    }
 
-	public override void OnDeactivated()
-	{
-		base.OnDeactivated();
-		_drawing = false;
-		if (_bobber)
-		{
-			ReelIn(null);
-		}
-	}
+    public override void OnDeactivated()
+    {
+        base.OnDeactivated();
+        _drawing = false;
+        if (_bobber)
+        {
+            ReelIn(null);
+        }
+    }
 
-	void OnCatchFish(GameObject fish)
-	{
-		_bite = fish;
-	}
+    void OnCatchFish(GameObject fish)
+    {
+        _bite = fish;
+    }
 
-	void OnFishGotAway()
-	{
-		ReelIn(null);
-	}
+    void OnFishGotAway()
+    {
+        ReelIn(null);
+    }
 
-	/// <summary>
-	/// Takes the bobber in, and the fish, if any, into the inventory.
-	/// </summary>
-	void ReelIn(GameObject fish)
-	{
-		if (fish)
-		{
-			Inventory.instance.AddItem(new ItemCount(fish, 1));
-		}
-		_bite = null;
-		_bobber.StopFishing();
-		Destroy(_bobber.gameObject);
-		_bobber = null;
-	}
+    /// <summary>
+    /// Takes the bobber in, and the fish, if any, into the inventory.
+    /// </summary>
+    void ReelIn(GameObject fish)
+    {
+        if (fish)
+        {
+            Inventory.instance.AddItem(new ItemCount(fish, 1));
+        }
+        _bite = null;
+        _bobber.StopFishing();
+        Destroy(_bobber.gameObject);
+        _bobber = null;
+    }
 }

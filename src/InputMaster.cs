@@ -37,23 +37,12 @@ public class InputMaster : MonoBehaviour {
             }
             string inputName = action.ToString();
             foreach (var pair in new List<KeyValuePair<KeyPressType, List<Action>>>(_handlers[action])) {
-                if (pair.Value.Count > 0 && IsPressed(inputName, pair.Key)) {
+                if (pair.Value.Count > 0 && Input.GetButtonDown(inputName)) {
                     foreach (var handler in pair.Value.ToArray()) {
                         handler();
                     }
                 }
             }
-        }
-    }
-
-    static bool IsPressed(string inputName, KeyPressType pressType) {
-        switch (pressType) {
-            case KeyPressType.Held:
-                return Input.GetButton(inputName);
-            case KeyPressType.Up:
-                return Input.GetButtonUp(inputName);
-            default:
-                return Input.GetButtonDown(inputName);
         }
     }
 

@@ -1,5 +1,4 @@
 /// <summary>
-/// When an InputMaster handler runs: on the frame the button goes down, every frame it is held, or
-/// on the frame it comes up.
+/// When an InputMaster handler runs: on the frame the button goes down.
 /// </summary>
-public enum KeyPressType { Down, Held, Up }
+public enum KeyPressType { Down }

@@ -122,7 +122,32 @@ public class MapMouseInteraction : MonoBehaviour
 
     string ConvertGridPosToText(GridPosition gridPosition)
     {
-        return gridPosition.ToStringCardinal();
+        string ewIndicator;
+        string nsIndicator;
+        int NSconvert = 1;
+        int EWconvert = 1;
+        if (gridPosition.x >= 0)
+        {
+            ewIndicator = "E";
+        }
+        else
+        {
+            ewIndicator = "W";
+            EWconvert = -1;
+        }
+        if (gridPosition.y >= 0)
+        {
+            nsIndicator = "N";
+        }
+        else
+        {
+            nsIndicator = "S";
+            NSconvert = -1;
+        }
+        //x/y text output thing
+        string newUIText = gridPosition.x * EWconvert + ewIndicator + ", " + gridPosition.y * NSconvert + nsIndicator;
+
+        return newUIText;
     }
 
     void AddNewNode()

@@ -334,12 +334,12 @@ namespace UnityEngine
                 Activate(c);
         }
 
-        // Everything not kept by DontDestroyOnLoad, destroyed now.
+        // Every root object, destroyed now.
         internal static void UnloadScene()
         {
             foreach (GameObject go in gameObjects.ToArray())
             {
-                if (!go.destroyed && (object)go.transform.parentTransform == null && !go.dontDestroyOnLoad)
+                if (!go.destroyed && (object)go.transform.parentTransform == null)
                     DestroyNow(go);
             }
         }

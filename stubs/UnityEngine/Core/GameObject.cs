@@ -9,7 +9,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeFlag = true;
         internal bool inHierarchy;
-        internal bool dontDestroyOnLoad;
         internal bool dying;
         Transform transformComponent;
 

@@ -90,16 +90,6 @@ namespace UnityEngine
             EngineLoop.QueueDestroy(obj, t);
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject;
-            if ((object)go == null && target is Component c)
-                go = c.gameObject;
-            if (IsNull(go))
-                return;
-            go.transform.root.gameObject.dontDestroyOnLoad = true;
-        }
-
         public static Object FindObjectOfType(Type type)
         {
             Object[] found = FindObjectsOfType(type);

@@ -8,13 +8,10 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
     {
-        static readonly List<string> names = new List<string>();
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static string pending;
         static string activeName = "";
@@ -22,8 +19,6 @@ namespace UnityEngine.SceneManagement
         // Stand-in's own: the function that creates a scene's GameObjects; registering a name again replaces it.
         public static void RegisterScene(string name, Action build)
         {
-            if (!builders.ContainsKey(name))
-                names.Add(name);
             builders[name] = build;
         }
 
@@ -39,10 +34,10 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = activeName, buildIndex = names.IndexOf(activeName) };
+            return new Scene { name = activeName };
         }
 
-        // Called by EngineLoop at the start of a frame: old objects go (except DontDestroyOnLoad), the builder runs.
+        // Called by EngineLoop at the start of a frame: old objects go, the builder runs.
         internal static void LoadPending()
         {
             if (pending == null)

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Collider, SphereCollider, BoxCollider and CapsuleCollider: shapes placed by their transform for queries, contacts and triggers.
+// Stand-in for the engine's Collider, SphereCollider and BoxCollider: shapes placed by their transform for queries, contacts and triggers.
 using System;
 using System.Collections.Generic;
 
@@ -157,62 +157,6 @@ namespace UnityEngine
             Quaternion rot;
             World(out center, out rot, out he);
             radius = he.magnitude;
-        }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        // The engine's default capsule: upright (along local Y), 2 m tall, 0.5 m round, centred on the object.
-        readonly Vector3 m_Center = Vector3.zero;
-        readonly float m_Radius = 0.5f;
-        readonly float m_Height = 2f;
-        readonly int m_Direction = 1;
-
-        void World(out Vector3 a, out Vector3 b, out float r)
-        {
-            Vector3 s = Shapes.Abs(transform.lossyScale);
-            Vector3 axis = m_Direction == 0 ? Vector3.right : m_Direction == 2 ? Vector3.forward : Vector3.up;
-            float along = m_Direction == 0 ? s.x : m_Direction == 2 ? s.z : s.y;
-            float across = m_Direction == 0 ? Math.Max(s.y, s.z) : m_Direction == 2 ? Math.Max(s.x, s.y) : Math.Max(s.x, s.z);
-            r = Math.Abs(m_Radius) * across;
-            float half = Math.Max(0f, Math.Abs(m_Height) * along * 0.5f - r);
-            Vector3 c = transform.TransformPoint(m_Center);
-            Vector3 w = transform.rotation * axis;
-            a = c - w * half;
-            b = c + w * half;
-        }
-
-        internal override float Distance(Vector3 p, out Vector3 normal)
-        {
-            Vector3 a, b;
-            float r;
-            World(out a, out b, out r);
-            return Shapes.CapsuleDistance(p, a, b, r, out normal);
-        }
-
-        internal override bool RaycastShape(Vector3 origin, Vector3 direction, float maxDistance, out float distance, out Vector3 normal)
-        {
-            Vector3 a, b;
-            float r;
-            World(out a, out b, out r);
-            return Shapes.RayCapsule(origin, direction, a, b, r, out distance, out normal) && distance <= maxDistance;
-        }
-
-        internal override void Spheres(List<Vector4> list)
-        {
-            Vector3 a, b;
-            float r;
-            World(out a, out b, out r);
-            Shapes.SegmentSpheres(a, b, r, list);
-        }
-
-        internal override void BoundingSphere(out Vector3 center, out float radius)
-        {
-            Vector3 a, b;
-            float r;
-            World(out a, out b, out r);
-            center = (a + b) * 0.5f;
-            radius = (b - a).magnitude * 0.5f + r;
         }
     }
 }

@@ -34,7 +34,6 @@ namespace UnityEngine
         float m_Mass = 1f;
         float m_Drag;
         float m_AngularDrag = 0.05f;
-        bool m_UseGravity = true;
         bool m_IsKinematic;
         RigidbodyConstraints m_Constraints;
 
@@ -80,12 +79,6 @@ namespace UnityEngine
         {
             get { return m_AngularDrag; }
             set { m_AngularDrag = Math.Max(value, 0f); }
-        }
-
-        public bool useGravity
-        {
-            get { return m_UseGravity; }
-            set { m_UseGravity = value; }
         }
 
         public bool isKinematic
@@ -210,8 +203,7 @@ namespace UnityEngine
             pendingForce = pendingVelocity = pendingTorque = pendingAngular = Vector3.zero;
             if (m_IsKinematic)
                 return;
-            if (m_UseGravity)
-                force += Physics.gravity;
+            force += Physics.gravity;
             m_Velocity += force * dt + impulse;
             m_Velocity *= Mathf.Clamp01(1f - m_Drag * dt);
             m_AngularVelocity += torque * dt + spin;

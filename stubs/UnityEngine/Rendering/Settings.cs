@@ -11,8 +11,8 @@ namespace UnityEngine
 
     public sealed class QualitySettings : Object
     {
-        // The highest of six levels (0..5) unless SetQualityLevel chose another.
-        static int level = 5;
+        // The highest of six levels (0..5).
+        const int level = 5;
 
         public static int vSyncCount { get; set; } = 1;
         public static float shadowDistance { get; set; } = 150f;
@@ -21,11 +21,6 @@ namespace UnityEngine
         public static int GetQualityLevel()
         {
             return level;
-        }
-
-        public static void SetQualityLevel(int index)
-        {
-            level = Mathf.Clamp(index, 0, 5);
         }
     }
 

@@ -23,13 +23,6 @@ namespace UnityEngine.Events
                 listeners.Add(call);
         }
 
-        internal void Remove(Delegate call)
-        {
-            if (listeners == null)
-                return;
-            listeners.RemoveAll(d => d.Equals(call));
-        }
-
         public void RemoveAllListeners()
         {
             if (listeners != null)
@@ -51,11 +44,6 @@ namespace UnityEngine.Events
             Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            Remove(call);
-        }
-
         public void Invoke()
         {
             foreach (Delegate d in Snapshot())
@@ -69,11 +57,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            Remove(call);
         }
 
         public void Invoke(T0 arg0)
