@@ -132,9 +132,9 @@ namespace Play {
         /// rebuilds the grid; closing it saves the map.
         /// </summary>
         static void BuildMap() {
-            // The add-island button hides while a gamepad is in use.
+            // The add-island button hides while a gamepad is in use: its D-pad or its sticks.
             if (Object.FindObjectOfType<InputMode>() == null) {
-                new GameObject("InputMode").AddComponent<InputMode>();
+                new GameObject("InputMode").AddComponent<InputMode>().gamepadAxes = new[] { "DPadHorizontal", "DPadVertical", "Horizontal2", "Vertical2" };
             }
             var map = new GameObject("Map").AddComponent<Map>();
             var mark = new Texture2D(1, 1);
@@ -149,7 +149,8 @@ namespace Play {
             windowElement.showActionsGO = refresh;
             windowElement.hideActionsGO = refresh;
             SceneUI.ButtonObject("OpenMapButton", GameScene.canvas, "Map").onClick.AddListener(windowElement.Show);
-            SceneUI.ButtonObject("CloseMapButton", window.transform, "Close").onClick.AddListener(windowElement.Hide);
+            var close = SceneUI.ButtonObject("CloseMapButton", window.transform, "Close");
+            close.onClick.AddListener(windowElement.Hide);
 
             // The scroll view and its grid.
             var viewport = new GameObject("MapViewport");
@@ -212,6 +213,7 @@ namespace Play {
             SceneUI.ButtonObject("DeleteIslandButton", panelGO.transform, "Delete").onClick.AddListener(panel.DeleteSelectedMapNode);
             SceneUI.ButtonObject("LargeIslandButton", panelGO.transform, "Large").onClick.AddListener(panel.ToggleLargeSelectedMapNode);
             MapNotes(panel);
+            MapGamepad(window, close.gameObject, grid, panel);
 
             // Offered on starting a game whose islands were upgraded: marks as many islands as the
             // old map had right.
@@ -220,6 +222,69 @@ namespace Play {
             freeMarks.uiElement = offer.GetComponent<UIElement>();
             freeMarks.mapGridController = grid;
             SceneUI.ButtonObject("FreeMarksButton", offer.transform, "Mark my old islands").onClick.AddListener(freeMarks.ButtonPressed);
+        }
+
+        /// <summary>
+        /// The map by gamepad: while one is in use, the map opens on a button that starts picking an
+        /// island, where the close button and the grid's mouse handling step aside. While picking, the
+        /// D-pad shifts the grid a cell at a time, the right stick zooms it, Fire3 jumps it home to
+        /// the cell (0, 0), and Submit on the cursor over the cell in the middle selects or marks
+        /// that island and opens its panel on the notes button.
+        /// </summary>
+        static void MapGamepad(GameObject window, GameObject close, UI.GridController grid, NodeEditPanel panel) {
+            var gamepad = window.AddComponent<MapGamepadController>();
+            gamepad.gridController = grid;
+            gamepad.mapUIElement = window.GetComponent<UIElement>();
+            gamepad.mapInputContext = window.AddComponent<InputContext>();
+            gamepad.nodeEditInputContext = panel.gameObject.AddComponent<InputContext>();
+            // The grid keeps showing while it takes no mouse.
+            var viewport = grid.transform.parent.gameObject;
+            viewport.AddComponent<CanvasGroup>();
+            gamepad.gridUIElement = viewport.AddComponent<UIElement>();
+            gamepad.gridUIElement.initialState = true;
+            gamepad.gridUIElement.toggleAlpha = false;
+            close.AddComponent<CanvasGroup>();
+            gamepad.closeMapButtonUIElement = close.AddComponent<UIElement>();
+            gamepad.closeMapButtonUIElement.initialState = true;
+
+            var pick = SceneUI.Window("MapGamepadPickButton", window.transform, false);
+            pick.AddComponent<Button>().onClick.AddListener(() => gamepad.SetGamepadMapSelection(true));
+            SceneUI.Label("MapGamepadPickButtonLabel", pick.transform, "Pick an island");
+            gamepad.gamepadGridSelectionButtonUIElement = pick.GetComponent<UIElement>();
+            var selection = window.AddComponent<UIElementSelectionOptions>();
+            selection.defaultSelection = pick;
+            selection.disableInteractionWhileShown = new CanvasGroup[0];
+
+            var cursor = SceneUI.Window("MapIslandCursor", grid.transform, false);
+            cursor.AddComponent<Image>();
+            cursor.AddComponent<SparkActionOnSubmitOrClick>();
+            var select = cursor.AddComponent<SelectOrCreateIslandAction>();
+            select.gridController = grid;
+            select.mapGamepadController = gamepad;
+            select.targetSelection = panel.transform.Find("MapNotesButton").gameObject;
+            gamepad.gamepadIslandSelectionButtonUIElement = cursor.GetComponent<UIElement>();
+
+            GamepadInput(window, "MapShiftX", InputName.DPadHorizontal).AddComponent<ShiftZoomMapGridAction>().axis = ShiftZoomMapGridAction.Axis.Horizontal;
+            GamepadInput(window, "MapShiftY", InputName.DPadVertical).AddComponent<ShiftZoomMapGridAction>().axis = ShiftZoomMapGridAction.Axis.Vertical;
+            GamepadInput(window, "MapZoom", InputName.Vertical2).AddComponent<ShiftZoomMapGridAction>().axis = ShiftZoomMapGridAction.Axis.Zoom;
+            foreach (var shift in window.GetComponentsInChildren<ShiftZoomMapGridAction>()) {
+                shift.gridController = grid;
+                shift.mapGamepadController = gamepad;
+            }
+            GamepadInput(window, "MapJumpHome", InputName.Fire3).AddComponent<SetGridControllerOffsetAction>().gridController = grid;
+        }
+
+        /// <summary>
+        /// An object under the window whose actions a press of the input runs while the map's
+        /// gamepad input is on.
+        /// </summary>
+        static GameObject GamepadInput(GameObject window, string name, InputName input) {
+            var go = new GameObject(name);
+            go.transform.SetParent(window.transform, false);
+            var spark = go.AddComponent<SparkActionOnInputCommand>();
+            spark.context = window.GetComponent<MapGamepadController>().mapInputContext;
+            spark.command = new InputCommand(input);
+            return go;
         }
 
         /// <summary>

@@ -9,6 +9,8 @@ namespace Play {
     /// The in-game menus: pause and options, help, books and tooltips, NPC dialogs and messages.
     /// </summary>
     public static class GameMenus {
+        public const int HerringID = 453;
+
         public static void Build() {
             var canvas = GameScene.canvas;
             // The game's UI input module, so hover, selection moves and submits reach the UI.
@@ -25,7 +27,7 @@ namespace Play {
         /// <summary>
         /// A fisherman to talk to, behind and to the right of the player's start: his greeting offers
         /// advice (with the island he last saw), the advice offers a trade that asks yes or no, and the answer's actions show an info
-        /// text. Each set of options ends with a goodbye that brings back the leave button.
+        /// text, a yes handing over a fish. Each set of options ends with a goodbye that brings back the leave button.
         /// </summary>
         static void NPCDialog(Transform canvas) {
             var npc = new GameObject("Fisherman");
@@ -54,14 +56,12 @@ namespace Play {
             var trade = Option(ask.transform, "TradeOption", "Trade you my hat for a fish?");
             var tradeDialog = trade.gameObject.AddComponent<RunChildActionOnDialog>();
             tradeDialog.dialogText = "Give the fisherman your hat?";
-            // The hat is given once: then only the goodbye is left to pick.
+            // For the hat, a herring from his catch.
             var traded = Child(trade.transform, "TradeDone");
             traded.AddComponent<InfoTextAction>().infoText = "The fisherman hands you a fish.";
-            traded.AddComponent<SaveFlagAction>().flag = "GaveHat";
-            traded.AddComponent<ShowDialogOptionsAction>().optionsRoot = ask.transform;
-            var hatKept = trade.gameObject.AddComponent<SaveFlagCondition>();
-            hatKept.flag = "GaveHat";
-            hatKept.not = true;
+            var fish = GameItems.NewItem(GameScene.prefabs, "Herring", HerringID);
+            fish.maxStackSize = 10;
+            traded.AddComponent<GivePlayerItemsAction>().items = new[] { new ItemCount(fish.gameObject, 1) };
             var refused = Child(npc.transform, "TradeRefused");
             refused.AddComponent<InfoTextAction>().infoText = "The fisherman shrugs.";
             tradeDialog.dialogFaleActions = refused;
@@ -251,7 +251,7 @@ namespace Play {
         }
 
         /// <summary>
-        /// A compass icon on the HUD, in the lower right, whose tooltip shows while the mouse is over it.
+        /// A compass icon on the HUD, in the lower right past the pack's slots, whose tooltip shows while the mouse is over it.
         /// </summary>
         static void Tooltips(Transform canvas) {
             var tooltipGO = SceneUI.Panel("Tooltip", canvas, false);
@@ -264,7 +264,7 @@ namespace Play {
             icon.transform.SetParent(hud.transform, false);
             var rect = icon.AddComponent<RectTransform>();
             rect.sizeDelta = new Vector2(60, 60);
-            rect.anchoredPosition = new Vector2(900, 60);
+            rect.anchoredPosition = new Vector2(1850, 60);
             icon.AddComponent<Image>();
             icon.AddComponent<Tooltip>().defaultText = "Compass: the needle points north.";
         }

@@ -16,7 +16,8 @@ namespace Play {
 hold NAME [VALUE]     hold an input (an axis at VALUE, 1 by default) until released
 release NAME          let go of a held input
 mouse X Y             move the mouse to that screen point (the view turns with it)
-click OBJECT          click the scene object of that name, if it is on the screen
+click OBJECT          click the scene object of that name, if it is on the screen; else the shown
+                      control whose label reads OBJECT (a dialog option: click Any advice?)
 type OBJECT TEXT      type TEXT into the input field of that name
 frames N              run N frames
 wait SECONDS          let time pass
@@ -122,9 +123,10 @@ quit                  leave";
         /// <summary>
         /// A uGUI control takes the click in the frame's event system pass, as the input module hands it;
         /// a legacy GUI object sees the mouse pressed and released over the place where it is drawn.
+        /// With no object of that name, the shown control whose label reads it is clicked.
         /// </summary>
         void Click(string objectName) {
-            var target = GameObject.Find(objectName);
+            var target = GameObject.Find(objectName) ?? Labelled(objectName);
             var legacy = target == null ? null : target.GetComponent<GUIObject>();
             if (legacy != null && legacy.isDrawingInHierarchy) {
                 LegacyClick(legacy);
@@ -134,6 +136,12 @@ quit                  leave";
             } else {
                 EngineLoop.Step(() => UIInput.Click(target));
             }
+        }
+
+        static GameObject Labelled(string text) {
+            var label = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t =>
+                t.text == text && t.GetComponentInParent<UnityEngine.UI.Selectable>() != null && UIInput.Shown(t.gameObject));
+            return label == null ? null : label.GetComponentInParent<UnityEngine.UI.Selectable>().gameObject;
         }
 
         static readonly System.Reflection.FieldInfo LegacyRect = typeof(GUIObject).GetField("_screenRect",

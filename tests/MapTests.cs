@@ -43,6 +43,31 @@ public class MapTests : GameTest {
         Assert.Contains("MapNotesMarkLabel: Notes written", output.ToString());
         Play("click MapNotesButton", "screen");
         Assert.Contains("JournalLineText: Gold under the palm", output.ToString());
+
+        // By gamepad, the map opens on its pick button, pressed with A; then the D-pad shifts the
+        // grid, the right stick zooms it, X jumps it home and A marks the island under the cursor.
+        Play("click JournalCloseButton", "click CloseMapButton", "press DPadHorizontal", "click OpenMapButton");
+        Play(Pad(0, "Submit"));
+        Play("press DPadHorizontal", "press DPadVertical");
+        Assert.Equal(new[] { 4, 3 }, new[] { grid.globalOffsetX, grid.globalOffsetY });
+        width = grid.nodeWidth;
+        Play("press Vertical2");
+        Assert.True(grid.nodeWidth > width);
+        Play(Pad(2, "Fire3"));
+        Assert.Equal(new[] { 0, 0 }, new[] { grid.globalOffsetX, grid.globalOffsetY });
+        Play(Pad(0, "Submit"));
+        Assert.NotNull(grid.GetNodeAt(0, 0));
+        Assert.Equal(grid.GetNodeAt(0, 0), grid.selectedGridNode);
+        // A move of the mouse hands the map back to it.
+        Play("mouse 100 100");
+        Assert.True(GameObject.Find("CloseMapButton").GetComponent<UIElement>().shownState);
+    }
+
+    /// <summary>
+    /// A gamepad button: its key held while the input it feeds is pressed.
+    /// </summary>
+    static string[] Pad(int button, string input) {
+        return new[] { "hold JoystickButton" + button, "press " + input, "release JoystickButton" + button };
     }
 
     static bool Over(GameObject beacon, Vector2 place) {

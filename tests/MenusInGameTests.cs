@@ -10,17 +10,19 @@ public class MenusInGameTests : GameTest {
         Play("mouse 90 0", "press Interact", "screen");
         Assert.Contains("NPCDialogText: Ahoy! The fish are biting today.", output.ToString());
         Assert.Contains("DialogOptionButtonLabel: Any advice?", output.ToString());
-        Play("click DialogOptionButton(Clone)", "screen");
+        // Each option is clicked by its label.
+        Play("click Any advice?", "screen");
         Assert.Contains("NPCDialogText: Keep clear of the reef, and the sharks keep clear of you. I saw land out at ", output.ToString());
-        Play("click DialogOptionButton(Clone)", "screen");
+        Play("click Trade you my hat for a fish?", "screen");
         Assert.Contains("DialogText: Give the fisherman your hat?", output.ToString());
         Play("click DialogNo", "wait 0.5", "screen");
         Assert.Contains("The fisherman shrugs.", output.ToString());
-        Play("click DialogOptionButton(Clone)", "click DialogYes", "wait 3", "screen");
-        Assert.Contains("The fisherman hands you a fish.", output.ToString());
+        Play("click Trade you my hat for a fish?", "click DialogYes", "wait 3", "screen");
+        Assert.Contains("Herring received", output.ToString());
+        Assert.NotNull(Held("Herring"));
 
-        // The hat is gone, so only the goodbye is left: it brings back the leave button.
-        Play("click DialogOptionButton(Clone)", "click NPCDialogLeave");
+        // The goodbye, below the trade, brings back the leave button.
+        Play("click Goodbye.", "click NPCDialogLeave");
         Assert.False(NPCDialogGUI.instance.shownState);
     }
 
@@ -70,10 +72,13 @@ public class MenusInGameTests : GameTest {
         Play("click HelpCloseButton", "click BookClose", "click JournalButton");
         Assert.False(HelpSystemUI.instance.helpNotificationUI.shownState);
 
-        Play("mouse 900 60");
-        Assert.True(TooltipUI.instance.shownState);
-        Assert.Equal("Compass: the needle points north.", TooltipUI.instance.textUI.text);
-        Play("mouse 100 100");
-        Assert.False(TooltipUI.instance.shownState);
+        // Near its top and bottom edges, past the end of the pack's slots.
+        foreach (var y in new[] { 88, 32 }) {
+            Play("mouse 1850 " + y);
+            Assert.True(TooltipUI.instance.shownState);
+            Assert.Equal("Compass: the needle points north.", TooltipUI.instance.textUI.text);
+            Play("mouse 100 100");
+            Assert.False(TooltipUI.instance.shownState);
+        }
     }
 }
