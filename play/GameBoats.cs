@@ -27,7 +27,7 @@ namespace Play {
             item.id = BoatID;
             item.title = "Boat";
             item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
+            item.icon = new Texture2D(1, 1) { name = item.title };
             item.childSaveData = new GameObject[0];
             item.hasClickEffect = true;
             var preview = new GameObject("BoatPreview");

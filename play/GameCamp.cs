@@ -244,7 +244,7 @@ namespace Play {
             item.id = CampfireKitID;
             item.title = "Campfire Kit";
             item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
+            item.icon = new Texture2D(1, 1) { name = item.title };
             item.childSaveData = new GameObject[0];
             item.hasClickEffect = true;
 

@@ -50,7 +50,7 @@ namespace Play {
             var recipe = go.AddComponent<CraftingRecipe>();
             recipe.title = "Knife";
             recipe.description = "A blade bound to a handle.";
-            recipe.icon = new Texture2D(1, 1);
+            recipe.icon = new Texture2D(1, 1) { name = recipe.title };
             recipe.itemsToConsume = new List<CraftingItem>();
             recipe.recipeComponents.Add(new CraftingRecipeComponent { stringTags = new List<string> { "Blade" } });
             recipe.recipeComponents.Add(new CraftingRecipeComponent { stringTags = new List<string> { "Handle" } });

@@ -59,14 +59,17 @@ namespace Play {
             skysphere.nightColor = new Color(0.01f, 0.01f, 0.05f);
             skysphere.HorizonFadeColor = new Color(1f, 0.6f, 0.4f);
 
-            // The camera's effects: tone mapping, fog and sun shafts aimed at a point kept towards the sun.
+            // The camera's effects: tone mapping, fog and sun shafts aimed at a point kept towards the sun, with
+            // the options that turn them and forward rendering on and off.
             var camera = Camera.main.gameObject;
-            camera.AddComponent<Tonemapping>();
+            camera.AddComponent<HDROption>().tonemapper = camera.AddComponent<Tonemapping>();
+            camera.AddComponent<ForwardRenderingOption>();
             var globalFog = camera.AddComponent<GlobalFog>();
             globalFog.startDistance = 50f;
             var shaftTarget = new GameObject("SunShaftTarget").AddComponent<StayTowardsSun>();
             shaftTarget.sun = sun.transform;
             camera.AddComponent<SunShafts>().sunTransform = shaftTarget.transform;
+            camera.AddComponent<SunshaftsOption>();
             environment.AddComponent<UpdateSunshafts>();
 
             // Under the sea the camera thickens the fog, plays its sound and shows the water sphere.
@@ -113,6 +116,10 @@ namespace Play {
             tides.baseSeaLevel = ocean.transform.position.y;
             tides.tidePower = 0.25f;
             ocean.gameObject.AddComponent<ScaleWavesByPlayerPosition>();
+            // The old ocean option swaps the sea's material for a plain one.
+            var oceanOption = ocean.gameObject.AddComponent<OceanShaderOption>();
+            oceanOption.newOceanMat = ocean.GetComponent<Renderer>().material;
+            oceanOption.oldOceanMat = new Material(Shader.Find("OldOcean"));
         }
 
         /// <summary>

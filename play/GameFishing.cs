@@ -69,7 +69,7 @@ namespace Play {
             item.id = RodID;
             item.title = "Fishing Rod";
             item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
+            item.icon = new Texture2D(1, 1) { name = item.title };
             item.childSaveData = new GameObject[0];
             item.canActivate = true;
             item.tags.Add(ItemTag.MainHand);

@@ -241,7 +241,7 @@ namespace Play {
         }
 
         /// <summary>
-        /// A plain item prefab under the holder: its title is its name, with a blank icon.
+        /// A plain item prefab under the holder: its title is its name, with a blank icon named after it.
         /// </summary>
         public static Item NewItem(Transform holder, string name, int id) {
             var go = new GameObject(name);
@@ -250,7 +250,7 @@ namespace Play {
             item.id = id;
             item.title = name;
             item.flareText = string.Empty;
-            item.icon = new Texture2D(1, 1);
+            item.icon = new Texture2D(1, 1) { name = name };
             item.childSaveData = new GameObject[0];
             return item;
         }

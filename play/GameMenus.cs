@@ -162,9 +162,9 @@ namespace Play {
             graphics.AddComponent<VSyncOption>();
             graphics.AddComponent<ShadowOption>();
             var camera = GameScene.player.GetComponentInChildren<Camera>().gameObject;
-            camera.AddComponent<JoystickLook>().direction = JoystickLook.Direction.Vertical;
             camera.AddComponent<LoadYInversionOption>();
             camera.AddComponent<LoadMouseSensitivity>();
+            GameScene.player.AddComponent<LoadMouseSensitivity>();
             camera.AddComponent<LoadFOV>();
         }
 

@@ -33,7 +33,9 @@ namespace Play {
             saveMaster.newGameFirstLoadActions = NewGameActions(saveMasterGO.transform);
 
             new GameObject("GameOptionsMaster").AddComponent<GameOptionsMaster>();
-            new GameObject("PerformanceMaster").AddComponent<PerformanceMaster>();
+            var performance = new GameObject("PerformanceMaster");
+            performance.AddComponent<PerformanceMaster>();
+            performance.AddComponent<ApplyPerformanceMasterOptions>();
             new GameObject("SaltLoom").AddComponent<SaltLoom>();
             new GameObject("EventMaster").AddComponent<EventMaster>();
             new GameObject("InputMaster").AddComponent<InputMaster>();

@@ -108,14 +108,15 @@ quit                  leave";
         }
 
         /// <summary>
-        /// An engine input name (button and axis at once), and the key of that name where there is one.
+        /// An engine input name (an axis, and its button while it is fully over, as a key holds it), and the
+        /// key of that name where there is one. A part-way value is a stick's push, which holds no button.
         /// </summary>
         static void SetInput(string name, float value) {
             KeyCode key;
             if (Enum.TryParse(name, true, out key) && !int.TryParse(name, out _)) {
                 Input.SetKey(key, value != 0);
             }
-            Input.SetButton(name, value != 0);
+            Input.SetButton(name, Math.Abs(value) >= 1);
             Input.SetAxis(name, value);
         }
 
@@ -168,8 +169,9 @@ quit                  leave";
         }
 
         /// <summary>
-        /// The scene, its shown windows, and the texts that are visible: uGUI texts under a visible canvas
-        /// group, and what the legacy GUI drew in the last frame.
+        /// The scene, its shown windows, and what is visible: uGUI texts, sliders' values and the icons'
+        /// textures (named after their items) under a visible canvas group, and what the legacy GUI drew in
+        /// the last frame.
         /// </summary>
         public void PrintScreen() {
             _out.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
@@ -180,6 +182,12 @@ quit                  leave";
                 if (!string.IsNullOrEmpty(text.text)) {
                     _out.WriteLine("  " + text.name + ": " + text.text);
                 }
+            }
+            foreach (var slider in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Slider>().Where(Visible)) {
+                _out.WriteLine("  " + slider.name + ": " + slider.value.ToString(CultureInfo.InvariantCulture));
+            }
+            foreach (var icon in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.RawImage>().Where(i => i.enabled && i.texture != null && Visible(i))) {
+                _out.WriteLine("  " + icon.name + ": " + icon.texture.name);
             }
             if (GUI.drawnFrame == Time.frameCount) {
                 foreach (var text in GUI.drawnTexts) {

@@ -37,14 +37,14 @@ public class BoatsTests : GameTest {
 
         // Turned to the oar on the port side and looking down at it, Interact held while Horizontal turns it rows.
         var before = Boat.position;
-        Play("mouse -60 -143", "hold Interact", "hold Horizontal 1", "wait 3", "release Horizontal", "release Interact");
+        Play("mouse -300 -143", "hold Interact", "hold Horizontal 1", "wait 3", "release Horizontal", "release Interact");
         Assert.True(Vector3.Dot(Boat.position - before, Boat.forward) > 1);
         Assert.True(OnBoard);
 
         // Over the starboard side into the sea, then back aboard: Interact at the hull, swimming.
-        Play("mouse 60 0", "hold Vertical 1", "wait 0.8", "release Vertical", "wait 1");
+        Play("mouse 300 0", "hold Vertical 1", "wait 0.8", "release Vertical", "wait 1");
         Assert.True(PlayerSwim.instance.inWater);
-        Play("mouse -60 0", "press Interact", "wait 0.5");
+        Play("mouse -300 0", "press Interact", "wait 0.5");
         Assert.True(OnBoard);
 
         // Interact at the mast raises the sail; a step right to the wheel, held with Interact while turning
@@ -80,8 +80,8 @@ public class BoatsTests : GameTest {
         // A new game's boat lies hull-up on the sandbank by the dock: along the dock, then left off it onto the
         // sand, up to the boat, looking down at its hull.
         EnterGame(session, 1);
-        Play("wait 1", "hold Vertical 1", "wait 6", "release Vertical", "mouse -60 0", "hold Vertical 1", "wait 2.6", "release Vertical");
-        Play("mouse -60 -100", "wait 0.5");
+        Play("wait 1", "hold Vertical 1", "wait 6", "release Vertical", "mouse -300 0", "hold Vertical 1", "wait 2.6", "release Vertical");
+        Play("mouse -300 -100", "wait 0.5");
         Assert.True(Boat.up.y < -0.9f);
 
         // Interact rights it where it lies.

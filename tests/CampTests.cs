@@ -46,7 +46,7 @@ public class CampTests : GameTest {
     public void SleepSetDownFirewoodFloatATorchAndUpgradeTheBoat() {
         // A few steps along the dock and turned right to the hammock, Interact there passes six hours.
         EnterGame(session, 1);
-        Play("wait 1", "hold Vertical 1", "wait 2.4", "release Vertical", "mouse 60 0", "frames 2");
+        Play("wait 1", "hold Vertical 1", "wait 2.4", "release Vertical", "mouse 300 0", "frames 2");
         double before = TimeMaster.instance.time.primaryTime;
         Play("press Interact", "wait 2", "screen");
         Assert.True(TimeMaster.instance.time.primaryTime - before >= 6 * 3600);
@@ -54,21 +54,21 @@ public class CampTests : GameTest {
 
         // Turned a little left to the firewood just past the hammock, then set down from the pack as a campfire
         // on the dock, looking down.
-        Play("mouse 30 0", "press Interact", "frames 2");
-        Play("click " + SlotOf("Firewood"), "mouse 30 -100", "frames 3", "press Fire1", "frames 2");
+        Play("mouse 150 0", "press Interact", "frames 2");
+        Play("click " + SlotOf("Firewood"), "mouse 150 -100", "frames 3", "press Fire1", "frames 2");
         Assert.Equal(0, Count("Firewood"));
         Assert.InRange(Object.FindObjectsOfType<Campfire>().Single().transform.position.y, 0.9f, 1.1f);
 
         // Along the dock, the torch taken from its post on the right at the end, then placed from the pack on
         // the water ahead and to the right.
-        Play("mouse 0 0", "hold Vertical 1", "wait 6.6", "release Vertical", "wait 0.5", "mouse 40 0", "press Interact", "frames 2");
-        Play("click " + SlotOf("Float Torch"), "mouse 30 -60", "frames 3", "press Fire1", "frames 2");
+        Play("mouse 0 0", "hold Vertical 1", "wait 6.6", "release Vertical", "wait 0.5", "mouse 200 0", "press Interact", "frames 2");
+        Play("click " + SlotOf("Float Torch"), "mouse 150 -60", "frames 3", "press Fire1", "frames 2");
         Assert.InRange(Torch.position.y, -0.5f, 0.5f);
         Assert.Equal(0, Count("Float Torch"));
 
         // The rack taken from its post on the left; the boat placed past the dock's end and boarded; the rack
         // put on its deck ahead, looking down.
-        Play("mouse -40 0", "press Interact", "mouse 0 0", "click " + SlotOf("Boat"), "mouse 0 -87", "frames 3", "press Fire1", "wait 1", "mouse 0 0", "press Interact", "wait 0.5");
+        Play("mouse -200 0", "press Interact", "mouse 0 0", "click " + SlotOf("Boat"), "mouse 0 -87", "frames 3", "press Fire1", "wait 1", "mouse 0 0", "press Interact", "wait 0.5");
         Play("click " + SlotOf("Boat Rack"), "mouse 0 -200", "frames 3", "press Fire1", "wait 0.5");
         Assert.NotNull(Boat.GetComponentInChildren<ObjectUpgrade>());
         Assert.Equal(0, Count("Boat Rack"));

@@ -23,7 +23,7 @@ public class CreaturesTests : GameTest {
     /// With the sword in hand on the island: the raider comes up in front of the player, who turns a little
     /// right so the blade sweeps across it, and strikes until it falls.
     /// </summary>
-    const string KillTheRaider = "wait 2|mouse 10 0|press Fire1|wait 1|press Fire1|wait 1|press Fire1|wait 0.5";
+    const string KillTheRaider = "wait 2|mouse 50 0|press Fire1|wait 1|press Fire1|wait 1|press Fire1|wait 0.5";
 
     [Fact]
     public void SpawnGroupPlacesCrabsOnTheIslandSavesTheCountAndRespawnsTheDead() {
@@ -39,7 +39,7 @@ public class CreaturesTests : GameTest {
         // The raider out of the way, on along the shore to a crab, turned to it, crouched and looking down:
         // the sword kills it, and the island the player is on saves the group's lower count.
         Play(KillTheRaider.Split('|'));
-        Play("mouse 0 0", "hold Horizontal 1", "wait 3", "release Horizontal", "mouse 70 0", "press Crouch", "mouse 70 -100", "press Fire1", "wait 0.5");
+        Play("mouse 0 0", "hold Horizontal 1", "wait 3", "release Horizontal", "mouse 350 0", "press Crouch", "mouse 350 -100", "press Fire1", "wait 0.5");
         var group = crabs.Single(c => c.isDead).GetComponentInParent<SpawnGroup>();
         int saved;
         Assert.True(SaveFlags.instance.GetInt("SGCount" + group.name + "0", out saved));

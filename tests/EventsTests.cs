@@ -39,7 +39,7 @@ public class EventsTests : GameTest {
     public void TheRunePillarByNightWakesTheAncientSkullWhosePhasesBlastItsPillarsAndSkull() {
         EnterGame();
         // Up the dock, a right turn to the rune pillar at its edge, and Interact at it: yes.
-        Play("hold Vertical 1", "wait 4", "release Vertical", "mouse 60 0", "frames 2", "hold Vertical 1", "wait 2",
+        Play("hold Vertical 1", "wait 4", "release Vertical", "mouse 300 0", "frames 2", "hold Vertical 1", "wait 2",
             "release Vertical", "press Interact", "click DialogYes", "frames 2");
         Assert.True(Active(GameEvents.SkullAwakens));
         Assert.True(Active(GameEvents.SkullBattle));

@@ -19,7 +19,7 @@ public class FishingTests : GameTest {
     public void CastOffTheDockAndTakeTheFishThenLetOneGetAway() {
         EnterGame();
         // The rod to hand, turned about to the sea off the dock's near end, and cast: the bobber floats in the sea.
-        Play("wait 1", "click " + SlotOf("Fishing Rod"), "wait 1", "mouse 120 0", "hold Fire1", "wait 0.5", "release Fire1", "wait 2");
+        Play("wait 1", "click " + SlotOf("Fishing Rod"), "wait 1", "mouse 600 0", "hold Fire1", "wait 0.5", "release Fire1", "wait 2");
         FishCatcher bobber = FishingMaster.instance.currentFishCatcher;
         Assert.True(bobber.transform.position.y < 0.5f);
 

@@ -32,9 +32,11 @@ public class ItemsTests : GameTest {
     public void PickUpStackEquipUnequipInspectAndDestroy() {
         EnterGame();
         ToShelf();
-        // The two berries stack into one slot.
+        // The two berries stack into one slot, which the screen shows by its icon.
         Assert.Equal(2, Held("Berries").stackSize);
         Assert.Equal("2", GameObject.Find(SlotOf("Berries") + "Count").GetComponent<Text>().text);
+        Play("screen");
+        Assert.Contains(SlotOf("Berries") + "Icon: Berries", output.ToString());
 
         // The sword equipped from its slot goes to the hand, and back to the pack from the equipped slot.
         Play("click " + SlotOf("Sword"), "wait 1");
@@ -92,16 +94,17 @@ public class ItemsTests : GameTest {
 
     float StickTurn() {
         float before = Player.instance.transform.eulerAngles.y;
-        Play("hold Horizontal2 0.5", "frames 4", "release Horizontal2");
-        return (Player.instance.transform.eulerAngles.y - before + 360) % 360;
+        Play("hold Horizontal2 -0.5", "frames 4", "release Horizontal2");
+        return (Player.instance.transform.eulerAngles.y - before + 540) % 360 - 180;
     }
 
     [Fact]
     public void TheRightStickTurnsThePlayerLessWhileTheBowIsAimed() {
         EnterGame();
         Play("wait 1", "click " + SlotOf("Arrows"), "click " + SlotOf("Bow"), "wait 1");
+        // Half pushed to the left, the stick turns the player left 3 degrees a frame, half its full rate, for 5 frames.
         float turned = StickTurn();
-        Assert.True(turned > 10);
+        Assert.Equal(-15, turned, 1);
         // Aimed, the stick turns at 45 per cent; lowered, at its full speed again.
         Play("hold Fire2", "wait 1");
         Assert.Equal(turned * 0.45f, StickTurn(), 2);

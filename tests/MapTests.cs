@@ -65,12 +65,12 @@ public class MapTests : GameTest {
         var island = new GridPosition(int.Parse(match.Groups[1].Value), int.Parse(match.Groups[2].Value));
 
         // A beacon stands over the island's middle, and keeps its place in the world as the player
-        // swims and the world recentres.
+        // turns back to the open sea, swims and the world recentres.
         var cell = IslandPlacement.instance.gridSquareSize;
         var centre = new Vector2(island.x * cell + cell / 2, island.y * cell + cell / 2);
         var beacon = BeaconMaster.instance.currentBeacons.Single(b => Over(b, centre));
         var shift = VirtualPosition.position;
-        Play("hold Vertical 1", "wait 20");
+        Play("mouse 0 0", "hold Vertical 1", "wait 20");
         Assert.NotEqual(shift, VirtualPosition.position);
         Assert.True(Over(beacon, centre));
     }

@@ -7,7 +7,7 @@ public class MenusInGameTests : GameTest {
     public void TheFishermansOptionsRunHisTradeAsksYesOrNoAndTheDialogIsLeft() {
         EnterGame();
         // Turned to the fisherman behind and to the right.
-        Play("mouse 90 0", "press Interact", "screen");
+        Play("mouse 450 0", "press Interact", "screen");
         Assert.Contains("NPCDialogText: Ahoy! The fish are biting today.", output.ToString());
         Assert.Contains("DialogOptionButtonLabel: Any advice?", output.ToString());
         Play("click DialogOptionButton(Clone)", "screen");
@@ -24,18 +24,52 @@ public class MenusInGameTests : GameTest {
         Assert.False(NPCDialogGUI.instance.shownState);
     }
 
+    static float Pitch {
+        get { return 180 - (Camera.main.transform.localEulerAngles.x + 180) % 360; }
+    }
+
+    /// <summary>How far the player turns with the mouse moved 100 pixels right, then back.</summary>
+    float MouseTurn() {
+        float before = Player.instance.transform.eulerAngles.y;
+        Play("mouse 100 0");
+        float turned = (Player.instance.transform.eulerAngles.y - before + 540) % 360 - 180;
+        Play("mouse 0 0");
+        return turned;
+    }
+
+    /// <summary>The sun shafts, HDR, forward rendering, old ocean, foliage distance and island FPS options as set.</summary>
+    static void GraphicsApplied() {
+        Assert.False(Camera.main.GetComponent<UnityStandardAssets.ImageEffects.SunShafts>().enabled);
+        Assert.False(Camera.main.GetComponent<UnityStandardAssets.ImageEffects.Tonemapping>().enabled);
+        Assert.Equal(RenderingPath.Forward, Camera.main.renderingPath);
+        Assert.StartsWith("OldOcean", Object.FindObjectOfType<OceanMaster>().GetComponent<Renderer>().material.name);
+        Assert.Equal(200, Object.FindObjectOfType<FoliageOption>().GetComponent<Terrain>().detailObjectDistance);
+        Assert.Equal(46, PerformanceMaster.instance.targetFPS);
+    }
+
     [Fact]
     public void OptionsAppliedFromThePauseMenuComeBackOnTheNextRun() {
         EnterGame();
+        // A half push of the right stick pitches the view up 3 degrees a frame, for 5 frames.
+        Play("hold Vertical2 0.5", "frames 4", "release Vertical2");
+        Assert.Equal(15, Pitch, 1);
+        Assert.Equal(30, MouseTurn(), 1);
         Play("press Escape", "click OptionsButton", "click VSyncToggle", "click ShadowsToggle", "click InvertYToggle",
             "click FOVSlider", "press Horizontal", "click MasterVolumeSlider", "hold Horizontal -1", "release Horizontal",
             "hold Horizontal -1", "release Horizontal", "click MusicVolumeSlider", "hold Horizontal -1", "release Horizontal",
-            "click OptionsApplyButton");
+            "click XSensitivitySlider", "press Horizontal", "click SunshaftsToggle", "click HDRToggle", "click ForwardRenderingToggle",
+            "click OldOceanToggle", "click FoliageDistanceSlider", "hold Horizontal -1", "release Horizontal",
+            "click IslandGenFPSSlider", "press Horizontal", "click OptionsApplyButton");
         Assert.Equal(0, QualitySettings.vSyncCount);
         Assert.Equal(0, QualitySettings.shadowDistance);
         Assert.Equal(70, Camera.main.fieldOfView);
         Assert.Equal(0.8f, AudioListener.volume, 3);
         Assert.Equal(0.36f, MusicMaster.instance.GetComponent<AudioSource>().volume, 3);
+        GraphicsApplied();
+        // Inverted, the same push pitches the view back down.
+        Play("press Escape", "hold Vertical2 0.5", "frames 4", "release Vertical2");
+        Assert.Equal(0, Pitch, 1);
+        Assert.Equal(34.9f, MouseTurn(), 1);
 
         EngineLoop.Reset();
         PlayerPrefs.Reload();
@@ -46,6 +80,8 @@ public class MenusInGameTests : GameTest {
         Assert.Equal(70, Camera.main.fieldOfView);
         Assert.Equal(-1, Camera.main.GetComponent<MouseLook>().inversionScalar);
         Assert.Equal(0.8f, AudioListener.volume, 3);
+        GraphicsApplied();
+        Assert.Equal(34.9f, MouseTurn(), 1);
         Play("wait 3");
         Assert.Equal(0.36f, MusicMaster.instance.GetComponent<AudioSource>().volume, 3);
     }

@@ -72,11 +72,6 @@ namespace UnityEngine
             MouseAxis("Mouse X", mousePos.x - mousePosPrev.x);
             MouseAxis("Mouse Y", mousePos.y - mousePosPrev.y);
             mousePosPrev = mousePos;
-            foreach (KeyValuePair<string, float> axis in axesHeld)
-            {
-                if (axis.Value != 0f)
-                    buttonsNow.Add(axis.Key);
-            }
             keysPrev = keysNow;
             keysNow = new HashSet<KeyCode>(keysHeld);
             mousePrev = mouseNow;
@@ -125,7 +120,7 @@ namespace UnityEngine
             return GetAxis(axisName);
         }
 
-        // A button is held when set held, or when its axis is non-zero.
+        // A button is held when set held; an axis at a value holds no button.
         public static bool GetButton(string buttonName)
         {
             return buttonsNow.Contains(buttonName);
