@@ -24,7 +24,8 @@ namespace Play {
             var flint = Component(holder, "Flint", FlintID, "Blade", 2);
             var stick = Component(holder, "Stick", StickID, "Handle", 1);
             var knife = GameItems.NewItem(holder, "Knife", KnifeID).gameObject;
-            var fineKnife = GameItems.NewItem(holder, "Fine Knife", FineKnifeID).gameObject;
+            // The fine knife is held in the right hand like the sword: equipped, its affix applies.
+            var fineKnife = GameItems.Handheld(holder, "Fine Knife", FineKnifeID).gameObject;
             fineKnife.AddComponent<PlayerStatAffix>().statChanges = new[] { new UnitStatValue(UnitStat.Strength, 5) };
 
             // A new game starts with a flint and a stick in the pack.

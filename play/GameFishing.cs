@@ -44,7 +44,7 @@ namespace Play {
             node.modifiedByStat = new[] { stat };
         }
 
-        /// <summary>The bobber cast from the rod: it floats, fishes from its Start, and swims off once a fish bites.</summary>
+        /// <summary>The bobber cast from the rod: it floats, fishes from its Start while in the water, and swims off once a fish bites.</summary>
         static GameObject Bobber() {
             var go = new GameObject("Bobber");
             go.transform.SetParent(GameScene.prefabs, false);
@@ -55,6 +55,8 @@ namespace Play {
             floater.maxDepth = 0.1f;
             floater.dragIncreaseWhenInWater = 5f;
             go.AddComponent<FishCatcher>();
+            // Only a bobber in the water gets bites.
+            go.AddComponent<floatPointUnderwaterCondition>();
             var mover = go.AddComponent<RandomMovementAwayFromTransform>();
             mover.awayForce = 0.5f;
             mover.randomForce = 0.2f;

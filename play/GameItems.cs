@@ -267,7 +267,7 @@ namespace Play {
         /// <summary>
         /// An item held in the right hand, with its model (name + "Model") under it.
         /// </summary>
-        static HandheldItem Handheld(Transform holder, string name, int id) {
+        public static HandheldItem Handheld(Transform holder, string name, int id) {
             var item = NewItem(holder, name, id);
             item.canActivate = true;
             item.tags.Add(ItemTag.MainHand);

@@ -9,6 +9,9 @@ namespace Play {
         public const int BreadID = 400;
         public const int FishID = 401;
 
+        /// <summary>The stall's slots, one for each place in his stock: his two wares and all a full pack could sell him.</summary>
+        public const int StallSlots = 2 + GameItems.PackSlots;
+
         public static void Build() {
             var canvas = GameScene.canvas.transform;
             // Money is the stackable gold item (id 58) that Inventory.money counts.
@@ -62,7 +65,7 @@ namespace Play {
             SceneUI.ButtonObject("MerchantInspectClose", inspectGO.transform, "Cancel").onClick.AddListener(inspect.Hide);
 
             // A crate of bread by his stall, further left of the player's start, bought whole for 1 gold
-            // after a yes.
+            // after a yes; the purchase marks it collected in the save, so it stays bought after a load.
             var crate = new GameObject("BreadCrate");
             crate.transform.SetParent(merchant.transform.parent, false);
             crate.transform.position = new Vector3(-22.4f, 2.5f, -9f);
@@ -70,9 +73,13 @@ namespace Play {
             crate.AddComponent<WorldInteractable>();
             var buyable = crate.AddComponent<BuyableInteractable>();
             buyable.price = 1;
+            crate.AddComponent<StaticCollectable>().saveKey = "BreadCrate";
             var bought = new GameObject("CrateBought");
             bought.transform.SetParent(crate.transform, false);
             bought.AddComponent<GivePlayerItemsAction>().items = new[] { new ItemCount(bread, 10) };
+            var mark = bought.AddComponent<SendMessageToGameObject>();
+            mark.targetGameObject = crate;
+            mark.message = "MarkDestroyed";
             buyable.purchaseActions = bought;
         }
 
@@ -98,7 +105,7 @@ namespace Play {
             go.transform.SetParent(parent, false);
             go.AddComponent<RectTransform>();
             var ui = go.AddComponent<ItemContainerUI>();
-            ui.slots = new SlotUI[4];
+            ui.slots = new SlotUI[StallSlots];
             for (int i = 0; i < ui.slots.Length; i++) {
                 var slot = new GameObject("MerchantSlot" + i);
                 slot.transform.SetParent(go.transform, false);

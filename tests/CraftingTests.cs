@@ -28,5 +28,13 @@ public class CraftingTests : GameTest {
         // Blade 2 and handle 1 reach the fine knife's power 3 in the crafting tree.
         Assert.NotNull(items.Single(i => i.title == "Fine Knife").GetComponent<PlayerStatAffix>());
         Assert.Null(GameObject.Find("RecipeSlot0").GetComponent<SlotUI>().icon);
+
+        // The window closed, the knife taken in hand adds its 5 strength, and put away takes it off.
+        float strength = Player.unitStats.GetStat(UnitStat.Strength);
+        Play("click CloseCraftingButton", "click " + SlotOf("Fine Knife"), "wait 1");
+        Assert.StartsWith("EquippedSlot", SlotOf("Fine Knife"));
+        Assert.Equal(strength + 5, Player.unitStats.GetStat(UnitStat.Strength));
+        Play("click " + SlotOf("Fine Knife"), "wait 1");
+        Assert.Equal(strength, Player.unitStats.GetStat(UnitStat.Strength));
     }
 }

@@ -18,9 +18,16 @@ public class FishingTests : GameTest {
     [Fact]
     public void CastOffTheDockAndTakeTheFishThenLetOneGetAway() {
         EnterGame();
-        // The rod to hand, turned about to the sea off the dock's near end, and cast: the bobber floats in the sea.
-        Play("wait 1", "click " + SlotOf("Fishing Rod"), "wait 1", "mouse 120 0", "hold Fire1", "wait 0.5", "release Fire1", "wait 2");
+        // The rod to hand and a short cast down onto the dock's planks: no fish bites there in two minutes.
+        Play("wait 1", "click " + SlotOf("Fishing Rod"), "wait 1", "mouse 0 -60", "press Fire1", "wait 2");
         FishCatcher bobber = FishingMaster.instance.currentFishCatcher;
+        Assert.True(bobber.transform.position.y > 0.9f);
+        WaitForBiteOrGone(bobber);
+        Assert.False(bobber.GetComponent<RandomMovementAwayFromTransform>().enabled);
+
+        // Reeled in, turned about to the sea off the dock's near end, and cast: the bobber floats in the sea.
+        Play("press Fire1", "mouse 120 0", "hold Fire1", "wait 0.5", "release Fire1", "wait 2");
+        bobber = FishingMaster.instance.currentFishCatcher;
         Assert.True(bobber.transform.position.y < 0.5f);
 
         // A fish bites within two minutes, and Fire1 takes it into the pack; the rod stays in hand.

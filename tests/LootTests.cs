@@ -48,5 +48,19 @@ public class LootTests : GameTest {
         next.Execute("click LootAllButton");
         Assert.Empty(chest.items);
         Assert.Subset(Inventory.instance.items.Select(i => i.title).ToHashSet(), loot.ToHashSet());
+
+        // Turned about and looking down at the barrel behind: Interact shows its rope and five coins, one
+        // is taken alone, then Loot All empties it into the pack.
+        int Count(string title) => Inventory.instance.items.Where(i => i.title == title).Sum(i => i.stackSize);
+        int ropes = Count("Rope"), coins = Count("Coins");
+        foreach (var line in new[] { "click LootCloseButton", "mouse 120 -100", "press Interact", "frames 2", "click LootSlot0" }) {
+            next.Execute(line);
+        }
+        var barrel = GameObject.Find("Barrel").GetComponent<ItemContainer>();
+        Assert.True(LootUI.instance.shownState);
+        Assert.Single(barrel.items);
+        next.Execute("click LootAllButton");
+        Assert.Empty(barrel.items);
+        Assert.Equal((ropes + 1, coins + 5), (Count("Rope"), Count("Coins")));
     }
 }
