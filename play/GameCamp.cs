@@ -153,6 +153,7 @@ namespace Play {
             torch.AddComponent<BoxCollider>().size = new Vector3(0.5f, 1, 0.5f);
             torch.AddComponent<Light>().range = 6;
             torch.AddComponent<RotPosSavable>().prefab = SavablePrefabs.Torch;
+            torch.AddComponent<VirtualPositionGameObject>();
             var saverGO = new GameObject("TorchSaver");
             saverGO.transform.SetParent(prefabMaster.transform, false);
             var saver = saverGO.AddComponent<PrefabSaver>();
@@ -227,6 +228,8 @@ namespace Play {
             campfire.fire = go.AddComponent<ParticleEmitter>();
             // Carried where the player looks while set down from firewood.
             go.AddComponent<PlacableObject>();
+            // Placed outside the world root, it keeps its place in the world when the world recentres.
+            go.AddComponent<VirtualPositionGameObject>();
             var savable = go.AddComponent<CampfireSavable>();
             savable.prefab = SavablePrefabs.Campfire;
             savable.campfire = campfire;

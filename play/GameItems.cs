@@ -166,11 +166,11 @@ namespace Play {
             var pack = new GameObject("Pack");
             pack.transform.SetParent(go.transform, false);
             var inactive = pack.AddComponent<InactiveItemsContainer>();
-            inactive.SavePrefixTag = "InventoryPack";
+            inactive.SavePrefixTag = "InactiveItems";
             var equippedGO = new GameObject("Equipped");
             equippedGO.transform.SetParent(go.transform, false);
             var active = equippedGO.AddComponent<ActiveItemsContainer>();
-            active.SavePrefixTag = "InventoryEquipped";
+            active.SavePrefixTag = "ActiveItems";
             active.transferContainer = inactive;
             inventory.inactiveItemContainer = inactive;
             inventory.activeItemContainer = active;

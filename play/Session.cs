@@ -62,8 +62,9 @@ quit                  leave";
         void Run(string[] words) {
             switch (words[0].ToLowerInvariant()) {
                 case "press":
+                    int count = words.Length > 2 ? int.Parse(words[2]) : 1;
                     SetInput(words[1], 1);
-                    EngineLoop.Run(words.Length > 2 ? int.Parse(words[2]) : 1);
+                    EngineLoop.Run(count);
                     SetInput(words[1], 0);
                     EngineLoop.Step();
                     break;

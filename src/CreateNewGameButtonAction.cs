@@ -49,6 +49,7 @@ public class CreateNewGameButtonAction : MonoBehaviour {
 			nameCheck = "Game " + GetSaveNumber();
 		
 		saveParams.name = nameCheck;
+		saveParams.saveVersion = 2;
 		
 		//attempt to create a new save with save params
 		int saveID = SaveMaster.AddSave(saveParams);

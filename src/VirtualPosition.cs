@@ -112,8 +112,9 @@ public class VirtualPosition : Conditional, ISavable{
 		instance = this;
 		if (SaveMaster.instance){
 			// After a load puts back the saved offset, the world is recentered around the
-			// character again.
+			// character again; before a save too, so the saved offset holds the character's place.
 			SaveMaster.instance.loadCompleteEvent += Reposition;
+			SaveMaster.instance.preSaveEvent += Reposition;
 		}
 	}
 	

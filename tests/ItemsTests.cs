@@ -186,8 +186,8 @@ public class ItemsTests : GameTest {
             Assert.True(Equipped("Torch"));
             Assert.Equal(burned, UnityEngine.Object.FindObjectOfType<Torch>().torchTimer.percentComplete, 1);
 
-            // The sword in hand, a few steps left to the dummy, and a swing that hits it.
-            foreach (var line in new[] { "click " + SlotOf("Sword"), "hold Horizontal -1", "wait 1.7", "release Horizontal", "wait 1", "press Fire1", "wait 0.5" }) {
+            // The sword in hand, the rest of the way left from the bracket to the dummy, and a swing that hits it.
+            foreach (var line in new[] { "click " + SlotOf("Sword"), "hold Horizontal -1", "wait 1.2", "release Horizontal", "wait 1", "press Fire1", "wait 0.5" }) {
                 run.Execute(line);
             }
             Assert.True(GameObject.Find("TrainingDummy").GetComponent<UnitStats>().GetStat(UnitStat.Health) < 100);

@@ -37,9 +37,9 @@ public class LootTests : GameTest {
         next.Execute("press Jump");
         next.Execute("click ContinueButton");
         WaitForLoad(next);
-        foreach (var line in ToTheChest) {
-            next.Execute(line);
-        }
+        // The player stands where the game was saved, at the chest.
+        next.Execute("press Interact");
+        next.Execute("frames 2");
         chest = GameObject.Find("SeaChest").GetComponent<ItemContainer>();
         Assert.Equal(loot.OrderBy(t => t), chest.items.Select(i => i.title).OrderBy(t => t));
         Assert.True(LootUI.instance.shownState);

@@ -1,3 +1,5 @@
+using System.Linq;
+using Play;
 using UnityEngine;
 using Xunit;
 
@@ -8,6 +10,12 @@ public class MenuTests : GameTest {
         PlayerPrefs.SetString("1Name", "Harbour");
         PlayerPrefs.SetInt("1SaveVersion", 2);
         PlayerPrefs.SetInt("CurrentSaveID", 1);
+    }
+
+    static void OldItems(string key, int id, int stackSize) {
+        PlayerPrefs.SetInt(key + "Count", 1);
+        PlayerPrefs.SetInt(key + "0ID", id);
+        PlayerPrefs.SetInt(key + "0StackSize", stackSize);
     }
 
     [Fact]
@@ -29,16 +37,26 @@ public class MenuTests : GameTest {
     [Fact]
     public void TheLegacyFieldsTakeTheTypedNameAndSeed() {
         session.Start();
+        // A count the session cannot read leaves the key up: the splash stays.
+        Play("press Jump zz", "frames 2");
+        Assert.Equal("Splash", Scene);
         Play("press Jump", "click NewGameButton", "type NameText Tortuga", "type SeedText tortuga",
             "click LegacySeedToggle", "click LegacyCreateButton", "frames 1");
         Assert.Equal("DevTestScene", Scene);
         Assert.Equal("Tortuga", PlayerPrefs.GetString("0Name"));
         Assert.Equal("tortuga", PlayerPrefs.GetString("0SeedString"));
+        // Neither asked to convert nor offered an island upgrade.
+        Assert.Equal(2, PlayerPrefs.GetInt("0SaveVersion"));
+        Assert.Equal(2, GlobalState.instance.GetInt("0IslandGenVersion"));
     }
 
     [Fact]
     public void LoadListsTheSlotsAndConvertsAnOldSaveBeforePlayingIt() {
         OldSaves();
+        // The old save's lists: bread in the clickable items, coins in the pack, the rod equipped.
+        OldItems("0ClickableItems", GameTrade.BreadID, 4);
+        OldItems("0InactiveItems", GameLoot.CoinsID, 9);
+        OldItems("0ActiveItems", GameFishing.RodID, 1);
         session.Start();
         Play("press Jump", "click LoadGameButton", "screen", "click Slot0", "click DialogYes", "frames 1");
         Assert.Contains("Slot0Label: Old Raft", output.ToString());
@@ -46,6 +64,10 @@ public class MenuTests : GameTest {
         Assert.Equal("DevTestScene", Scene);
         Assert.Equal(0, SaveMaster.currentSaveID);
         Assert.Equal(2, PlayerPrefs.GetInt("0SaveVersion"));
+        WaitForLoad(session);
+        Assert.Equal(4, Held("Bread").stackSize);
+        Assert.Equal(9, Held("Coins").stackSize);
+        Assert.Equal("Fishing Rod", Inventory.instance.activeItemContainer.items.Single().title);
     }
 
     [Fact]

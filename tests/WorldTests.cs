@@ -45,7 +45,9 @@ public class WorldTests : GameTest {
     [Fact]
     public void SavingThenLoadingOrANewRunGivesBackTheSavedState() {
         EnterGame(session, 1234);
-        Play("wait 10", "click SaveButton", "screen");
+        // Saved some 7 m right of where the game starts.
+        Play("hold Horizontal 1", "wait 1.75", "release Horizontal", "wait 10", "click SaveButton", "screen");
+        var spot = Player.instance.transform.GetVirtualPosition();
         Assert.Contains("[Dialog]", output.ToString());
         Play("click DialogYes", "screen");
         Assert.Contains("Game Saved", output.ToString());
@@ -64,6 +66,9 @@ public class WorldTests : GameTest {
         Assert.Equal(1, WorldState.instance.GetInt("StoryChapter"));
         Assert.True(SaveFlags.instance.HasFlag("NewGameStarted"));
         Assert.Equal(1234, RandomLibrary.xOrg);
+        var place = Player.instance.transform.GetVirtualPosition();
+        Assert.Equal(spot.x, place.x, 1);
+        Assert.Equal(spot.z, place.z, 1);
     }
 
     [Fact]
