@@ -16,9 +16,6 @@ namespace Play {
             var saveMasterGO = new GameObject("SaveMaster");
             var saveMaster = saveMasterGO.AddComponent<SaveMaster>();
             saveMaster.loadOnStart = false;
-            var globalState = new GameObject("GlobalState");
-            globalState.AddComponent<GlobalState>();
-            saveMaster.prioritySavables.Add(globalState);
             new GameObject("WorldState").AddComponent<WorldState>();
             new GameObject("InputMaster").AddComponent<InputMaster>();
             new GameObject("EventSystem").AddComponent<EventSystem>();
@@ -90,6 +87,12 @@ namespace Play {
             deleteData.AddComponent<DeleteSaveDataAction>();
 
             LegacyLoadDialog(slide.GetComponent<GUIWindow>());
+
+            // GlobalState comes after the legacy buttons, so that its Update saves what they set in the
+            // same frame, before the scene load they ask for.
+            var globalState = new GameObject("GlobalState");
+            globalState.AddComponent<GlobalState>();
+            saveMaster.prioritySavables.Add(globalState);
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Singleton store of global ints, floats and objects; any setter marks it dirty and LateUpdate saves
+/// Singleton store of global ints, floats and objects; any setter marks it dirty and Update saves
 /// it at most once per frame.
 /// </summary>
 public class GlobalState : MonoBehaviour, ISavable {
@@ -203,7 +203,7 @@ public class GlobalState : MonoBehaviour, ISavable {
 		SaveMaster.Load(this);
 	}
 
-	public void LateUpdate () {
+	public void Update () {
 		if (saveWhenDirty && isDirty) {
 			// Cleared before saving so that changes made during the save mark the state dirty
 			// again for the next frame.
