@@ -6,9 +6,6 @@ namespace Play {
     /// Time, sky, light, wind and sea, and the music and sounds.
     /// </summary>
     public static class GameEnvironment {
-        /// <summary>Tracks of the game scene: the theme at the start and the dock's own tune.</summary>
-        public static AudioClip theme, dockTune, bell;
-
         public static void Build() {
             BuildSky();
             BuildSea();
@@ -148,9 +145,9 @@ namespace Play {
             sound.defaultBlockSound = Clip("Block", 0.5f);
             sound.questCompleteSound = Clip("QuestComplete", 2f);
 
-            theme = Clip("Theme", 60f);
-            dockTune = Clip("DockTune", 30f);
-            bell = Clip("Bell", 3f);
+            var theme = Clip("Theme", 60f);
+            var dockTune = Clip("DockTune", 30f);
+            var bell = Clip("Bell", 3f);
             musicGO.AddComponent<MusicOnStart>().musicClip = theme;
 
             var world = Object.FindObjectOfType<VirtualPosition>().transform;

@@ -12,8 +12,6 @@ namespace Play {
         public const int MackerelID = 451;
         public const int CodID = 452;
 
-        public static GameObject rodPrefab;
-
         public static void Build() {
             var master = new GameObject("FishingMaster");
             master.AddComponent<FishingStats>();
@@ -21,7 +19,7 @@ namespace Play {
             FishNode(master.transform, Fish("Mackerel", MackerelID), 3f, FishingStat.Shallows);
             FishNode(master.transform, Fish("Cod", CodID), 1f, FishingStat.DeepSea);
 
-            rodPrefab = Rod(Bobber());
+            var rodPrefab = Rod(Bobber());
 
             // A new game starts with the rod in the pack, beside the starting kit.
             var kit = new GameObject("FishingKit");

@@ -20,9 +20,7 @@ namespace Play {
 
         /// <summary>The item prefabs, under the scene's prefab holder.</summary>
         public static GameObject berriesPrefab;
-        public static GameObject swordPrefab;
         public static GameObject tonicPrefab;
-        public static GameObject bowPrefab, arrowsPrefab, throwingAxePrefab, torchPrefab, salvePrefab;
         /// <summary>Money: the stackable gold item (id 58) that Inventory.money counts, one prefab for all who pay it.</summary>
         public static GameObject goldPrefab;
 
@@ -35,17 +33,17 @@ namespace Play {
             }
 
             berriesPrefab = Berries(GameScene.prefabs);
-            swordPrefab = Sword(GameScene.prefabs);
+            var swordPrefab = Sword(GameScene.prefabs);
             tonicPrefab = Tonic(GameScene.prefabs);
             var gold = NewItem(GameScene.prefabs, "Gold", GameQuests.GoldID);
             gold.maxStackSize = 1000;
             gold.price = 1;
             goldPrefab = gold.gameObject;
-            arrowsPrefab = Arrows(GameScene.prefabs);
-            bowPrefab = Bow(GameScene.prefabs, ArrowCount());
-            throwingAxePrefab = ThrowingAxe(GameScene.prefabs);
-            torchPrefab = Torch(GameScene.prefabs);
-            salvePrefab = Salve(GameScene.prefabs);
+            var arrowsPrefab = Arrows(GameScene.prefabs);
+            var bowPrefab = Bow(GameScene.prefabs, ArrowCount());
+            var throwingAxePrefab = ThrowingAxe(GameScene.prefabs);
+            var torchPrefab = Torch(GameScene.prefabs);
+            var salvePrefab = Salve(GameScene.prefabs);
             var table = new GameObject("ItemReferenceTable").AddComponent<PrefabRefTable>();
             table.prefabs2 = new GameObject[0];
             var saveMaster = Object.FindObjectOfType<SaveMaster>();
@@ -147,9 +145,9 @@ namespace Play {
         /// </summary>
         public static void FillItemTable() {
             var table = Object.FindObjectOfType<SaveMaster>().itemReferenceTable;
-            var items = new System.Collections.Generic.List<GameObject>(table.prefabs2);
+            var items = new System.Collections.Generic.List<GameObject>();
             foreach (Transform prefab in GameScene.prefabs) {
-                if (prefab.GetComponent<Item>() != null && !items.Contains(prefab.gameObject)) {
+                if (prefab.GetComponent<Item>() != null) {
                     items.Add(prefab.gameObject);
                 }
             }
