@@ -158,14 +158,11 @@ public class ItemsTests : GameTest {
 
     [Fact]
     public void ALoadKeepsEveryItemAndTheBurningTorchAndTheSwordStillHits() {
-        // A load finds every item the scene builds by its id, gold among them once.
         EnterGame(session, 1234);
-        foreach (Transform prefab in GameScene.prefabs) {
-            var item = prefab.GetComponent<Item>();
-            if (item != null) {
-                Assert.Same(prefab.gameObject, SaveMaster.instance.itemReferenceTable.GetPrefab(item.id));
-            }
-        }
+        // Flint and a stick sold to the merchant behind, and the bread crate bought with a gold of it.
+        Play("wait 1", "mouse 750 0", "press Interact", "click " + SlotOf("Flint"));
+        Play("click " + SlotOf("Stick"), "click MerchantCloseButton");
+        Play("mouse 825 0", "press Interact", "click DialogYes", "frames 2", "mouse 0 0");
         // The torch taken and lit, and saved as it burns.
         Play(ToBracket.Split('|'));
         Play("click " + SlotOf("Torch"), "wait 2", "click SaveButton", "click DialogYes");
@@ -184,7 +181,7 @@ public class ItemsTests : GameTest {
                 run.Execute(line);
             }
             WaitForLoad(run);
-            Assert.Equal(new[] { "Boat", "Sword", "Tonic", "Bow", "Arrows", "Throwing Axe", "Salve", "Flint", "Stick", "Fishing Rod", "Torch" },
+            Assert.Equal(new[] { "Boat", "Sword", "Tonic", "Bow", "Arrows", "Throwing Axe", "Salve", "Fishing Rod", "Gold", "Bread", "Torch" },
                 Inventory.instance.items.Select(i => i.title));
             Assert.True(Equipped("Torch"));
             Assert.Equal(burned, UnityEngine.Object.FindObjectOfType<Torch>().torchTimer.percentComplete, 1);

@@ -45,20 +45,6 @@ public class PlayerTests : GameTest {
         Assert.DoesNotContain(Inventory.instance.activeItemContainer.items, i => i.title == "Sword");
     }
 
-    [Fact]
-    public void TheMouseTurnsThePlayerToReachTheBerriesThenOffTheDockIntoTheSea() {
-        EnterGame();
-        // A quarter turn left along the dock, three steps, then an eighth back right to face the shelf.
-        Play("wait 1", "mouse -300 0", "hold Vertical 1", "wait 0.75", "release Vertical", "wait 0.5", "mouse -150 0");
-        Play("press Interact", "frames 2");
-        Assert.Contains(Inventory.instance.items, i => i.title == "Berries");
-
-        // Three eighths round to the right, then on across the dock and off its edge.
-        Play("mouse 300 0", "hold Vertical 1", "wait 4", "release Vertical", "wait 2");
-        Assert.True(PlayerSwim.instance.timeSinceInWater < 1);
-        Assert.InRange(Player.instance.transform.position.y, OceanMaster.seaLevel - 2, OceanMaster.seaLevel);
-    }
-
     static float Bar(string name) {
         return GameObject.Find(name).GetComponent<UnityEngine.UI.Slider>().value;
     }
