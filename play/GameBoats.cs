@@ -9,9 +9,10 @@ namespace Play {
         public const int BoatID = 201;
 
         /// <summary>
-        /// Where a new game's boat lies: washed up hull-up on a sandbank off the dock's left side.
+        /// Where a new game's boat lies: washed up hull-up on a sandbank off the dock's left side, its far side
+        /// over the bank's sea edge.
         /// </summary>
-        public static readonly Vector3 BoatStart = new Vector3(-33, 1.2f, 16);
+        public static readonly Vector3 BoatStart = new Vector3(-35.5f, 1.2f, 16);
 
         public static GameObject boatItemPrefab, boatPrefab;
 
@@ -33,6 +34,8 @@ namespace Play {
             var preview = new GameObject("BoatPreview");
             preview.transform.SetParent(holder, false);
             preview.AddComponent<MeshRenderer>();
+            // Refused where the hull would lie on solid ground (the dock's planks, the sand), not on water.
+            preview.AddComponent<OverlapSphere>().radius = 1.5f;
             var place = itemGO.AddComponent<PlayerPlaceBoat>();
             place.referenceModel = preview;
             place.maxDistance = 30;
@@ -82,7 +85,7 @@ namespace Play {
             var deck = Part(boat, "Deck", new Vector3(0, 1.6f, -1.5f)).transform;
             var hull = boat.AddComponent<BoatInteractionModel>();
             hull.teleportLoc = deck;
-            hull.pushForce = 6000f;
+            hull.pushForce = 3500f;
             var body = boat.AddComponent<Rigidbody>();
             body.mass = 10f;
             body.drag = 0.5f;
@@ -125,7 +128,7 @@ namespace Play {
             var rudder = Part(boat, "Rudder", new Vector3(0, -0.3f, -3f)).AddComponent<TurnRudder>();
             rudder.targetRigidbody = body;
             rudder.maxDegrees = 30f;
-            rudder.turnForce = 0.1f;
+            rudder.turnForce = 1f;
             var wheelGO = Part(boat, "Wheel", new Vector3(1, 2.3f, -0.5f));
             Reach(wheelGO, new Vector3(0.8f, 0.8f, 0.2f));
             wheelGO.AddComponent<WorldInteractable>();

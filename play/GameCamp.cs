@@ -153,6 +153,7 @@ namespace Play {
             torch.AddComponent<BoxCollider>().size = new Vector3(0.5f, 1, 0.5f);
             torch.AddComponent<Light>().range = 6;
             torch.AddComponent<RotPosSavable>().prefab = SavablePrefabs.Torch;
+            torch.AddComponent<VirtualPositionGameObject>();
             var saverGO = new GameObject("TorchSaver");
             saverGO.transform.SetParent(prefabMaster.transform, false);
             var saver = saverGO.AddComponent<PrefabSaver>();
@@ -219,14 +220,13 @@ namespace Play {
             go.AddComponent<WorldInteractable>();
             var campfire = go.AddComponent<Campfire>();
             campfire.hoursDuration = 24;
-            // The rest speeds the clock up to restSpeed times the rest's length over the minutes a day
-            // lasts; with the scene's day of a real minute, this much ends the rest on the hour chosen.
-            campfire.restSpeed = 0.003f;
             campfire.fireLight = go.AddComponent<Light>();
             campfire.fireLight.range = 8;
             campfire.fire = go.AddComponent<ParticleEmitter>();
             // Carried where the player looks while set down from firewood.
             go.AddComponent<PlacableObject>();
+            // Kept at its place in the world when the world recentres on the player.
+            go.AddComponent<VirtualPositionGameObject>();
             var savable = go.AddComponent<CampfireSavable>();
             savable.prefab = SavablePrefabs.Campfire;
             savable.campfire = campfire;

@@ -9,7 +9,7 @@ namespace Play {
     /// pillar that wakes the ancient skull. (The moon's phase events are the environment's.)
     /// </summary>
     public static class GameEvents {
-        /// <summary>The Draegon's hour: from 01:00 to 05:00 each day (at a day a minute, 2.5 s to 12.5 s).</summary>
+        /// <summary>The Draegon's hour: from 01:00 to 05:00 each day.</summary>
         public const string DraegonHour = "DraegonHour";
         public const string OpenSea = "OpenSea";
         public const string OnBoat = "OnBoat";

@@ -48,7 +48,8 @@ namespace Play {
             var saveFlags = new GameObject("SaveFlags");
             saveFlags.AddComponent<SaveFlags>();
             saveMaster.prioritySavables.Add(saveFlags);
-            new GameObject("TimeMaster").AddComponent<TimeMaster>();
+            // A day lasts 40 real minutes: rests of a few hours then end on the hour chosen.
+            new GameObject("TimeMaster").AddComponent<TimeMaster>().realMinutesPerDay = 40;
 
             // The recentred world root, and the islands placed around the player.
             var world = new GameObject("World").AddComponent<VirtualPosition>();

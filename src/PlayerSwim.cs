@@ -215,7 +215,7 @@ public class PlayerSwim : MonoBehaviour
 
 	void FloatAndMove(float oceanHeight)
 	{
-		float amtPointUnderOcean = oceanHeight - transform.position.y + floatPointOffset; // positive value down fromocean, in amt of meters of ocean - thus "upward" force.
+		float amtPointUnderOcean = oceanHeight - (transform.position.y + floatPointOffset); // positive value down fromocean, in amt of meters of ocean - thus "upward" force.
 		// Lerp clamps, so the upward push reaches full floatPower at one metre below the float
 		// point.
 		float calcUpForce = Mathf.Lerp(0f, floatPower, amtPointUnderOcean);

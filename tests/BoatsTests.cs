@@ -24,10 +24,13 @@ public class BoatsTests : GameTest {
 
     [Fact]
     public void PlaceBoardRowSailSteerAndReloadTheBoat() {
-        // Along the dock, the boat placed from the pack on the water just past its end, looking down at it.
+        // Along the dock, the boat refused on its planks, then placed from the pack on the water just past its
+        // end, looking down at it.
         EnterGame(session, 1);
         Play("wait 1", "hold Vertical 1", "wait 9", "release Vertical", "wait 0.5");
-        Play("click " + SlotOf("Boat"), "mouse 0 -87", "frames 3", "press Fire1", "wait 1");
+        Play("click " + SlotOf("Boat"), "mouse 0 -200", "frames 3", "press Fire1", "frames 2");
+        Assert.True(Vector3.Distance(Boat.position, Me.position) > 5);
+        Play("mouse 0 -87", "frames 3", "press Fire1", "wait 1");
         Assert.InRange(Boat.position.z - Me.position.z, 5, 6.5);
         Assert.True(Inventory.instance.ContainsItem(GameBoats.boatItemPrefab.GetComponent<Item>()));
 
@@ -41,17 +44,17 @@ public class BoatsTests : GameTest {
         Assert.True(Vector3.Dot(Boat.position - before, Boat.forward) > 1);
         Assert.True(OnBoard);
 
-        // Over the starboard side into the sea, then back aboard: Interact at the hull, swimming.
+        // Over the starboard side into the sea, then back aboard: Interact at the hull above, swimming.
         Play("mouse 60 0", "hold Vertical 1", "wait 0.8", "release Vertical", "wait 1");
         Assert.True(PlayerSwim.instance.inWater);
-        Play("mouse -60 0", "press Interact", "wait 0.5");
+        Play("mouse -60 40", "press Interact", "wait 0.5");
         Assert.True(OnBoard);
 
         // Interact at the mast raises the sail; a step right to the wheel, held with Interact while turning
         // left, steers to port, and turning right to starboard, with the player still at the wheel.
         Play("mouse 0 0", "press Interact", "wait 4");
         Assert.True(Boat.GetComponentInChildren<Sail>().isRaised);
-        Assert.True(Vector3.Distance(Boat.position, before) > 8);
+        Assert.True(Vector3.Distance(Boat.position, before) > 5);
         Play("hold Horizontal 1", "wait 0.3", "release Horizontal", "hold Interact", "hold Horizontal -1", "wait 1", "release Horizontal", "release Interact");
         Assert.True(Turn("2") < -0.1f);
         Play("hold Interact", "hold Horizontal 1", "wait 2", "release Horizontal", "release Interact");
@@ -80,7 +83,7 @@ public class BoatsTests : GameTest {
         // A new game's boat lies hull-up on the sandbank by the dock: along the dock, then left off it onto the
         // sand, up to the boat, looking down at its hull.
         EnterGame(session, 1);
-        Play("wait 1", "hold Vertical 1", "wait 6", "release Vertical", "mouse -60 0", "hold Vertical 1", "wait 2.6", "release Vertical");
+        Play("wait 1", "hold Vertical 1", "wait 6", "release Vertical", "mouse -60 0", "hold Vertical 1", "wait 3.25", "release Vertical");
         Play("mouse -60 -100", "wait 0.5");
         Assert.True(Boat.up.y < -0.9f);
 

@@ -11,6 +11,15 @@ public class CampTests : GameTest {
         Play("click " + SlotOf("Campfire Kit"), "frames 3", "press Fire1", "frames 2");
         var placed = Object.FindObjectsOfType<Campfire>().Single();
         Assert.DoesNotContain(Inventory.instance.inactiveItemContainer.items, i => i.title == "Campfire Kit");
+        // Round the rock and along the dock until the world recentres, and back: the campfire stays where it was put.
+        var put = placed.GetVirtualPosition();
+        var world = VirtualPosition.instance.transform.position;
+        Play("hold Horizontal -1", "wait 1", "release Horizontal", "hold Vertical 1", "wait 2.5", "release Vertical");
+        while (VirtualPosition.instance.transform.position == world) {
+            Play("frames 5");
+        }
+        Play("hold Vertical -1", "wait 3.3", "release Vertical", "hold Horizontal 1", "wait 1", "release Horizontal", "wait 0.5");
+        Assert.True(Vector3.Distance(put, placed.GetVirtualPosition()) < 0.1f);
         var offset = placed.transform.position - Player.instance.transform.position;
 
         // Saved and loaded back: a new campfire in the same place beside the player.
@@ -21,13 +30,20 @@ public class CampTests : GameTest {
         Assert.True(Vector3.Distance(offset, loaded.transform.position - Player.instance.transform.position) < 0.1f);
 
         // Resting at it for the 5 hours offered: the rest takes under a second, and the clock runs on
-        // at a day a minute for the rest of it.
+        // at a day in 40 minutes for the rest of it.
         Play("press Interact", "frames 2");
         double before = TimeMaster.instance.time.primaryTime;
         Play("click RestButton", "wait 1");
         Assert.InRange(TimeMaster.instance.time.primaryTime - before, 5 * 3600, 5 * 3600 + 1440);
         Play("wait 2", "screen");
         Assert.Contains("5 hours later...", output.ToString());
+
+        // Saved, and in a new run the campfire is where it was put.
+        Play("click SaveButton", "click DialogYes");
+        EngineLoop.Reset();
+        PlayerPrefs.Reload();
+        EnterGame(new global::Play.Session(output), 0);
+        Assert.True(Vector3.Distance(put, Object.FindObjectsOfType<Campfire>().Single().GetVirtualPosition()) < 0.1f);
     }
 
     static Transform Boat {
@@ -49,7 +65,7 @@ public class CampTests : GameTest {
         Play("wait 1", "hold Vertical 1", "wait 2.4", "release Vertical", "mouse 60 0", "frames 2");
         double before = TimeMaster.instance.time.primaryTime;
         Play("press Interact", "wait 2", "screen");
-        Assert.True(TimeMaster.instance.time.primaryTime - before >= 6 * 3600);
+        Assert.InRange(TimeMaster.instance.time.primaryTime - before, 6 * 3600 - 600, 6 * 3600 + 600);
         Assert.Contains("6 hours later...", output.ToString());
 
         // Turned a little left to the firewood just past the hammock, then set down from the pack as a campfire

@@ -28,7 +28,9 @@ public class CreaturesTests : GameTest {
     [Fact]
     public void SpawnGroupPlacesCrabsOnTheIslandSavesTheCountAndRespawnsTheDead() {
         EnterGame();
-        Play("wait 1", "click " + SlotOf("Sword"));
+        // The campfire kit taken from its shelf a step right, on the way.
+        Play("wait 1", "click " + SlotOf("Sword"), "hold Horizontal 1", "wait 1.1", "release Horizontal", "wait 0.5", "press Interact", "frames 2",
+            "hold Horizontal -1", "wait 1.1", "release Horizontal", "wait 0.5");
         Play(ToTheIsland.Split('|'));
         var crabs = Units("Crab");
         Assert.Equal(3, crabs.Length);
@@ -45,8 +47,9 @@ public class CreaturesTests : GameTest {
         Assert.True(SaveFlags.instance.GetInt("SGCount" + group.name + "0", out saved));
         Assert.Equal(2, saved);
 
-        // An hour of game time later another crab takes its place.
-        Play("wait 4");
+        // The kit placed there as a campfire and rested at: an hour of game time later another crab has taken its place.
+        Play("click " + SlotOf("Campfire Kit"), "mouse 20 -150", "frames 3", "press Fire1", "frames 2");
+        Play("press Interact", "frames 2", "click RestButton", "wait 1");
         Assert.Equal(3, Units("Crab").Length);
         Assert.Equal(3, group.currentSpawnedCount);
     }

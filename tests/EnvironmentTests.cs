@@ -31,10 +31,11 @@ public class EnvironmentTests : GameTest {
         float nightWind = WindMaster.strength;
         float nightAmbient = RenderSettings.ambientLight.grayscale;
 
-        // Off the dock and out to sea while the morning comes.
-        Play("hold Vertical 1", "wait 20");
+        // Along the dock to the hammock and rested there twice, till noon; then off the dock and out to sea.
+        Play("hold Vertical 1", "wait 2.4", "release Vertical", "mouse 60 0", "frames 2", "press Interact", "wait 2", "press Interact", "wait 2");
+        Play("mouse 0 0", "hold Vertical 1", "wait 20");
         double time = TimeMaster.primaryTime;
-        Assert.InRange(time, 28000, 33000);
+        Assert.InRange(time, 43200, 45000);
         Assert.Equal(SunAngleAt(time), Sun.angleFromHorizon, 0);
         Assert.True(Sun.GetComponent<Light>().intensity > 0.5f);
         Assert.Equal(0, Moon.GetComponent<Light>().intensity, 3);

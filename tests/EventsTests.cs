@@ -14,8 +14,11 @@ public class EventsTests : GameTest {
         var draegon = Object.FindObjectOfType<DraegonBattleController>();
         Assert.False(Active(GameEvents.DraegonHour));
 
-        // Into the hour: the Draegon's first phase has started its attack event.
-        Play("wait 4");
+        // A step right to the campfire kit on its shelf, placed on the rock ahead and rested at for 2 hours: into
+        // the hour, the Draegon's first phase has started its attack event.
+        Play("wait 1", "hold Horizontal 1", "wait 1.1", "release Horizontal", "wait 0.5", "press Interact", "frames 2");
+        Play("click " + SlotOf("Campfire Kit"), "frames 3", "press Fire1", "frames 2", "press Interact", "frames 2", "click RestLessButton",
+            "click RestLessButton", "click RestLessButton", "click RestButton", "wait 6");
         Assert.True(Active(GameEvents.DraegonHour));
         var first = draegon.currentPhase;
         Assert.Equal(new[] { GameEvents.AttackEvents[(int)first] }, GameEvents.AttackEvents.Where(Active));
@@ -25,8 +28,8 @@ public class EventsTests : GameTest {
         Assert.NotEqual(first, draegon.currentPhase);
         Assert.Equal(new[] { GameEvents.AttackEvents[(int)draegon.currentPhase] }, GameEvents.AttackEvents.Where(Active));
 
-        // Past the hour: the event has ended, and so has the last phase with its attack.
-        Play("wait 5");
+        // Rested 5 hours more, past the hour: the event has ended, and so has the last phase with its attack.
+        Play("press Interact", "frames 2", "click RestButton", "wait 5");
         Assert.False(Active(GameEvents.DraegonHour));
         Assert.DoesNotContain(GameEvents.AttackEvents, Active);
     }

@@ -126,10 +126,14 @@ public class ItemsTests : GameTest {
         EnterGame();
         Play(ToBracket.Split('|'));
         Assert.Null(GameObject.Find("TorchBracket"));
-        // Lit in the hand, its flame dims as it burns down over 4 game hours (10 s), and then it is gone.
-        Play("click " + SlotOf("Torch"), "wait 5");
+        // Lit in the hand, its flame dims as it burns down over 4 game hours, and then it is gone: along to the
+        // campfire kit on its shelf, placed on the rock ahead, the torch taken in hand again, and rested at for 2
+        // hours, then 5 more.
+        Play("click " + SlotOf("Torch"), "hold Horizontal 1", "wait 1.6", "release Horizontal", "wait 0.5", "press Interact", "frames 2");
+        Play("click " + SlotOf("Campfire Kit"), "frames 3", "press Fire1", "frames 2");
+        Play("click " + SlotOf("Torch"), "press Interact", "frames 2", "click RestLessButton", "click RestLessButton", "click RestLessButton", "click RestButton", "wait 1");
         Assert.InRange(GameObject.Find("Flame").GetComponent<Light>().intensity, 0.5f, 0.9f);
-        Play("wait 6", "screen");
+        Play("press Interact", "frames 2", "click RestButton", "wait 1", "screen");
         Assert.Null(Held("Torch"));
         Assert.Contains("Your torch has burned out", output.ToString());
     }

@@ -52,15 +52,15 @@ public class WorldTests : GameTest {
         double saved = TimeMaster.primaryTime;
         Assert.Equal(1, PlayerPrefs.GetInt("0HasManualSave"));
 
-        // Unsaved hours pass, then the load button takes the game back to the save.
+        // Unsaved minutes pass, then the load button takes the game back to the save.
         Play("wait 10", "click LoadButton", "click DialogYes");
         WaitForLoad(session);
-        Assert.InRange(TimeMaster.primaryTime - saved, -60, 600);
+        Assert.InRange(TimeMaster.primaryTime - saved, -60, 120);
         Assert.Equal(islandGenerationStage.Complete, Island().stage);
 
         // A new run of the program reads back the same world.
         EnterGame(NewRun(), 0);
-        Assert.InRange(TimeMaster.primaryTime - saved, -60, 600);
+        Assert.InRange(TimeMaster.primaryTime - saved, -60, 120);
         Assert.Equal(1, WorldState.instance.GetInt("StoryChapter"));
         Assert.True(SaveFlags.instance.HasFlag("NewGameStarted"));
         Assert.Equal(1234, RandomLibrary.xOrg);
