@@ -184,7 +184,7 @@ quit                  leave";
         /// </summary>
         public void PrintScreen() {
             _out.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
-            foreach (var window in UnityEngine.Object.FindObjectsOfType<UIElement>().Where(w => w.shownState)) {
+            foreach (var window in UnityEngine.Object.FindObjectsOfType<UIElement>().Where(w => w.shownState && Visible(w))) {
                 _out.WriteLine("  [" + window.name + "]");
             }
             foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Where(Visible)) {
