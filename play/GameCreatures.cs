@@ -51,8 +51,8 @@ namespace Play {
             navNode.addRadiusModiferPostprocess = false;
             var enemies = SpawnNode(tree.gameObject, "EnemySpawn", Group("EnemyGroup", Enemy(player)), 1, false);
             var crabGroup = Group("CrabGroup", Crab());
-            // Three crabs on an island start the swarm.
-            crabGroup.AddComponent<GameEvent>().name = CrabSwarm;
+            // Three crabs on an island start the swarm, logged as it starts.
+            crabGroup.AddComponent<LogMessageEvent>().name = CrabSwarm;
             crabGroup.GetComponent<GameEvent>().timeDependent = false;
             var swarm = crabGroup.AddComponent<SpawnGroupCountEventStarter>();
             swarm.compareType = CompareType.GreaterEqual;
@@ -106,7 +106,8 @@ namespace Play {
             enemy.AddComponent<UnitStats>().initialStats = new[] {
                 new UnitStatValue(UnitStat.MaxHealth, 30), new UnitStatValue(UnitStat.Health, 30),
             };
-            enemy.AddComponent<CharacterController>();
+            // It climbs what the nav grid routes it over (ground up to 55 degrees).
+            enemy.AddComponent<CharacterController>().slopeLimit = 60f;
             enemy.AddComponent<LootableGameUnit>().unitName = "Raider";
             enemy.AddComponent<AITarget>();
             var vision = enemy.AddComponent<AIVision>();
@@ -182,11 +183,11 @@ namespace Play {
         }
 
         /// <summary>
-        /// A path to a point beside the "TargetTransform", walked for a second: the path then
-        /// follows a moving target, and a foe in reach is bitten.
+        /// A path to a point half a metre in front of the "TargetTransform", walked for a second:
+        /// the path then follows a moving target, and its end lies in reach of a bite.
         /// </summary>
         static void WalkTo(GameObject sequence) {
-            Child(sequence, "TargetPosition").AddComponent<RelativeRadialPointDataLeaf>().distance = 1.2f;
+            Child(sequence, "TargetPosition").AddComponent<RelativeRadialPointDataLeaf>().distance = 0.5f;
             Child(sequence, "FindPath").AddComponent<NavigationPathLeaf>();
             var walk = Child(sequence, "WalkForASecond").AddComponent<LimitRunningTime>();
             walk.minSeconds = walk.maxSeconds = 1f;

@@ -46,7 +46,8 @@ namespace Play {
             foreach (var name in new[] { "NewMoon", "CrescentMoon", "QuarterMoon", "GibbousMoon", "FullMoon" }) {
                 var go = new GameObject(name);
                 go.transform.SetParent(environment.transform, false);
-                var gameEvent = go.AddComponent<GameEvent>();
+                // Logged as it starts.
+                var gameEvent = go.AddComponent<LogMessageEvent>();
                 gameEvent.name = name;
                 // Started and ended by MoonPhase, not by the clock.
                 gameEvent.timeDependent = false;

@@ -6,7 +6,8 @@ namespace Play {
     /// by the clock; the open sea, started by the player's distance from the islands; aboard, while
     /// the player stands on a boat; the Draegon beyond the end of the dock, whose phases start and
     /// end their attack events while its hour lasts and the player is not out at sea; and the rune
-    /// pillar that wakes the ancient skull. (The moon's phase events are the environment's.)
+    /// pillar that wakes the ancient skull. (The moon's phase events are the environment's.) Each attack
+    /// weakens the player while it lasts, and aboard the player fishes the better.
     /// </summary>
     public static class GameEvents {
         /// <summary>The Draegon's hour: from 01:00 to 05:00 each day (at a day a minute, 2.5 s to 12.5 s).</summary>
@@ -37,12 +38,17 @@ namespace Play {
             starter.compareType = CompareType.Greater;
             starter.gridDistance = 1;
 
-            foreach (var name in AttackEvents) {
-                Event(name, root.transform);
+            // Each attack weakens the player's guard while it lasts: against blows, cold, blasts.
+            var weakened = new[] { UnitStat.Armor, UnitStat.ColdResist, UnitStat.ExplosionArmor };
+            for (int i = 0; i < AttackEvents.Length; i++) {
+                Event(AttackEvents[i], root.transform);
+                Weaken(AttackEvents[i], weakened[i]);
             }
 
-            // Aboard while the player stands on a boat.
-            Event(OnBoat, root.transform).gameObject.AddComponent<PlayerOnBoatEventStarter>();
+            // Aboard while the player stands on a boat, where they fish the better.
+            var aboard = Event<ModifyPlayerStatEvent>(OnBoat, root.transform);
+            aboard.statMods = new[] { new UnitStatValue(UnitStat.Fishing, 1) };
+            aboard.gameObject.AddComponent<PlayerOnBoatEventStarter>();
 
             BuildDraegon(world);
             BuildSkull(world, root.transform);
@@ -117,10 +123,29 @@ namespace Play {
             return blast;
         }
 
+        /// <summary>
+        /// An effect on the player, 5 off the stat, applied as the attack event starts and taken off as
+        /// it ends.
+        /// </summary>
+        static void Weaken(string attack, UnitStat stat) {
+            var weaken = new GameObject(attack + "Weakness");
+            weaken.transform.SetParent(GameScene.player.transform, false);
+            weaken.AddComponent<ApplyEffectsOnEvent>().eventName = attack;
+            var ended = weaken.AddComponent<ApplyEffectsOnEvent>();
+            ended.eventName = attack;
+            ended.onEventEnd = true;
+            ended.unApplyEffects = true;
+            weaken.AddComponent<BuffStats>().statBuffs = new[] { new UnitStatValue(stat, -5) };
+        }
+
         static GameEvent Event(string name, Transform parent) {
+            return Event<GameEvent>(name, parent);
+        }
+
+        static T Event<T>(string name, Transform parent) where T : GameEvent {
             var go = new GameObject(name);
             go.transform.SetParent(parent, false);
-            var gameEvent = go.AddComponent<GameEvent>();
+            var gameEvent = go.AddComponent<T>();
             gameEvent.name = name;
             gameEvent.timeDependent = false;
             return gameEvent;

@@ -143,8 +143,9 @@ namespace Play {
         /// A plain island. Its terrain tree raises seeded bumps (Perlin or simplex, picked by the
         /// seed), rounds them off toward the shore, pins the edges and applies the heights, then
         /// picks a clearing, flattens it and applies the heights again. Its general tree paints
-        /// sand, grass and cliff, grows grass and bushes, places trees, rocks clear of the trees,
-        /// a shelter in the clearing and flotsam on the water by the shore.
+        /// sand, grass and cliff, grows grass and bushes, places trees (above a tree line, off steep
+        /// ground, where the forest noise lets them), rocks, a shelter in the clearing and flotsam
+        /// on the water by the shore.
         /// </summary>
         static GameObject IslandPrefab(Transform holder) {
             var island = new GameObject("PlainIsland");
@@ -201,11 +202,23 @@ namespace Play {
             var bushes = Node<FoliagePrefabAddon>(foliage.gameObject, "Bushes");
             bushes.detailPrototypes = new[] { new IslandGenDetail { prototype = Placeholder(holder, "Bush"), minSpawnHeight = 1.5f, maximumPerBlock = 2 } };
 
-            var trees = Blanket(generalTree.gameObject, "Trees", Placeholder(holder, "Tree"), 1f, 3f);
-            trees.usePerlinMask = true;
+            // The tree addon works out its slots off the main thread; its graph's root tells the
+            // node when the trees stand. They keep their place as the world recentres.
+            var trees = Node<AddonGraphNode>(generalTree.gameObject, "Trees");
+            var treesDone = trees.gameObject.AddComponent<MessageOnFinalizeAddon>();
+            treesDone.target = trees.transform;
+            treesDone.message = "OnAddonsFinalized";
+            trees.root = treesDone;
+            var addTrees = Child<AddTreesAddon>(trees.gameObject, "AddTrees");
+            addTrees.treePrefab = Placeholder(holder, "Tree");
+            addTrees.treePrefab.AddComponent<VirtualPositionGameObject>();
+            addTrees.lowerTreeLine = 1f;
+            addTrees.steepnessThreshold = 45f;
+            addTrees.treeSpread = 3f;
+            addTrees.treeScatter = 1f;
+            addTrees.perlinParams = new PerlinNoiseParameters { zoom = 6f, threshold = 0.2f };
             var rocks = Blanket(generalTree.gameObject, "Rocks", Placeholder(holder, "Rock"), 0.3f, 2f);
             rocks.radius = 0.5f;
-            rocks.exclusiveBlankets = new[] { trees };
 
             var shelter = Node<SpawnPrefabAddon>(generalTree.gameObject, "Shelter");
             shelter.randomizeString = "Shelter";
@@ -264,6 +277,28 @@ namespace Play {
             var node = Child<T>(parent, name);
             node.children = new AsyncTreeNode[0];
             return node;
+        }
+    }
+
+    /// <summary>
+    /// A node of an island's generation tree that runs a graph of Addons: it runs the graph's root, a
+    /// MessageOnFinalizeAddon, and finishes when the root reports every addon under it finalized;
+    /// unrun, it has the graph's addons clear what they placed.
+    /// </summary>
+    public class AddonGraphNode : IslandGenTreeNode {
+        public Addon root;
+
+        protected override void OnRun() {
+            root.Run();
+        }
+
+        void OnAddonsFinalized() {
+            RunComplete();
+        }
+
+        protected override void OnUnRun() {
+            root.transform.BroadcastMessageRecursively("OnIslandDespawn", SendMessageOptions.DontRequireReceiver);
+            UnRunComplete();
         }
     }
 }

@@ -21,9 +21,9 @@ public class CreaturesTests : GameTest {
 
     /// <summary>
     /// With the sword in hand on the island: the raider comes up in front of the player, who turns a little
-    /// right so the blade sweeps across it, and strikes until it falls.
+    /// further right before each stroke so the blade sweeps across it, and strikes until it falls.
     /// </summary>
-    const string KillTheRaider = "wait 2|mouse 10 0|press Fire1|wait 1|press Fire1|wait 1|press Fire1|wait 0.5";
+    const string KillTheRaider = "wait 2|mouse 10 0|press Fire1|wait 1|mouse 20 0|press Fire1|wait 1|mouse 30 0|press Fire1|wait 0.5";
 
     [Fact]
     public void SpawnGroupPlacesCrabsOnTheIslandSavesTheCountAndRespawnsTheDead() {
@@ -106,7 +106,7 @@ public class CreaturesTests : GameTest {
         Assert.Contains("The raider falls.", output.ToString());
 
         // Looked at again, its body opens in the loot window with what its pack held, all taken.
-        Play("mouse 0 0", "press Interact", "frames 2");
+        Play("mouse 15 0", "press Interact", "frames 2");
         Assert.True(LootUI.instance.shownState);
         var pack = raider.GetComponent<LootableGameUnit>().itemContainer;
         Assert.Equal(new[] { "Berries", "Tonic" }, pack.items.Select(i => i.title).OrderBy(t => t));
@@ -122,17 +122,30 @@ public class CreaturesTests : GameTest {
     }
 
     [Fact]
-    public void EnemyHearsASneakingPlayerItCannotSeeAndComesToThem() {
-        EnterGame(session, 1234);
-        var enemy = Units("Raider").Single();
-        var spawned = enemy.transform.position;
+    public void EnemyHearsASneakingPlayerItCannotSeeAndComesToThemAndBites() {
+        // On islands of five seeds, over slopes and flats.
+        foreach (int seed in new[] { 1234, 3, 4, 5, 7 }) {
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteAll();
+            UnityEngine.Random.seed = 1;
+            var run = new Session(output);
+            EnterGame(run, seed);
+            var enemy = Units("Raider").Single();
+            var spawned = enemy.transform.position;
 
-        // Crouched along the dock and over the gangplank to the island's shore: too hidden to be
-        // seen from afar, yet heard.
-        Play("press Crouch", "hold Horizontal -1", "wait 1.25", "release Horizontal", "hold Vertical 1", "wait 8.75",
-            "release Vertical", "hold Horizontal 1", "wait 16", "release Horizontal", "wait 0.5");
-        Assert.Null(enemy.GetComponent<AITarget>().target);
-        Assert.True((enemy.transform.position - spawned).magnitude > 2);
-        Assert.InRange((enemy.transform.position - Player.instance.transform.position).magnitude, 0, 2.5);
+            // Crouched along the dock and over the gangplank to the island's shore: too hidden to be
+            // seen from afar, yet heard.
+            foreach (var line in new[] { "press Crouch", "hold Horizontal -1", "wait 1.25", "release Horizontal", "hold Vertical 1",
+                "wait 8.75", "release Vertical", "hold Horizontal 1", "wait 16", "release Horizontal", "wait 0.5" }) {
+                run.Execute(line);
+            }
+            Assert.NotNull(enemy.GetComponent<AIHearing>().lastHeardSound);
+            Assert.True((enemy.transform.position - spawned).magnitude > 2);
+
+            // Close by, it sees them and bites.
+            run.Execute("wait 2.5");
+            Assert.InRange((enemy.transform.position - Player.instance.transform.position).magnitude, 0, 1.5);
+            Assert.True(Health < 100);
+        }
     }
 }

@@ -8,22 +8,36 @@ public class EventsTests : GameTest {
         return EventMaster.GetEvent(eventName).isActive;
     }
 
+    /// <summary>The stat each attack weakens, by phase.</summary>
+    static readonly UnitStat[] Weakened = { UnitStat.Armor, UnitStat.ColdResist, UnitStat.ExplosionArmor };
+
     [Fact]
     public void TheDraegonsHourStartsAndEndsByTheClockAndItsPhasesRunTheirAttacks() {
+        // The world loads under a full moon with the crabs swarming on the island, which the console logs.
+        var console = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
         EnterGame();
+        Play("frames 2");
+        System.Console.SetOut(console);
+        Assert.Contains("EVENT: FullMoon Started", log.ToString());
+        Assert.Contains("EVENT: CrabSwarm Started", log.ToString());
         var draegon = Object.FindObjectOfType<DraegonBattleController>();
         Assert.False(Active(GameEvents.DraegonHour));
 
-        // Into the hour: the Draegon's first phase has started its attack event.
+        // Into the hour: the Draegon's first phase has started its attack event, which weakens the player.
         Play("wait 4");
         Assert.True(Active(GameEvents.DraegonHour));
         var first = draegon.currentPhase;
         Assert.Equal(new[] { GameEvents.AttackEvents[(int)first] }, GameEvents.AttackEvents.Where(Active));
+        Assert.Equal(-5f, Player.unitStats.GetStat(Weakened[(int)first]));
 
-        // The next phase: the first one's end action ended its attack, another attack started.
+        // The next phase: the first one's end action ended its attack and weakness, another attack started.
         Play("wait 5");
         Assert.NotEqual(first, draegon.currentPhase);
         Assert.Equal(new[] { GameEvents.AttackEvents[(int)draegon.currentPhase] }, GameEvents.AttackEvents.Where(Active));
+        Assert.Equal(0f, Player.unitStats.GetStat(Weakened[(int)first]));
+        Assert.Equal(-5f, Player.unitStats.GetStat(Weakened[(int)draegon.currentPhase]));
 
         // Past the hour: the event has ended, and so has the last phase with its attack.
         Play("wait 5");
@@ -61,5 +75,6 @@ public class EventsTests : GameTest {
         Assert.False(Active(GameEvents.OnBoat));
         Play("press Interact", "wait 1.5");
         Assert.True(Active(GameEvents.OnBoat));
+        Assert.Equal(1f, Player.unitStats.GetStat(UnitStat.Fishing));
     }
 }

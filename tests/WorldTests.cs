@@ -74,6 +74,10 @@ public class WorldTests : GameTest {
         // Trees, rocks, a shelter in the flattened clearing and flotsam offshore; sand and grass
         // painted on their own layers; grass and bushes grown.
         Assert.Equal(Placeholders, placed.Select(p => p.Key).Distinct());
+        // The trees stand where the tree addon put them.
+        var slots = Island().GetComponentInChildren<AddTreesAddon>().treePositions.Cast<AddTreesAddon.TreeLocRot>();
+        Assert.Equal(slots.Where(t => t.location != Vector3.zero).Select(t => VirtualPosition.WorldToVirtual(t.location)).OrderBy(l => l.x).ThenBy(l => l.z),
+            placed.Where(p => p.Key == "Tree").Select(p => p.Value).OrderBy(l => l.x).ThenBy(l => l.z));
         var paint = Island().GetComponentInChildren<PaintTerrainAddon>().splatmapData;
         Assert.Equal(3, Island().terrainData.alphamapLayers);
         Assert.Contains(1f, Enumerable.Range(0, 32).Select(i => paint[i, i, 0]));
@@ -94,12 +98,13 @@ public class WorldTests : GameTest {
     static readonly string[] Placeholders = { "Flotsam", "Rock", "Shelter", "Tree" };
 
     /// <summary>
-    /// What the island's tree placed, by name, once the frames that instantiate them have run.
+    /// What the island's tree placed, by name and place in the world, once the frames that instantiate
+    /// them have run.
     /// </summary>
     System.Collections.Generic.KeyValuePair<string, Vector3>[] Placed() {
         Play("frames 3");
-        return Island().GetComponentsInChildren<Transform>().Where(t => t.name.EndsWith("(Clone)"))
-            .Select(t => new System.Collections.Generic.KeyValuePair<string, Vector3>(t.name.Replace("(Clone)", ""), t.localPosition))
+        return Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("(Clone)"))
+            .Select(t => new System.Collections.Generic.KeyValuePair<string, Vector3>(t.name.Replace("(Clone)", ""), t.GetVirtualPosition()))
             .Where(p => Placeholders.Contains(p.Key)).OrderBy(p => p.Key).ToArray();
     }
 }
