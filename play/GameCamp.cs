@@ -70,8 +70,8 @@ namespace Play {
             rock.AddComponent<BoxCollider>().size = new Vector3(1.5f, 3f, 1f);
 
             // At the dock's end, on posts at eye height: a boat rack on the left, a float torch on the right.
-            Pickup("BoatRackPickup", new Vector3(-21.6f, 2.8f, 29), boatRackPrefab);
-            Pickup("FloatTorchPickup", new Vector3(-18.4f, 2.8f, 29), floatTorchPrefab);
+            GameItems.Pickup("BoatRackPickup", new Vector3(-21.6f, 2.8f, 29), boatRackPrefab);
+            GameItems.Pickup("FloatTorchPickup", new Vector3(-18.4f, 2.8f, 29), floatTorchPrefab);
             // Firewood on a post just past the hammock: clicked in the pack, a campfire goes where the player
             // looks, set down with Fire1 (Fire2 takes it back).
             firewoodPrefab = GameItems.NewItem(GameScene.prefabs, "Firewood", FirewoodID).gameObject;
@@ -79,7 +79,7 @@ namespace Play {
             var placeOnClick = firewoodPrefab.AddComponent<PlaceOnClick>();
             placeOnClick.prefab = campfirePrefab;
             placeOnClick.consumeOnEffect = false;
-            Pickup("FirewoodPickup", new Vector3(-18.2f, 2.8f, 3.4f), firewoodPrefab);
+            GameItems.Pickup("FirewoodPickup", new Vector3(-18.2f, 2.8f, 3.4f), firewoodPrefab);
 
             // A hammock slung along the dock's right side, a few steps ahead: Interact there passes six hours.
             var hammock = new GameObject("Hammock");
@@ -173,15 +173,6 @@ namespace Play {
             // The torch leaves the pack once placed, not when placing starts.
             item.gameObject.AddComponent<PlaceObjectOnClick>().consumeOnEffect = false;
             return item.gameObject;
-        }
-
-        static void Pickup(string name, Vector3 position, GameObject itemPrefab) {
-            var pickup = new GameObject(name);
-            pickup.transform.SetParent(Object.FindObjectOfType<VirtualPosition>().transform, false);
-            pickup.transform.position = position;
-            pickup.AddComponent<BoxCollider>().size = new Vector3(1, 0.5f, 0.5f);
-            pickup.AddComponent<WorldInteractable>();
-            pickup.AddComponent<GiveItemOnInteract>().itemPrefab = itemPrefab;
         }
 
         static GameObject Part(GameObject parent, string name, Vector3 localPosition, Vector3 size) {

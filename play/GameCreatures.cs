@@ -72,12 +72,12 @@ namespace Play {
             box.isTrigger = true;
             trap.AddComponent<SparkActionOnTriggerEnterExit>().enterActions = trap;
             var blast = trap.AddComponent<AOEDamageAction>();
-            blast.damage = Hit(HitMessageTag.Heat, 180);
+            blast.damage = GameItems.Hit(HitMessageTag.Heat, 180);
             blast.damageRadius = 2f;
             blast.requireLOS = false;
             trap.AddComponent<UnitEffectOnCollision>().charges = 1000;
             var burn = Child(trap, "Burn").AddComponent<DamageOverTimeEffect>();
-            burn.damagePerTick = Hit(HitMessageTag.Heat, 5);
+            burn.damagePerTick = GameItems.Hit(HitMessageTag.Heat, 5);
             burn.duration = 5f;
             burn.tickLength = 1f;
         }
@@ -125,10 +125,10 @@ namespace Play {
             var bite = Child(enemy, "Bite");
             var hit = bite.AddComponent<DamageGameUnitAction>();
             hit.target = player.GetComponent<PlayerUnit>();
-            hit.hit = Hit(HitMessageTag.Slash, 10);
+            hit.hit = GameItems.Hit(HitMessageTag.Slash, 10);
             bite.AddComponent<ApplyChildEffectsOnTransformAction>().to = player.transform;
             var poison = Child(bite, "Poison").AddComponent<DamageOverTimeEffect>();
-            poison.damagePerTick = Hit(HitMessageTag.Poison, 1);
+            poison.damagePerTick = GameItems.Hit(HitMessageTag.Poison, 1);
             poison.duration = 3f;
             poison.tickLength = 1f;
             enemy.AddComponent<SparkActionOnAIAttack>().actionGameObject = bite;
@@ -235,12 +235,6 @@ namespace Play {
             var leaf = Child(parent.gameObject, "Get" + type).AddComponent<GetAncestorScriptReferenceLeaf>();
             leaf.scriptName = type;
             leaf.dataKey = type;
-        }
-
-        static HitMessage Hit(HitMessageTag tag, float power) {
-            var hit = new HitMessage();
-            hit.components.Add(new HitMessageComponent(tag, power));
-            return hit;
         }
 
         static GameObject Prefab(string name) {

@@ -73,8 +73,8 @@ namespace Play {
 
             // Berries on a shelf at eye height by the dock's left side, a few steps left of the player, one
             // behind the other.
-            Pickup("BerriesPickup", new Vector3(-24.5f, 2.8f, -6.5f));
-            Pickup("BerriesPickup2", new Vector3(-24.5f, 2.8f, -5.5f));
+            Pickup("BerriesPickup", new Vector3(-24.5f, 2.8f, -6.5f), berriesPrefab);
+            Pickup("BerriesPickup2", new Vector3(-24.5f, 2.8f, -5.5f), berriesPrefab);
 
             // A practice target for the sword, further along the dock's left side.
             Target("TrainingDummy", new Vector3(-27f, 2.5f, -6.8f), new Vector3(0.6f, 2f, 0.6f));
@@ -444,7 +444,7 @@ namespace Play {
             return go.transform;
         }
 
-        static HitMessage Hit(HitMessageTag tag, float power) {
+        public static HitMessage Hit(HitMessageTag tag, float power) {
             var hit = new HitMessage();
             hit.components.Add(new HitMessageComponent(tag, power));
             return hit;
@@ -463,8 +463,8 @@ namespace Play {
             return clip;
         }
 
-        static void Pickup(string name, Vector3 position) {
-            WorldThing(name, position).AddComponent<GiveItemOnInteract>().itemPrefab = berriesPrefab;
+        public static void Pickup(string name, Vector3 position, GameObject itemPrefab) {
+            WorldThing(name, position).AddComponent<GiveItemOnInteract>().itemPrefab = itemPrefab;
         }
     }
 }

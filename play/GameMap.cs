@@ -88,13 +88,13 @@ namespace Play {
             generator.terrainDimensions = new Vector3(placement.gridSquareSize, 40f, placement.gridSquareSize);
             generator.heightmapResolution = 33;
             var terrainTree = Tree(island, "TerrainTree");
-            var bump = Tree<PerlinBumpAddon>(terrainTree, "PerlinBump");
+            var bump = GameScene.Node<PerlinBumpAddon>(terrainTree.gameObject, "PerlinBump");
             bump.randomize = true;
             bump.perlin1 = new PerlinNoiseParameters();
             bump.perlin2 = new PerlinNoiseParameters();
             bump.mixMask = new PerlinNoiseParameters();
             terrainTree.children = new AsyncTreeNode[] {
-                bump, Tree<PinEdgesAddon>(terrainTree, "PinEdges"), Tree<ApplyBumpMapAddon>(terrainTree, "ApplyBumpMap")
+                bump, GameScene.Node<PinEdgesAddon>(terrainTree.gameObject, "PinEdges"), GameScene.Node<ApplyBumpMapAddon>(terrainTree.gameObject, "ApplyBumpMap")
             };
             generator.terrainGenStartAddon = terrainTree;
             generator.normalGenTree = Tree(island, "GeneralTree");
@@ -115,14 +115,6 @@ namespace Play {
             var tree = go.AddComponent<AsyncTree>();
             tree.children = new AsyncTreeNode[0];
             return tree;
-        }
-
-        static T Tree<T>(Component parent, string name) where T : AsyncTreeNode {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            var node = go.AddComponent<T>();
-            node.children = new AsyncTreeNode[0];
-            return node;
         }
 
         /// <summary>

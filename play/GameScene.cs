@@ -63,7 +63,6 @@ namespace Play {
             placement.placementVersion = 2;
             // An island of size 1 fills a 512 m cell, its centre 256 m in (spawn distances, beacons).
             placement.gridSquareSize = 512;
-            placement.globalThreshold = 0f;
             placement.homeIsland = IslandPrefab(prefabs);
             var constraints = new GameObject("PlainIslands");
             constraints.transform.SetParent(placementGO.transform, false);
@@ -276,7 +275,7 @@ namespace Play {
             return go.AddComponent<T>();
         }
 
-        static T Node<T>(GameObject parent, string name) where T : AsyncTreeNode {
+        public static T Node<T>(GameObject parent, string name) where T : AsyncTreeNode {
             var node = Child<T>(parent, name);
             node.children = new AsyncTreeNode[0];
             return node;
