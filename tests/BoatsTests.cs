@@ -34,9 +34,13 @@ public class BoatsTests : GameTest {
         Assert.InRange(Boat.position.z - Me.position.z, 5, 6.5);
         Assert.True(Inventory.instance.ContainsItem(GameBoats.boatItemPrefab.GetComponent<Item>()));
 
-        // Looking up, Interact at its stern post boards it from the dock.
+        // Looking up, Interact at its stern post boards it from the dock: the OnBoat event starts, and aboard
+        // the player fishes better.
+        Assert.False(EventMaster.GetEvent(GameEvents.OnBoat).isActive);
         Play("mouse 0 0", "press Interact", "wait 0.5");
         Assert.True(OnBoard);
+        Assert.True(EventMaster.GetEvent(GameEvents.OnBoat).isActive);
+        Assert.Equal(1f, Player.unitStats.GetStat(UnitStat.Fishing));
 
         // Turned to the oar on the port side and looking down at it, Interact held while Horizontal turns it rows.
         var before = Boat.position;
@@ -61,12 +65,13 @@ public class BoatsTests : GameTest {
         Assert.True(Turn("2") > 0.1f);
         Assert.True(OnBoard);
 
-        // Out past the square's edge the world recentres on the player; saved there, and in a new run the
-        // boat and the player are back where they were.
+        // Out past the square's edge the world recentres on the player within two minutes; saved there, and in a
+        // new run the boat and the player are back where they were.
         var world = VirtualPosition.instance.transform.position;
-        while (VirtualPosition.instance.transform.position == world) {
+        for (int i = 0; i < 1500 && VirtualPosition.instance.transform.position == world; i++) {
             Play("frames 5");
         }
+        Assert.NotEqual(world, VirtualPosition.instance.transform.position);
         Play("click SaveButton", "click DialogYes");
         Vector3 boat = Boat.GetVirtualPosition(), me = Me.GetVirtualPosition();
         EngineLoop.Reset();

@@ -70,15 +70,4 @@ public class EventsTests : GameTest {
         Play("wait 15");
         Assert.Equal(new[] { 2, 0 }, new[] { Blasts("PillarExplosion"), Blasts("SkullExplosion") });
     }
-
-    [Fact]
-    public void BoardingTheBoatStartsTheOnBoatEvent() {
-        EnterGame(session, 1);
-        Play("hold Vertical 1", "wait 9", "release Vertical", "wait 1");
-        Play("click " + SlotOf("Boat"), "mouse 0 -87", "frames 3", "press Fire1", "wait 1", "mouse 0 0");
-        Assert.False(Active(GameEvents.OnBoat));
-        Play("press Interact", "wait 1.5");
-        Assert.True(Active(GameEvents.OnBoat));
-        Assert.Equal(1f, Player.unitStats.GetStat(UnitStat.Fishing));
-    }
 }
