@@ -54,6 +54,8 @@ namespace Play {
             // Three crabs on an island start the swarm, logged as it starts.
             crabGroup.AddComponent<LogMessageEvent>().name = CrabSwarm;
             crabGroup.GetComponent<GameEvent>().timeDependent = false;
+            // They scatter when the ancient skull awakens.
+            crabGroup.AddComponent<DespawnSpawngroupOnEvent>().eventName = GameEvents.SkullAwakens;
             var swarm = crabGroup.AddComponent<SpawnGroupCountEventStarter>();
             swarm.compareType = CompareType.GreaterEqual;
             swarm.threshold = 3;

@@ -49,6 +49,10 @@ public class EventsTests : GameTest {
         Assert.DoesNotContain(GameEvents.AttackEvents, Active);
     }
 
+    static int Crabs() {
+        return Object.FindObjectsOfType<GameUnit>().Count(u => u.unitName == "Crab");
+    }
+
     static int Blasts(string name) {
         return Object.FindObjectsOfType<Transform>().Count(t => t.name == name + "(Clone)");
     }
@@ -56,11 +60,13 @@ public class EventsTests : GameTest {
     [Fact]
     public void TheRunePillarByNightWakesTheAncientSkullWhosePhasesBlastItsPillarsAndSkull() {
         EnterGame();
-        // Up the dock, a right turn to the rune pillar at its edge, and Interact at it: yes.
+        Assert.Equal(3, Crabs());
+        // Up the dock, a right turn to the rune pillar at its edge, and Interact at it: yes. The crabs scatter.
         Play("hold Vertical 1", "wait 4", "release Vertical", "mouse 300 0", "frames 2", "hold Vertical 1", "wait 2",
             "release Vertical", "press Interact", "click DialogYes", "frames 2");
         Assert.True(Active(GameEvents.SkullAwakens));
         Assert.True(Active(GameEvents.SkullBattle));
+        Assert.Equal(0, Crabs());
 
         // A pillar top blasts every 15 s; the skull from 45 s; two pillars at a time from the fourth round.
         Play("wait 15.5");
