@@ -79,6 +79,21 @@ public abstract class GameTest : IDisposable {
         return Inventory.instance.items.FirstOrDefault(i => i.title == title);
     }
 
+    /// <summary>
+    /// A new run of the start program continuing the save: past the splash, Continue, and frames until
+    /// the load is done.
+    /// </summary>
+    protected Session ContinueInANewRun() {
+        EngineLoop.Reset();
+        PlayerPrefs.Reload();
+        var run = new Session(output);
+        run.Start();
+        run.Execute("press Jump");
+        run.Execute("click ContinueButton");
+        WaitForLoad(run);
+        return run;
+    }
+
     protected void EnterGame() {
         EnterGame(session, 0);
     }

@@ -30,13 +30,7 @@ public class LootTests : GameTest {
         // The window closed and the game saved; a new run continues it, and the chest opened again holds what was left.
         Play("click LootCloseButton", "click SaveButton", "click DialogYes");
         Assert.False(LootUI.instance.shownState);
-        EngineLoop.Reset();
-        PlayerPrefs.Reload();
-        var next = new Session(output);
-        next.Start();
-        next.Execute("press Jump");
-        next.Execute("click ContinueButton");
-        WaitForLoad(next);
+        var next = ContinueInANewRun();
         // The player stands where the game was saved, at the chest.
         next.Execute("press Interact");
         next.Execute("frames 2");

@@ -38,13 +38,7 @@ public class TradeTests : GameTest {
 
         // Saved, and continued in a new run: the crate stays bought.
         Play("click SaveButton", "click DialogYes");
-        EngineLoop.Reset();
-        PlayerPrefs.Reload();
-        var next = new Session(output);
-        next.Start();
-        next.Execute("press Jump");
-        next.Execute("click ContinueButton");
-        WaitForLoad(next);
+        ContinueInANewRun();
         Assert.Equal(3, Inventory.instance.money);
         Assert.Null(GameObject.Find("BreadCrate"));
     }
