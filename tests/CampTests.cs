@@ -29,12 +29,12 @@ public class CampTests : GameTest {
         Assert.NotSame(placed, loaded);
         Assert.True(Vector3.Distance(offset, loaded.transform.position - Player.instance.transform.position) < 0.1f);
 
-        // Resting at it for the 5 hours offered: the rest takes under a second, and the clock runs on
-        // at a day in 40 minutes for the rest of it.
+        // Resting at it for the 5 hours offered: the rest takes under a second, and passes those hours
+        // within ten minutes.
         Play("press Interact", "frames 2");
         double before = TimeMaster.instance.time.primaryTime;
         Play("click RestButton", "wait 1");
-        Assert.InRange(TimeMaster.instance.time.primaryTime - before, 5 * 3600, 5 * 3600 + 1440);
+        Assert.InRange(TimeMaster.instance.time.primaryTime - before, 5 * 3600 - 600, 5 * 3600 + 600);
         Play("wait 2", "screen");
         Assert.Contains("5 hours later...", output.ToString());
 
