@@ -66,7 +66,8 @@ public class AddTreesAddon : Addon
 		   inside the new thread. global variables are allowed to get
 		   loaded into the thread but modifying them there seems to cause 
 		   issues */
-		_rand = new RandomLibraryIterator(transform.position.x, transform.position.y);
+		Vector3 virtualPos = transform.GetVirtualPosition();
+		_rand = new RandomLibraryIterator(virtualPos.x, virtualPos.y);
 		Vector3 islandPos = transform.position;
 		TerrainDataWrapper tdataWrapper = new TerrainDataWrapper(_terrainData);
 
@@ -89,9 +90,9 @@ public class AddTreesAddon : Addon
 
 					Vector2 heightAndSlope = HeightmapCalculator.GetLocalHeightAndSlope(tdataWrapper, coord.x, coord.y);
 
-					// Noise is sampled in world coordinates so neighbouring islands get continuous
-					// forest patches.
-					float perlinValue = perlinParams.SampleNoise(xCoord + islandPos.x, zCoord + islandPos.z);
+					// Noise is sampled in virtual coordinates so neighbouring islands get continuous
+					// forest patches, the same wherever the world's offset stands.
+					float perlinValue = perlinParams.SampleNoise(xCoord + virtualPos.x, zCoord + virtualPos.z);
 
 					if (heightAndSlope.x > lowerTreeLine &&
 					    heightAndSlope.y < steepnessThreshold &&

@@ -56,10 +56,11 @@ public static class RandomLibrary
         return (hash >> 8) * (1f / 16777216f);
     }
 
+    // Rounded to thousandths of a metre, so a place read back as -13.000001 gives what -13 does.
     // Adding 0 turns -0 into 0, so both give the same value.
     static uint Bits(float f)
     {
-        return (uint)BitConverter.SingleToInt32Bits(f + 0f);
+        return (uint)BitConverter.SingleToInt32Bits((float)Math.Round(f * 1000.0) / 1000f + 0f);
     }
 
     static uint Mix(uint h)

@@ -87,6 +87,7 @@ public class VirtualPosition : Conditional, ISavable{
 			float z = PlayerPrefs.GetFloat(prefix + "PosZ");
 
 			transform.position = new Vector3(x, y, z);
+			characterTransform.position = new Vector3(0f, characterTransform.position.y, 0f);
 		}
 		else{
 			print("playerprefs didn't have key" + prefix + "PosX");

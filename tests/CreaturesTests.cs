@@ -17,7 +17,7 @@ public class CreaturesTests : GameTest {
     }
 
     /// <summary>Along the dock and over the gangplank onto the island.</summary>
-    const string ToTheIsland = "hold Horizontal -1|wait 0.5|release Horizontal|hold Vertical 1|wait 3.5|release Vertical|hold Horizontal 1|wait 6.5|release Horizontal";
+    internal const string ToTheIsland = "hold Horizontal -1|wait 0.5|release Horizontal|hold Vertical 1|wait 3.5|release Vertical|hold Horizontal 1|wait 6.5|release Horizontal";
 
     /// <summary>
     /// With the sword in hand on the island: the raider comes up in front of the player, who turns a little
@@ -57,8 +57,9 @@ public class CreaturesTests : GameTest {
     [Fact]
     public void FireTrapBurnsThePlayerToDeathAndTheyWakeAgain() {
         EnterGame();
-        // Into the trap: its blast of 180 is halved by the vest, and a burn sets in.
-        Play("hold Horizontal -1", "wait 1.5", "release Horizontal");
+        // Saved at the dock's start, then into the trap: its blast of 180 is halved by the vest, and a burn sets in.
+        var start = Player.instance.transform.GetVirtualPosition();
+        Play("click SaveButton", "click DialogYes", "hold Horizontal -1", "wait 1.5", "release Horizontal");
         Assert.Equal(10, Health);
         Assert.Equal(1, Burns);
 
@@ -68,9 +69,12 @@ public class CreaturesTests : GameTest {
         Assert.Contains("You died", output.ToString());
         Assert.False(Player.instance.GetComponent<CharacterMotor>().enabled);
 
-        // The burn has ended, and they wake again at full health once the world has reloaded.
+        // The burn has ended, and they wake again at full health where they saved, once the world has reloaded.
         Play("wait 3");
         WaitForLoad(session);
+        var woke = Player.instance.transform.GetVirtualPosition();
+        Assert.Equal(start.x, woke.x, 1);
+        Assert.Equal(start.z, woke.z, 1);
         Assert.Equal(0, Burns);
         Assert.False(Player.gameUnit.isDead);
         Assert.Equal(100, Health);

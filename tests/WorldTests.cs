@@ -54,10 +54,13 @@ public class WorldTests : GameTest {
         double saved = TimeMaster.primaryTime;
         Assert.Equal(1, PlayerPrefs.GetInt("0HasManualSave"));
 
-        // Unsaved minutes pass, then the load button takes the game back to the save.
-        Play("wait 10", "click LoadButton", "click DialogYes");
+        // Unsaved minutes pass back at the start, then the load button takes the game back to the save, the player to the chest.
+        Play("hold Horizontal -1", "wait 1.75", "release Horizontal", "wait 10", "click LoadButton", "click DialogYes");
         WaitForLoad(session);
         Assert.InRange(TimeMaster.primaryTime - saved, -60, 120);
+        var back = Player.instance.transform.GetVirtualPosition();
+        Assert.Equal(spot.x, back.x, 1);
+        Assert.Equal(spot.z, back.z, 1);
         Assert.Equal(islandGenerationStage.Complete, Island().stage);
 
         // A new run of the program reads back the same world.
@@ -73,7 +76,7 @@ public class WorldTests : GameTest {
 
     [Fact]
     public void TheSameSeedGivesTheSameIsland() {
-        EnterGame(session, 1234);
+        EnterGame(session, Animator.StringToHash("mangrove"));
         var heights = Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray();
         var placed = Placed();
         // Trees, rocks, a shelter in the flattened clearing and flotsam offshore; sand and grass
@@ -91,13 +94,27 @@ public class WorldTests : GameTest {
         // The static spawn spot on the dock holds what the seed picked there.
         var drift = GameObject.Find("DriftSpot").transform.GetChild(0).name;
 
-        EnterGame(NewRun(), 0);
+        var run = NewRun();
+        EnterGame(run, 0);
         Assert.Equal(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
         Assert.Equal(placed, Placed());
         Assert.Equal(drift, GameObject.Find("DriftSpot").transform.GetChild(0).name);
 
-        EnterGame(NewRun(), 777);
+        // Saved 16 m up the dock, then 8 m back, each continued in a new run: the same trees, the world's offset another.
+        var trees = string.Join(" ", placed.Where(p => p.Key == "Tree").Select(p => p.Value));
+        foreach (var way in new[] { "hold Vertical 1|wait 4", "hold Vertical -1|wait 2" }) {
+            foreach (var line in (way + "|release Vertical|click SaveButton|click DialogYes").Split('|')) run.Execute(line);
+            run = ContinueInANewRun();
+            Assert.Equal(trees, string.Join(" ", Placed().Where(p => p.Key == "Tree").Select(p => p.Value)));
+        }
+
+        // Another seed's island; saved on it a few steps from the gangplank, a new run continued keeps what the seed picked on the dock's spot.
+        EnterGame(run = NewRun(), Animator.StringToHash("coral"));
         Assert.NotEqual(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
+        drift = GameObject.Find("DriftSpot").transform.GetChild(0).name;
+        foreach (var line in (CreaturesTests.ToTheIsland + "|hold Horizontal 1|wait 0.7|release Horizontal|click SaveButton|click DialogYes").Split('|')) run.Execute(line);
+        ContinueInANewRun();
+        Assert.Equal(drift, GameObject.Find("DriftSpot").transform.GetChild(0).name);
     }
 
     static readonly string[] Placeholders = { "Flotsam", "Rock", "Shelter", "Tree" };
