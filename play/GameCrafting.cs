@@ -126,7 +126,7 @@ namespace Play {
         }
 
         /// <summary>A row of slots 60 wide from x = 100 every 70, at height y.</summary>
-        static TGroup Slots<TSlot, TGroup>(string name, Transform parent, string slotName, int count, float y)
+        public static TGroup Slots<TSlot, TGroup>(string name, Transform parent, string slotName, int count, float y)
             where TSlot : SlotUI where TGroup : SlotUIGroup {
             var go = new GameObject(name);
             go.transform.SetParent(parent, false);

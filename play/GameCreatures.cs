@@ -82,6 +82,7 @@ namespace Play {
             burn.damagePerTick = GameItems.Hit(HitMessageTag.Heat, 5);
             burn.duration = 5f;
             burn.tickLength = 1f;
+            SceneUI.EffectIcon(burn.gameObject, "Burn", "5 heat damage a second for 5 seconds");
         }
 
         /// <summary>
@@ -133,6 +134,7 @@ namespace Play {
             poison.damagePerTick = GameItems.Hit(HitMessageTag.Poison, 1);
             poison.duration = 3f;
             poison.tickLength = 1f;
+            SceneUI.EffectIcon(poison.gameObject, "Poison", "1 poison damage a second for 3 seconds");
             enemy.AddComponent<SparkActionOnAIAttack>().actionGameObject = bite;
 
             // Its mind: gather its parts, look and listen; while it has a target bite it in reach,

@@ -42,13 +42,12 @@ namespace Play {
             var weakened = new[] { UnitStat.Armor, UnitStat.ColdResist, UnitStat.ExplosionArmor };
             for (int i = 0; i < AttackEvents.Length; i++) {
                 Event(AttackEvents[i], root.transform);
-                Weaken(AttackEvents[i], weakened[i]);
+                WhileEvent(AttackEvents[i], "Weakened " + weakened[i], new UnitStatValue(weakened[i], -5), "5 less " + weakened[i] + " while the Draegon attacks");
             }
 
             // Aboard while the player stands on a boat, where they fish the better.
-            var aboard = Event<ModifyPlayerStatEvent>(OnBoat, root.transform);
-            aboard.statMods = new[] { new UnitStatValue(UnitStat.Fishing, 1) };
-            aboard.gameObject.AddComponent<PlayerOnBoatEventStarter>();
+            Event(OnBoat, root.transform).gameObject.AddComponent<PlayerOnBoatEventStarter>();
+            WhileEvent(OnBoat, "Aboard", new UnitStatValue(UnitStat.Fishing, 1), "1 more Fishing while aboard");
 
             BuildDraegon(world);
             BuildSkull(world, root.transform);
@@ -124,18 +123,19 @@ namespace Play {
         }
 
         /// <summary>
-        /// An effect on the player, 5 off the stat, applied as the attack event starts and taken off as
-        /// it ends.
+        /// An effect on the player, a change to one stat, applied as the event starts and taken off as it
+        /// ends; its icon, titled by its name, is shown while it lasts.
         /// </summary>
-        static void Weaken(string attack, UnitStat stat) {
-            var weaken = new GameObject(attack + "Weakness");
-            weaken.transform.SetParent(GameScene.player.transform, false);
-            weaken.AddComponent<ApplyEffectsOnEvent>().eventName = attack;
-            var ended = weaken.AddComponent<ApplyEffectsOnEvent>();
-            ended.eventName = attack;
+        static void WhileEvent(string eventName, string name, UnitStatValue change, string description) {
+            var effect = new GameObject(name);
+            effect.transform.SetParent(GameScene.player.transform, false);
+            effect.AddComponent<ApplyEffectsOnEvent>().eventName = eventName;
+            var ended = effect.AddComponent<ApplyEffectsOnEvent>();
+            ended.eventName = eventName;
             ended.onEventEnd = true;
             ended.unApplyEffects = true;
-            weaken.AddComponent<BuffStats>().statBuffs = new[] { new UnitStatValue(stat, -5) };
+            effect.AddComponent<BuffStats>().statBuffs = new[] { change };
+            SceneUI.EffectIcon(effect, name, description);
         }
 
         static GameEvent Event(string name, Transform parent) {

@@ -324,6 +324,7 @@ namespace Play {
             buff.duration = 60;
             buff.tickLength = 1;
             buff.statBuffs = new[] { new UnitStatValue(UnitStat.Strength, 10) };
+            SceneUI.EffectIcon(model, "Strength", "10 strength for a minute");
             return item.gameObject;
         }
 
@@ -434,6 +435,7 @@ namespace Play {
             var effect = Child(item.transform, "Armored", Vector3.zero).gameObject.AddComponent<PlayerStatDurationEffect>();
             effect.statChanges = new[] { new UnitStatValue(UnitStat.Armor, 10) };
             effect.duration = 60;
+            SceneUI.EffectIcon(effect.gameObject, "Armored", "10 armor for a minute");
             return item.gameObject;
         }
 

@@ -4,7 +4,8 @@ using UnityEngine.UI;
 namespace Play {
     /// <summary>
     /// The player as the game scene holds it: body (controller, motor, input, stats, movement, swim,
-    /// stamina), camera with hands, the HUD bars, and the ground and sea it swims in.
+    /// stamina, health won back from food as hours pass), camera with hands, the HUD bars and effect icons,
+    /// and the ground and sea it swims in.
     /// </summary>
     public static class PlayerRig {
         /// <summary>Where the player starts: on the dock, facing along it to the open sea.</summary>
@@ -91,8 +92,9 @@ namespace Play {
             walking.playerMovement = movement;
             walking.charMotor = motor;
             walking.walkingConsumption = 0.5f;
+            player.AddComponent<PassiveHealthRegen>();
 
-            BuildBars();
+            BuildBars(player.AddComponent<EffectIconDetailsGroup>());
             return player;
         }
 
@@ -133,14 +135,16 @@ namespace Play {
         }
 
         /// <summary>
-        /// The HUD's health, combat stamina and food bars.
+        /// The HUD's health, combat stamina and food bars, and a row of the player's effects (EffectSlot0...,
+        /// along y = 40).
         /// </summary>
-        static void BuildBars() {
+        static void BuildBars(EffectIconDetailsGroup effects) {
             var hud = new GameObject("HUD");
             hud.AddComponent<Canvas>();
             Bar<HealthBarController>("HealthBar", hud.transform);
             Bar<StaminaBarController>("StaminaBar", hud.transform);
             Bar<FoodBarController>("FoodBar", hud.transform);
+            GameCrafting.Slots<EffectSlotUI, EffectIconSlotUIGroup>("EffectIcons", hud.transform, "EffectSlot", 8, 40).effectIconDetailsGroup = effects;
         }
 
         static void Bar<T>(string name, Transform parent) where T : StatBarController {

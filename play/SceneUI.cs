@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace Play {
     /// <summary>
     /// The uGUI pieces the scenes are made of, as a scene file would hold them: panels, windows,
-    /// labels, buttons, fields, toggles and the yes/no dialog.
+    /// labels, buttons, fields, toggles, the yes/no dialog and effects' icons.
     /// </summary>
     public static class SceneUI {
         /// <summary>
@@ -79,6 +79,17 @@ namespace Play {
             dialog.yesButton.onClick.AddListener(() => dialog.SelectOption(true));
             dialog.noButton = ButtonObject("DialogNo", go.transform, "No");
             dialog.noButton.onClick.AddListener(() => dialog.SelectOption(false));
+        }
+
+        /// <summary>
+        /// The title, text and blank placeholder icon (named after the title) that the HUD shows while the
+        /// effect on this object is applied.
+        /// </summary>
+        public static void EffectIcon(GameObject effect, string title, string description) {
+            var details = effect.AddComponent<EffectIconDetails>();
+            details.title = title;
+            details.description = description;
+            details.iconTexture = new Texture2D(1, 1) { name = title };
         }
     }
 }

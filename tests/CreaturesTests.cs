@@ -57,15 +57,19 @@ public class CreaturesTests : GameTest {
     [Fact]
     public void FireTrapBurnsThePlayerToDeathAndTheyWakeAgain() {
         EnterGame();
-        // Into the trap: its blast of 180 is halved by the vest, and a burn sets in.
-        Play("hold Horizontal -1", "wait 1.5", "release Horizontal");
-        Assert.Equal(10, Health);
+        // Into the trap: its blast of 180 is halved by the vest (a trifle of health has come back since), and a
+        // burn sets in, its icon shown.
+        Play("hold Horizontal -1", "wait 1.5", "release Horizontal", "screen");
+        Assert.InRange(Health, 10, 10.1f);
         Assert.Equal(1, Burns);
+        Assert.Contains("EffectSlot0Icon: Burn", output.ToString());
 
-        // The burn ticks the last health away; the player lies dead, unable to move.
-        Play("wait 4.5", "screen");
+        // The burn ticks the last health away and ends, its icon gone; the player lies dead, unable to move.
+        output.GetStringBuilder().Clear();
+        Play("wait 5", "screen");
         Assert.True(Player.gameUnit.isDead);
         Assert.Contains("You died", output.ToString());
+        Assert.DoesNotContain("EffectSlot0Icon", output.ToString());
         Assert.False(Player.instance.GetComponent<CharacterMotor>().enabled);
 
         // The burn has ended, and they wake again at full health once the world has reloaded.
@@ -117,11 +121,11 @@ public class CreaturesTests : GameTest {
         Assert.Empty(pack.items);
         Assert.True(Held("Berries").stackSize >= 2);
 
-        // Its mind died with it: once the last poison has worn off, no more bites.
+        // Its mind died with it: once the last poison has worn off, no more bites (health only comes back).
         Play("wait 3");
         float health = Health;
         Play("wait 2");
-        Assert.Equal(health, Health);
+        Assert.True(Health >= health);
     }
 
     [Fact]

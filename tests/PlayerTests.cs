@@ -56,6 +56,16 @@ public class PlayerTests : GameTest {
         Assert.Contains("HealthBar: 1", output.ToString());
         Assert.Equal(1, Bar("HealthBar"));
         Assert.Equal(1, Bar("StaminaBar"));
+
+        // Hurt by a dodge into the fire trap and its burn, then six hours in the hammock a few steps ahead:
+        // health comes back as the hours pass, paid for in food.
+        Play("hold Horizontal -1", "wait 1.2", "press Jump", "release Horizontal", "wait 5");
+        float hurt = Stat(UnitStat.Health), fed = Stat(UnitStat.Food);
+        Assert.True(hurt < 90);
+        Play("hold Horizontal 1", "wait 1.3", "release Horizontal", "hold Vertical 1", "wait 2.4", "release Vertical",
+            "mouse 300 0", "frames 2", "press Interact", "wait 2", "mouse 0 0");
+        Assert.True(Stat(UnitStat.Health) > hurt + 10);
+        Assert.True(Stat(UnitStat.Food) < fed - 15);
         float food = Stat(UnitStat.Food);
         Assert.Equal(food / 100, Bar("FoodBar"), 3);
 
