@@ -42,12 +42,13 @@ namespace Play {
             var weakened = new[] { UnitStat.Armor, UnitStat.ColdResist, UnitStat.ExplosionArmor };
             for (int i = 0; i < AttackEvents.Length; i++) {
                 Event(AttackEvents[i], root.transform);
-                WhileEvent(AttackEvents[i], "Weakened " + weakened[i], new UnitStatValue(weakened[i], -5), "5 less " + weakened[i] + " while the Draegon attacks");
+                Weaken(AttackEvents[i], weakened[i]);
             }
 
             // Aboard while the player stands on a boat, where they fish the better.
-            Event(OnBoat, root.transform).gameObject.AddComponent<PlayerOnBoatEventStarter>();
-            WhileEvent(OnBoat, "Aboard", new UnitStatValue(UnitStat.Fishing, 1), "1 more Fishing while aboard");
+            var aboard = Event<ModifyPlayerStatEvent>(OnBoat, root.transform);
+            aboard.statMods = new[] { new UnitStatValue(UnitStat.Fishing, 1) };
+            aboard.gameObject.AddComponent<PlayerOnBoatEventStarter>();
 
             BuildDraegon(world);
             BuildSkull(world, root.transform);
@@ -123,19 +124,19 @@ namespace Play {
         }
 
         /// <summary>
-        /// An effect on the player, a change to one stat, applied as the event starts and taken off as it
-        /// ends; its icon, titled by its name, is shown while it lasts.
+        /// An effect on the player, 5 off the stat, applied as the attack event starts and taken off as
+        /// it ends; its icon is shown while it lasts.
         /// </summary>
-        static void WhileEvent(string eventName, string name, UnitStatValue change, string description) {
-            var effect = new GameObject(name);
-            effect.transform.SetParent(GameScene.player.transform, false);
-            effect.AddComponent<ApplyEffectsOnEvent>().eventName = eventName;
-            var ended = effect.AddComponent<ApplyEffectsOnEvent>();
-            ended.eventName = eventName;
+        static void Weaken(string attack, UnitStat stat) {
+            var weaken = new GameObject(attack + "Weakness");
+            weaken.transform.SetParent(GameScene.player.transform, false);
+            weaken.AddComponent<ApplyEffectsOnEvent>().eventName = attack;
+            var ended = weaken.AddComponent<ApplyEffectsOnEvent>();
+            ended.eventName = attack;
             ended.onEventEnd = true;
             ended.unApplyEffects = true;
-            effect.AddComponent<BuffStats>().statBuffs = new[] { change };
-            SceneUI.EffectIcon(effect, name, description);
+            weaken.AddComponent<BuffStats>().statBuffs = new[] { new UnitStatValue(stat, -5) };
+            SceneUI.EffectIcon(weaken, "Weakened " + stat, "5 less " + stat + " while the Draegon attacks");
         }
 
         static GameEvent Event(string name, Transform parent) {
