@@ -125,7 +125,7 @@ namespace Play {
 
         /// <summary>
         /// An effect on the player, 5 off the stat, applied as the attack event starts and taken off as
-        /// it ends.
+        /// it ends; its icon is shown while it lasts.
         /// </summary>
         static void Weaken(string attack, UnitStat stat) {
             var weaken = new GameObject(attack + "Weakness");
@@ -136,6 +136,7 @@ namespace Play {
             ended.onEventEnd = true;
             ended.unApplyEffects = true;
             weaken.AddComponent<BuffStats>().statBuffs = new[] { new UnitStatValue(stat, -5) };
+            SceneUI.EffectIcon(weaken, "Weakened " + stat, "5 less " + stat + " while the Draegon attacks");
         }
 
         static GameEvent Event(string name, Transform parent) {
