@@ -250,10 +250,14 @@ namespace Play {
             var cursor = SceneUI.Window("MapIslandCursor", grid.transform, false);
             cursor.AddComponent<Image>();
             cursor.AddComponent<SparkActionOnSubmitOrClick>();
-            var select = cursor.AddComponent<SelectOrCreateIslandAction>();
-            select.gridController = grid;
-            select.mapGamepadController = gamepad;
-            select.targetSelection = panel.transform.Find("MapNotesButton").gameObject;
+            // The node under the cursor, which takes the focus over an island, selects it on A as well.
+            grid.gridNodePrefab.AddComponent<SparkActionOnSubmit>();
+            foreach (var go in new[] { cursor, grid.gridNodePrefab }) {
+                var select = go.AddComponent<SelectOrCreateIslandAction>();
+                select.gridController = grid;
+                select.mapGamepadController = gamepad;
+                select.targetSelection = panel.transform.Find("MapNotesButton").gameObject;
+            }
             gamepad.gamepadIslandSelectionButtonUIElement = cursor.GetComponent<UIElement>();
 
             GamepadInput(window, "MapShiftX", InputName.DPadHorizontal).AddComponent<ShiftZoomMapGridAction>().axis = ShiftZoomMapGridAction.Axis.Horizontal;

@@ -100,8 +100,8 @@ public class MapGamepadController : MonoBehaviour
     }
 
     /// <summary>
-    /// Has an effect only while the gamepad is active; otherwise it just clears the mode flag and
-    /// hides the island cursor.
+    /// Has an effect only while the gamepad is active; otherwise it just clears the mode flag, hides
+    /// the island cursor and removes the map input context.
     /// </summary>
     public void SetGamepadMapSelection(bool selectionEnabled)
     {
@@ -140,6 +140,7 @@ public class MapGamepadController : MonoBehaviour
         {
             _gamepadIslandSelectionMode = false;
             gamepadIslandSelectionButtonUIElement.SetState(false);
+            SetMapInputContext(false);
         }
     }
 

@@ -58,9 +58,18 @@ public class MapTests : GameTest {
         Play(Pad(0, "Submit"));
         Assert.NotNull(grid.GetNodeAt(0, 0));
         Assert.Equal(grid.GetNodeAt(0, 0), grid.selectedGridNode);
-        // A move of the mouse hands the map back to it.
-        Play("mouse 100 100");
+        // Picking again, A over the island three cells east selects it, and the panel shows its place.
+        output.GetStringBuilder().Clear();
+        Play("click MapGamepadPickButton", "press DPadHorizontal", "press DPadHorizontal", "press DPadHorizontal");
+        Play(Pad(0, "Submit"));
+        Play("screen");
+        Assert.Equal(grid.GetNodeAt(3, 0), grid.selectedGridNode);
+        Assert.Contains("IslandLocLabel: (3, 0)", output.ToString());
+        // A move of the mouse while picking hands the map back to it; closed, the map takes no D-pad.
+        Play("click MapGamepadPickButton", "mouse 100 100");
         Assert.True(GameObject.Find("CloseMapButton").GetComponent<UIElement>().shownState);
+        Play("click CloseMapButton", "press DPadHorizontal");
+        Assert.Equal(new[] { 3, 0 }, new[] { grid.globalOffsetX, grid.globalOffsetY });
     }
 
     /// <summary>
