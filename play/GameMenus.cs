@@ -223,7 +223,7 @@ namespace Play {
             readHelp.onClick.AddListener(helpUI.helpNotificationUI.Hide);
 
             var bookGO = SceneUI.Panel("Book", canvas, false);
-            bookGO.AddComponent<AudioSource>();
+            bookGO.AddComponent<AudioSource>().clip = AudioClip.Create("PageTurn", 44100 / 2, 1, 44100, false);
             var book = bookGO.AddComponent<BookUI>();
             book.leftPageText = SceneUI.Label("BookLeftPage", bookGO.transform, string.Empty);
             book.rightPageText = SceneUI.Label("BookRightPage", bookGO.transform, string.Empty);

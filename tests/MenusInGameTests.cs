@@ -102,6 +102,7 @@ public class MenusInGameTests : GameTest {
         EnterGame();
         Play("click JournalButton", "click BookNextPage", "screen");
         Assert.Contains("BookLeftPage: Day 3: built a raft.", output.ToString());
+        Assert.True(GameObject.Find("Book").GetComponent<AudioSource>().isPlaying);
         Assert.Contains("HelpNotificationSubject: Books", output.ToString());
         Play("click HelpNotificationButton", "screen");
         Assert.Contains("HelpBody: Use the page buttons", output.ToString());
