@@ -56,5 +56,18 @@ public class LootTests : GameTest {
         next.Execute("click LootAllButton");
         Assert.Empty(barrel.items);
         Assert.Equal((ropes + 1, coins + 5), (Count("Rope"), Count("Coins")));
+
+        // Saved and continued in a new run, the barrel opened again is still empty.
+        foreach (var line in new[] { "click LootCloseButton", "click SaveButton", "click DialogYes" }) {
+            next.Execute(line);
+        }
+        var last = ContinueInANewRun();
+        foreach (var line in new[] { "mouse 600 -100", "press Interact", "frames 2" }) {
+            last.Execute(line);
+        }
+        barrel = GameObject.Find("Barrel").GetComponent<ItemContainer>();
+        Assert.True(LootUI.instance.shownState);
+        Assert.Equal(barrel, LootUI.instance.containerUI.itemContainer);
+        Assert.Empty(barrel.items);
     }
 }
