@@ -46,21 +46,26 @@ namespace Play {
                 },
             };
 
-            // A barrel on the dock's back edge behind the sea chest, holding a rope and five coins: Interact
-            // opens the loot window on them. Like the chest, it is filled on its first opening and kept as
-            // it was left.
+            // A barrel on the dock's back edge behind the sea chest, a saved container filled with fixed
+            // items (a rope and five coins) when a new game first loads, and kept as it was left: Interact
+            // opens the loot window on them.
             var barrel = new GameObject("Barrel");
             barrel.transform.SetParent(chest.transform.parent, false);
             barrel.transform.position = new Vector3(-13f, 1.5f, -9.5f);
             barrel.AddComponent<BoxCollider>().size = new Vector3(0.6f, 1f, 0.6f);
             barrel.AddComponent<WorldInteractable>();
-            barrel.AddComponent<SavableItemContainer>().SavePrefixTag = "Barrel";
-            var stores = barrel.AddComponent<StaticLootableObject>();
-            stores.saveKey = "Barrel";
-            stores.lootGroups = new List<LootGroup> {
-                new LootGroup { items = new List<LootItem> { new LootItem { prefab = rope } } },
-                new LootGroup { items = new List<LootItem> { new LootItem { prefab = coins, minStackSize = 5, maxStackSize = 5 } } },
-            };
+            var stores = barrel.AddComponent<SavableItemContainer>();
+            stores.SavePrefixTag = "Barrel";
+            barrel.AddComponent<LootWindowOnInteract>();
+            var fill = new GameObject("BarrelFill");
+            fill.SetActive(false);
+            fill.transform.SetParent(barrel.transform, false);
+            fill.AddComponent<AddChildItemsToContainer>().ic = stores;
+            Object.Instantiate(rope).transform.SetParent(fill.transform, false);
+            var purse = Object.Instantiate(coins);
+            purse.GetComponent<Item>().stackSize = 5;
+            purse.transform.SetParent(fill.transform, false);
+            Object.FindObjectOfType<SaveMaster>().newGameFirstLoadActions.AddComponent<ActivateGameObjectAction>().target = fill;
         }
 
         /// <summary>
