@@ -9,10 +9,10 @@ namespace Play {
         public const int BoatID = 201;
 
         /// <summary>
-        /// Where a new game's boat lies: washed up hull-up on a sandbank off the dock's left side, its far side
-        /// over the bank's sea edge.
+        /// Where a new game's boat lies: washed up hull-up on a sandbank off the dock's left side, its middle
+        /// on the bank's sea edge.
         /// </summary>
-        public static readonly Vector3 BoatStart = new Vector3(-35.5f, 1.2f, 16);
+        public static readonly Vector3 BoatStart = new Vector3(-36, 1.2f, 16);
 
         public static GameObject boatItemPrefab, boatPrefab;
 
@@ -89,7 +89,7 @@ namespace Play {
             var body = boat.AddComponent<Rigidbody>();
             body.mass = 10f;
             body.drag = 0.5f;
-            body.angularDrag = 2f;
+            body.angularDrag = 10f;
             // It takes upgrades, and the boat master saves them as they change.
             boat.AddComponent<UpgradableObject>();
             boat.AddComponent<SaveBoatsOnUpgradeChanged>();
@@ -116,8 +116,8 @@ namespace Play {
             post.teleportLoc = deck;
             post.pushForce = hull.pushForce;
 
-            var mast = Part(boat, "Sail", new Vector3(0, 2.5f, 0.5f));
-            Reach(mast, new Vector3(0.3f, 4, 0.3f));
+            var mast = Part(boat, "Sail", new Vector3(0, 3, 0.5f));
+            Reach(mast, new Vector3(0.3f, 3, 0.3f));
             mast.AddComponent<WorldInteractable>();
             mast.AddComponent<AudioSource>();
             var sail = mast.AddComponent<Sail>();

@@ -97,12 +97,14 @@ public class BoatsTests : GameTest {
         Assert.True(Boat.up.y > 0.9f);
         Assert.True(Boat.position.y > 0.8f);
 
-        // From the sand, Interact pushes it; a step after it, and a second push sends it off into the sea,
-        // where it floats upright.
+        // From the sand a step right of the way up, Interact pushes it; a step after it and back left, in line
+        // with the mast, and a second push at the hull's middle sends it off into the sea, where it floats
+        // upright, its sail still down.
         float x = Boat.position.x;
-        Play("press Interact", "wait 1");
+        Play("hold Horizontal 1", "wait 0.3", "release Horizontal", "press Interact", "wait 1");
         Assert.True(Boat.position.x < x - 1);
-        Play("hold Vertical 1", "wait 0.5", "release Vertical", "wait 0.5", "press Interact", "wait 6");
+        Play("hold Vertical 1", "wait 0.6", "release Vertical", "hold Horizontal -1", "wait 0.2", "release Horizontal", "wait 0.5", "press Interact", "wait 6");
+        Assert.False(Boat.GetComponentInChildren<Sail>().isRaised);
         Assert.InRange(Boat.position.y, -0.5f, 0.5f);
         Assert.True(Boat.up.y > 0.9f);
     }
