@@ -196,13 +196,16 @@ namespace Play {
             Child(walk.gameObject, "WalkPath").AddComponent<NavigatePathLeaf>();
         }
 
-        /// <summary>A placeholder creature: a unit with a body that takes hits.</summary>
+        /// <summary>
+        /// A placeholder creature: a unit with a body that takes hits, a crab's, 0.6 m across and its top a quarter
+        /// metre above the ground, which a walker steps over.
+        /// </summary>
         static GameObject Crab() {
             var crab = Prefab("Crab");
             crab.AddComponent<UnitStats>().initialStats = new[] {
                 new UnitStatValue(UnitStat.MaxHealth, 5), new UnitStatValue(UnitStat.Health, 5),
             };
-            crab.AddComponent<BoxCollider>();
+            crab.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.5f, 0.6f);
             crab.AddComponent<GameUnit>().unitName = "Crab";
             return crab;
         }

@@ -21,9 +21,17 @@ public class CreaturesTests : GameTest {
 
     /// <summary>
     /// With the sword in hand on the island: the raider comes up in front of the player, who turns a little
-    /// further right before each stroke so the blade sweeps across it, and strikes until it falls.
+    /// further right before each stroke, and back after three, so the blade sweeps across it, and strikes until
+    /// it falls.
     /// </summary>
-    const string KillTheRaider = "wait 2|mouse 50 0|press Fire1|wait 1|mouse 100 0|press Fire1|wait 1|mouse 150 0|press Fire1|wait 0.5";
+    void KillTheRaider() {
+        var raider = Units("Raider").Single();
+        Play("wait 2");
+        for (int stroke = 0; stroke < 9 && !raider.isDead; stroke++) {
+            Play("mouse " + (50 + 50 * (stroke % 3)) + " 0", "press Fire1", "wait 1");
+        }
+        Assert.True(raider.isDead);
+    }
 
     [Fact]
     public void SpawnGroupPlacesCrabsOnTheIslandSavesTheCountAndRespawnsTheDead() {
@@ -38,10 +46,15 @@ public class CreaturesTests : GameTest {
         // Three crabs have started the swarm.
         Assert.True(EventMaster.GetEvent(GameCreatures.CrabSwarm).isActive);
 
-        // The raider out of the way, on along the shore to a crab, turned to it, crouched and looking down:
-        // the sword kills it, and the island the player is on saves the group's lower count.
-        Play(KillTheRaider.Split('|'));
-        Play("mouse 0 0", "hold Horizontal 1", "wait 3", "release Horizontal", "mouse 350 0", "press Crouch", "mouse 350 -100", "press Fire1", "wait 0.5");
+        // The raider out of the way, on along the shore past a crab, turned back and crouched: walking back, the
+        // crab on its rise stops the player, who looks down at it and strikes, a little further right each stroke,
+        // until the sword kills it; the island the player is on saves the group's lower count.
+        KillTheRaider();
+        Play("mouse 0 0", "hold Horizontal 1", "wait 2.2", "release Horizontal", "wait 0.5", "mouse -300 0", "press Crouch", "hold Vertical 1", "wait 2", "release Vertical");
+        for (int stroke = 0; stroke < 8 && !crabs.Any(c => c.isDead); stroke++) {
+            Play("mouse " + (-300 + 70 * (stroke % 4)) + " -50", "press Fire1", "wait 1");
+        }
+        Assert.Contains(crabs, c => c.isDead);
         var group = crabs.Single(c => c.isDead).GetComponentInParent<SpawnGroup>();
         int saved;
         Assert.True(SaveFlags.instance.GetInt("SGCount" + group.name + "0", out saved));
@@ -102,7 +115,7 @@ public class CreaturesTests : GameTest {
 
         // Onto the island, where the raider is struck down.
         Play(ToTheIsland.Split('|'));
-        Play(KillTheRaider.Split('|'));
+        KillTheRaider();
         Play("screen");
         Assert.True(raider.isDead);
         Assert.True(SaveFlags.instance.HasFlag("RaiderSlain"));
@@ -126,8 +139,8 @@ public class CreaturesTests : GameTest {
 
     [Fact]
     public void EnemyHearsASneakingPlayerItCannotSeeAndComesToThemAndBites() {
-        // On islands of five seeds, over slopes and flats.
-        foreach (int seed in new[] { 1234, 3, 4, 5, 7 }) {
+        // On islands of six seeds, over slopes and flats.
+        foreach (int seed in new[] { 1, 1234, 3, 4, 5, 7 }) {
             EngineLoop.Reset();
             PlayerPrefs.DeleteAll();
             UnityEngine.Random.seed = 1;
