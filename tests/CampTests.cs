@@ -15,9 +15,10 @@ public class CampTests : GameTest {
         var put = placed.GetVirtualPosition();
         var world = VirtualPosition.instance.transform.position;
         Play("hold Horizontal -1", "wait 1", "release Horizontal", "hold Vertical 1", "wait 2.5", "release Vertical");
-        while (VirtualPosition.instance.transform.position == world) {
+        for (int i = 0; i < 1500 && VirtualPosition.instance.transform.position == world; i++) {
             Play("frames 5");
         }
+        Assert.NotEqual(world, VirtualPosition.instance.transform.position);
         Play("hold Vertical -1", "wait 3.3", "release Vertical", "hold Horizontal 1", "wait 1", "release Horizontal", "wait 0.5");
         Assert.True(Vector3.Distance(put, placed.GetVirtualPosition()) < 0.1f);
         var offset = placed.transform.position - Player.instance.transform.position;

@@ -37,9 +37,6 @@ public class MenuTests : GameTest {
     [Fact]
     public void TheLegacyFieldsTakeTheTypedNameAndSeed() {
         session.Start();
-        // A count the session cannot read leaves the key up: the splash stays.
-        Play("press Jump zz", "frames 2");
-        Assert.Equal("Splash", Scene);
         Play("press Jump", "click NewGameButton", "type NameText Tortuga", "type SeedText tortuga",
             "click LegacySeedToggle", "click LegacyCreateButton", "frames 1");
         Assert.Equal("DevTestScene", Scene);

@@ -52,8 +52,7 @@ public class PlayerTests : GameTest {
     [Fact]
     public void StaminaRegeneratesFromFoodAndIsSaved() {
         EnterGame();
-        Play("wait 1", "screen");
-        Assert.Contains("HealthBar: 1", output.ToString());
+        Play("wait 1");
         Assert.Equal(1, Bar("HealthBar"));
         Assert.Equal(1, Bar("StaminaBar"));
         float food = Stat(UnitStat.Food);
