@@ -60,11 +60,18 @@ namespace Play {
             var fill = new GameObject("BarrelFill");
             fill.SetActive(false);
             fill.transform.SetParent(barrel.transform, false);
-            fill.AddComponent<AddChildItemsToContainer>().ic = stores;
-            Object.Instantiate(rope).transform.SetParent(fill.transform, false);
+            // The items go in once the islands are in, after the barrel has loaded, so the barrel saves
+            // them as they go in, as the pack saves its first items.
+            fill.AddComponent<SparkActionOnIslandGenComplete>();
+            var items = new GameObject("BarrelItems");
+            items.SetActive(false);
+            items.transform.SetParent(fill.transform, false);
+            fill.AddComponent<ActivateGameObjectAction>().target = items;
+            items.AddComponent<AddChildItemsToContainer>().ic = stores;
+            Object.Instantiate(rope).transform.SetParent(items.transform, false);
             var purse = Object.Instantiate(coins);
             purse.GetComponent<Item>().stackSize = 5;
-            purse.transform.SetParent(fill.transform, false);
+            purse.transform.SetParent(items.transform, false);
             Object.FindObjectOfType<SaveMaster>().newGameFirstLoadActions.AddComponent<ActivateGameObjectAction>().target = fill;
         }
 

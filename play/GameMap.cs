@@ -263,11 +263,15 @@ namespace Play {
             GamepadInput(window, "MapShiftX", InputName.DPadHorizontal).AddComponent<ShiftZoomMapGridAction>().axis = ShiftZoomMapGridAction.Axis.Horizontal;
             GamepadInput(window, "MapShiftY", InputName.DPadVertical).AddComponent<ShiftZoomMapGridAction>().axis = ShiftZoomMapGridAction.Axis.Vertical;
             GamepadInput(window, "MapZoom", InputName.Vertical2).AddComponent<ShiftZoomMapGridAction>().axis = ShiftZoomMapGridAction.Axis.Zoom;
+            var jumpHome = GamepadInput(window, "MapJumpHome", InputName.Fire3);
+            jumpHome.AddComponent<SetGridControllerOffsetAction>().gridController = grid;
+            // After the jump, a zoom by the resting stick's zero puts the cursor on the cell now
+            // under the offset, as it does after a D-pad step.
+            jumpHome.AddComponent<ShiftZoomMapGridAction>().axis = ShiftZoomMapGridAction.Axis.Zoom;
             foreach (var shift in window.GetComponentsInChildren<ShiftZoomMapGridAction>()) {
                 shift.gridController = grid;
                 shift.mapGamepadController = gamepad;
             }
-            GamepadInput(window, "MapJumpHome", InputName.Fire3).AddComponent<SetGridControllerOffsetAction>().gridController = grid;
         }
 
         /// <summary>

@@ -88,6 +88,9 @@ public class VirtualPosition : Conditional, ISavable{
 
 			transform.position = new Vector3(x, y, z);
 			characterTransform.position = new Vector3(0f, characterTransform.position.y, 0f);
+			// The world jumps under the character, so the motor must not ride its platform across it.
+			characterTransform.GetComponent<CharacterMotor>().movingPlatform.enabled = false;
+			StartCoroutine(EnablePlayerMovingPlatform());
 		}
 		else{
 			print("playerprefs didn't have key" + prefix + "PosX");
@@ -104,6 +107,7 @@ public class VirtualPosition : Conditional, ISavable{
 
 	IEnumerator EnablePlayerMovingPlatform(){
 		yield return new WaitForSeconds(0.1f);
+		characterTransform.GetComponent<CharacterMotor>().movingPlatform.enabled = true;
 	}
 	
 	protected override void Awake(){

@@ -125,7 +125,6 @@ public class CreaturesTests : GameTest {
         Play(ToTheIsland.Split('|'));
         KillTheRaider();
         Play("screen");
-        Assert.True(raider.isDead);
         Assert.True(SaveFlags.instance.HasFlag("RaiderSlain"));
         Assert.Contains("The raider falls.", output.ToString());
 

@@ -12,8 +12,12 @@ public class LootTests : GameTest {
         session.Start();
         Play("press Jump", "click NewGameButton", "type SaveNameField Chest", "click CreateGameButton");
         WaitForLoad(session);
-        // The chest opened: its loot is rolled and shown.
-        Play(ToTheChest);
+        Play("wait 1", "quit");
+        // Left unsaved, the new game is continued in a new run, where the chest opened rolls its loot and shows it.
+        var run = ContinueInANewRun();
+        foreach (var line in ToTheChest) {
+            run.Execute(line);
+        }
         var chest = GameObject.Find("SeaChest").GetComponent<ItemContainer>();
         var loot = chest.items.Select(i => i.title).ToList();
         Assert.True(loot.Count >= 2);
@@ -22,13 +26,15 @@ public class LootTests : GameTest {
 
         // The first slot's item taken alone: it lands in the pack.
         string first = GameObject.Find("LootSlot0").GetComponent<ItemSlotUI>().item.title;
-        Play("click LootSlot0");
+        run.Execute("click LootSlot0");
         loot.Remove(first);
         Assert.Equal(loot.OrderBy(t => t), chest.items.Select(i => i.title).OrderBy(t => t));
         Assert.Contains(first, Inventory.instance.items.Select(i => i.title));
 
         // The window closed and the game saved; a new run continues it, and the chest opened again holds what was left.
-        Play("click LootCloseButton", "click SaveButton", "click DialogYes");
+        foreach (var line in new[] { "click LootCloseButton", "click SaveButton", "click DialogYes" }) {
+            run.Execute(line);
+        }
         Assert.False(LootUI.instance.shownState);
         var next = ContinueInANewRun();
         // The player stands where the game was saved, at the chest.
@@ -43,8 +49,8 @@ public class LootTests : GameTest {
         Assert.Empty(chest.items);
         Assert.Subset(Inventory.instance.items.Select(i => i.title).ToHashSet(), loot.ToHashSet());
 
-        // Turned about and looking down at the barrel behind: Interact shows its rope and five coins, one
-        // is taken alone, then Loot All empties it into the pack.
+        // Turned about and looking down at the barrel behind: Interact shows the rope and five coins the new
+        // game put in it, one is taken alone, then Loot All empties it into the pack.
         int Count(string title) => Inventory.instance.items.Where(i => i.title == title).Sum(i => i.stackSize);
         int ropes = Count("Rope"), coins = Count("Coins");
         foreach (var line in new[] { "click LootCloseButton", "mouse 600 -100", "press Interact", "frames 2", "click LootSlot0" }) {

@@ -65,11 +65,16 @@ public class MapTests : GameTest {
         Play("screen");
         Assert.Equal(grid.GetNodeAt(3, 0), grid.selectedGridNode);
         Assert.Contains("IslandLocLabel: (3, 0)", output.ToString());
+        // Picking over that island, X jumps home and A selects the island there.
+        Play("click MapGamepadPickButton");
+        Play(Pad(2, "Fire3"));
+        Play(Pad(0, "Submit"));
+        Assert.Equal(grid.GetNodeAt(0, 0), grid.selectedGridNode);
         // A move of the mouse while picking hands the map back to it; closed, the map takes no D-pad.
         Play("click MapGamepadPickButton", "mouse 100 100");
         Assert.True(GameObject.Find("CloseMapButton").GetComponent<UIElement>().shownState);
         Play("click CloseMapButton", "press DPadHorizontal");
-        Assert.Equal(new[] { 3, 0 }, new[] { grid.globalOffsetX, grid.globalOffsetY });
+        Assert.Equal(new[] { 0, 0 }, new[] { grid.globalOffsetX, grid.globalOffsetY });
     }
 
     /// <summary>

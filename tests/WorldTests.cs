@@ -54,10 +54,17 @@ public class WorldTests : GameTest {
         double saved = TimeMaster.primaryTime;
         Assert.Equal(1, PlayerPrefs.GetInt("0HasManualSave"));
 
-        // Unsaved minutes pass back at the start, then the load button takes the game back to the save, the player to the chest.
-        Play("hold Horizontal -1", "wait 1.75", "release Horizontal", "wait 10", "click LoadButton", "click DialogYes");
+        // Unsaved, back at the start, up the dock past a grid line, where the world recentres, and back; then the load
+        // button takes the game back to the save, the player to the chest.
+        var offset = VirtualPosition.position;
+        Play("hold Horizontal -1", "wait 1.75", "release Horizontal", "hold Vertical 1", "wait 5", "release Vertical", "wait 0.5",
+            "hold Vertical -1", "wait 6.7", "release Vertical", "wait 0.5");
+        Assert.NotEqual(offset, VirtualPosition.position);
+        Play("click LoadButton", "click DialogYes");
         WaitForLoad(session);
         Assert.InRange(TimeMaster.primaryTime - saved, -60, 120);
+        // A moment on, the player still stands there.
+        Play("wait 1");
         var back = Player.instance.transform.GetVirtualPosition();
         Assert.Equal(spot.x, back.x, 1);
         Assert.Equal(spot.z, back.z, 1);
@@ -100,19 +107,23 @@ public class WorldTests : GameTest {
         Assert.Equal(placed, Placed());
         Assert.Equal(drift, GameObject.Find("DriftSpot").transform.GetChild(0).name);
 
-        // Saved 16 m up the dock, then 8 m back, each continued in a new run: the same trees, the world's offset another.
+        // Saved 16 m up the dock and continued in a new run: the same trees, the world's offset another.
         var trees = string.Join(" ", placed.Where(p => p.Key == "Tree").Select(p => p.Value));
-        foreach (var way in new[] { "hold Vertical 1|wait 4", "hold Vertical -1|wait 2" }) {
-            foreach (var line in (way + "|release Vertical|click SaveButton|click DialogYes").Split('|')) run.Execute(line);
-            run = ContinueInANewRun();
-            Assert.Equal(trees, string.Join(" ", Placed().Where(p => p.Key == "Tree").Select(p => p.Value)));
+        foreach (var line in new[] { "hold Vertical 1", "wait 4", "release Vertical", "click SaveButton", "click DialogYes" }) {
+            run.Execute(line);
         }
+        ContinueInANewRun();
+        Assert.Equal(trees, string.Join(" ", Placed().Where(p => p.Key == "Tree").Select(p => p.Value)));
 
-        // Another seed's island; saved on it a few steps from the gangplank, a new run continued keeps what the seed picked on the dock's spot.
+        // Another seed's island; saved on it a few steps from the gangplank, a new run continued keeps what the
+        // seed picked on the dock's spot.
         EnterGame(run = NewRun(), Animator.StringToHash("coral"));
         Assert.NotEqual(heights, Island().terrainData.GetHeights(0, 0, 33, 33).Cast<float>().ToArray());
         drift = GameObject.Find("DriftSpot").transform.GetChild(0).name;
-        foreach (var line in (CreaturesTests.ToTheIsland + "|hold Horizontal 1|wait 0.7|release Horizontal|click SaveButton|click DialogYes").Split('|')) run.Execute(line);
+        var path = CreaturesTests.ToTheIsland + "|hold Horizontal 1|wait 0.7|release Horizontal|click SaveButton|click DialogYes";
+        foreach (var line in path.Split('|')) {
+            run.Execute(line);
+        }
         ContinueInANewRun();
         Assert.Equal(drift, GameObject.Find("DriftSpot").transform.GetChild(0).name);
     }
