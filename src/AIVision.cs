@@ -12,6 +12,7 @@ public class AIVision : MonoBehaviour, IDisableable {
 	public bool debugMode;
 	public Transform eye; // transform where the vision ray is casted
 	private float _lastCheckTime = 0f;
+	private Dictionary<AIVisible, float> _lastCheckTimes = new Dictionary<AIVisible, float>();
 	private AITarget targetScript;
 	
 	private static List<AIVisible> _visibles = new List<AIVisible>();
@@ -33,7 +34,7 @@ public class AIVision : MonoBehaviour, IDisableable {
 		foreach (AIVisible visible in _visibles) {
 			if (IsTimeToCheck(visible)) {
 				// Check visibility
-				_lastCheckTime = Time.time;
+				_lastCheckTimes[visible] = Time.time;
 				
 				float sqrDistance = 0f;
 				float maxVisibleDistance = 0f;
@@ -78,7 +79,9 @@ public class AIVision : MonoBehaviour, IDisableable {
 		float modCheckFreq = camoDetection;
 		// Clamped to avoid division by zero or a negative interval.
 		if (modCheckFreq < 0.01f) { modCheckFreq = 0.01f; }
-		if ( Time.time - _lastCheckTime > visible.GetCheckFrequency() / modCheckFreq) { 
+		float lastCheckTime;
+		if (!_lastCheckTimes.TryGetValue(visible, out lastCheckTime)) { lastCheckTime = _lastCheckTime; }
+		if ( Time.time - lastCheckTime > visible.GetCheckFrequency() / modCheckFreq) { 
 			return true;
 		}
 		return false;
