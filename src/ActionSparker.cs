@@ -52,8 +52,8 @@ public class ActionSparker : Conditional
         SparkAction(param, param);
     }
     /// <summary>
-    /// Undoes every action on the target. The foreach casts each IAction to IReversibleAction, so
-    /// an action that is not reversible throws an exception here.
+    /// Undoes every reversible action on the target. Actions that do not implement
+    /// IReversibleAction are skipped.
     /// </summary>
     public virtual void SparkUndoAction(object conditionParam, object actionParam)
     {
@@ -65,9 +65,13 @@ public class ActionSparker : Conditional
                 go = gameObject;
             }
             IAction[] actions = go.GetInterfaces<IAction>();
-            foreach (IReversibleAction action in actions)
+            foreach (IAction action in actions)
             {
-                action.UndoAction(actionParam);
+                IReversibleAction reversible = action as IReversibleAction;
+                if (reversible != null)
+                {
+                    reversible.UndoAction(actionParam);
+                }
             }
          }
     }
