@@ -9,6 +9,8 @@ public class ActivateColliderDurationEffect : DurationEffect
 
     public float colliderLifetime = 5;
 
+    private Coroutine disableRoutine;
+
     protected override void OnTick()
     {
         base.OnTick();
@@ -17,7 +19,11 @@ public class ActivateColliderDurationEffect : DurationEffect
             // Every tick enables the collider for colliderLifetime seconds; ticks closer together
             // than that keep it on.
             toggleCollider.enabled = true;
-            StartCoroutine(DisableCollider());
+            if (disableRoutine != null)
+            {
+                StopCoroutine(disableRoutine);
+            }
+            disableRoutine = StartCoroutine(DisableCollider());
         }
     }
 
