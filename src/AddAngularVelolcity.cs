@@ -13,7 +13,7 @@ public class AddAngularVelolcity : MonoBehaviour
 
         // Torque is applied once at start, in the body's local axes.
         if (body)
-            body.AddRelativeTorque(angularVelocity);
+            body.AddRelativeTorque(angularVelocity, ForceMode.VelocityChange);
 	}
 	
 	
