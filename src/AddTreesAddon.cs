@@ -58,6 +58,10 @@ public class AddTreesAddon : Addon
 
 			GenerateTrees2();
 		}
+		else
+		{
+			RunComplete();
+		}
 	}
 
 	void GenerateTrees2()
@@ -115,6 +119,10 @@ public class AddTreesAddon : Addon
 
 	public override void OnFinalize()
 	{
+		if (!AddonEnabled)
+		{
+			return;
+		}
 		foreach(TreeLocRot tree in treePositions)
 		{
 			if(tree.location != Vector3.zero)
