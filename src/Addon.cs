@@ -80,7 +80,7 @@ public abstract class Addon : MonoBehaviour {
 
 		// Finalizes only when every child has reported, so children always finalize before their
 		// parent.
-		if (_childrenFinished == _children.Count)
+		if (_childrenFinished == _children.FindAll(c => c.type == AddonType.Default || c.type == AddonType.Modifier).Count)
 		{
 			FinalizeAddon();
 		}
