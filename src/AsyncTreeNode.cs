@@ -132,6 +132,7 @@ public class AsyncTreeNode : MonoBehaviour
 		{
 			_unrunOnRunComplete = false;
 			UnRun();
+			return;
 		}
 		if (runChildren && children.Length > 0)
 		{
