@@ -11,6 +11,7 @@ public class BehaviorTreeRoot : MonoBehaviour {
 	[Tooltip("The first behavior in the tree. Auto-populated from children.")]
 	public Behavior child;
 	private bool _treeInitialized = false;
+	private Coroutine _tickRoutine;
 
 	public bool isRunning
 	{
@@ -47,13 +48,18 @@ public class BehaviorTreeRoot : MonoBehaviour {
 		if (!_running)
 		{
 			_running = true;
-			StartCoroutine(TickTree());
+			_tickRoutine = StartCoroutine(TickTree());
 		}
 	}
 
 	public void Stop()
 	{
 		_running = false;
+		if (_tickRoutine != null)
+		{
+			StopCoroutine(_tickRoutine);
+			_tickRoutine = null;
+		}
 	}
 
 	void Start()
