@@ -202,7 +202,10 @@ public class BoatMaster : MonoBehaviour, ISavable {
         foreach (var kvp in boatSavedData) {
             BoatSaveData boatSaveData = kvp.Value;
 
-            // An entry whose upgrades were never set is null here, which this loop does not guard.
+            // An entry whose upgrades were never set is null here and is skipped.
+            if (boatSaveData.upgrades == null) {
+                continue;
+            }
             foreach (var upgrade in boatSaveData.upgrades) {
                 if (upgrade.data != null) {
                     ObjectUpgrade.ObjectUpgradeSaveData gr = upgrade.data as ObjectUpgrade.ObjectUpgradeSaveData;
