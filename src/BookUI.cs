@@ -125,6 +125,7 @@ public class BookUI : UIElement
 			// A double-wide image on the left page fills the whole spread. Its right page is the
 			// blank inserted after it.
 			if( left.textureSize == BookImageSize.TwoPage ) {
+				leftPageImage.enabled = false;
 				PopulatePage( leftPageText, fullImage, left );
 			} else {
 				fullImage.enabled = false;
