@@ -28,9 +28,11 @@ public class CircleProgressBar : MonoBehaviour
         // its old angle.
         OnProgressUpdated(0f);
 
+        // A later call before the end unsubscribes the earlier progress first.
+        if (_progress != null)
+            OnProgressEnd();
+
         _progress = progress;
-        // A later call before the end does not unsubscribe the earlier progress, which can still
-        // call OnProgressEnd.
         progress.progressEndEvent += OnProgressEnd;
         progress.ProgressCompleteEvent += OnProgressEnd;
         progress.progressUpdatedEvent += OnProgressUpdated;
