@@ -83,9 +83,12 @@ public abstract class Conditional : MonoBehaviour
 	public bool CheckConditions(object o, Transform conditionsTransform)
 	{
 		Transform trans = this.conditionsTransform;
+		Condition[] cachedConditions = _conditions;
 		this.conditionsTransform = conditionsTransform;
+		_conditions = null;
 		bool ret = CheckConditions(o);
 		this.conditionsTransform = trans;
+		_conditions = cachedConditions;
 		return ret;
 	}
 	
