@@ -57,6 +57,9 @@ public class ConditionalLootTree : ConditionTree, ILootGenerator {
 
         LootTreeNode selectedNode = selector.Select (GetRandomValue (0, selector.GetTotalWeight()));
 
+        if(selectedNode == null)
+            return null;
+
         return GenerateLootItem (selectedNode);
     }
 
