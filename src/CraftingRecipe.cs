@@ -221,8 +221,8 @@ public class CraftingRecipe : IconObject {
                 itemContainer.RemoveItem(i, 1);
                 if (destroyObject) {
                     print("destorying " + i.name);
-                    // This destroys only the Item component, not its GameObject.
-                    Destroy(i);
+                    // This destroys the item's whole GameObject.
+                    Destroy(i.gameObject);
                 }
             }
         }
