@@ -51,22 +51,23 @@ public class DialogGUI : MonoBehaviour
 
     public void OnTrue()
     {
-        // The callback runs before Close, so it can open a new dialog. Close then clears that
-        // dialog's callback and closes the window.
-        if (_callback != null)
-        {
-            _callback(true);
-        }
+        // Close runs before the callback, so the callback can open a new dialog.
+        System.Action<bool> callback = _callback;
         Close();
+        if (callback != null)
+        {
+            callback(true);
+        }
     }
 
     public void OnFalse()
     {
-        if (_callback != null)
-        {
-            _callback(false);
-        }
+        System.Action<bool> callback = _callback;
         Close();
+        if (callback != null)
+        {
+            callback(false);
+        }
     }
 
     private void Awake()
