@@ -11,9 +11,10 @@ public class EffectSlotUI : SlotUI
         if(base.SetIcon(newIcon))
         {
             rawImageScript.color = newIcon.color;
+            return true;
         }
 
-        // Always reports failure, whether or not the icon was set.
+        // Reports failure when the base did not set the icon.
         return false;
 
     }
