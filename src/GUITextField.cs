@@ -72,8 +72,9 @@ public class GUITextField : GUIObject
 					_focusedTextField.UnFocus();
 				
 				_focusedTextField = value;
-				// Setting this to null while a field is focused calls StartCoroutine on null.
-				value.StartCoroutine("WatchForInput");
+				// Setting this to null only unfocuses the previous field.
+				if(value != null)
+					value.StartCoroutine("WatchForInput");
 			}
 		}
 	}
