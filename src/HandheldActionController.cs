@@ -27,6 +27,7 @@ public class HandheldActionController : HandheldModel
     {
         base.OnDeactivated();
 
+		_queuedAction = null;
 		if (_currentAction)
         {
 			_currentAction.StopAction();
