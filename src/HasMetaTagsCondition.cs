@@ -13,19 +13,19 @@ public class HasMetaTagsCondition : Condition
 
     public override bool OnCheckCondition(object o)
     {
-        // Once found, the MetaTag is kept in the field, so later calls ignore a different
-        // parameter.
-        if (metaTag == null)
+        // When the field is blank, the MetaTag is looked up from each call's parameter.
+        MetaTag found = metaTag;
+        if (found == null)
         {
-            metaTag = o.GetOrFindComponent<MetaTag>();
+            found = o.GetOrFindComponent<MetaTag>();
         }
-        if (metaTag != null)
+        if (found != null)
         {
             // Combines each tag result, all or any depending on or, with not applied by
             // CompareHelper.
             return CompareHelper.CompareMany(tags, not, or, delegate(string s)
             {
-                return metaTag.tags.Contains(s);
+                return found.tags.Contains(s);
             });
         }
         else
