@@ -11,6 +11,7 @@ public class HashLearn : MonoBehaviour
 	public int thirdPrime = 8363;
 	public float threshhold = 0.5f;
 	public float framespeed = 1f;
+	private Texture2D currentTex;
 	
 	// Hash is a way to take an x and y coordinate, and make the coordinate itself come up with a random number based on the location in a grid, so if it returns 234, it checks again it returns 234
 	public float Noise (int x, int y)
@@ -34,6 +35,11 @@ public class HashLearn : MonoBehaviour
 	private void SetTexture(int width, int height)
 	{
 		Texture2D newTex = new Texture2D(width, height);
+		if (currentTex != null)
+		{
+			Destroy(currentTex);
+		}
+		currentTex = newTex;
 		
 		//change the texture bit
 		Color[] colorMap = new Color[newTex.width * newTex.height]; //make a new basic one that is solid color (all color values of zero)
