@@ -8,7 +8,11 @@ public class InteractionConditional : Conditional
 		get {
 			if(_worldInteractableScript == null)
 			{
-				_worldInteractableScript = gameObject.AddComponent<WorldInteractable>();
+				_worldInteractableScript = GetComponent<WorldInteractable>();
+				if(_worldInteractableScript == null)
+				{
+					_worldInteractableScript = gameObject.AddComponent<WorldInteractable>();
+				}
 			}
 			
 			return _worldInteractableScript;
@@ -20,7 +24,7 @@ public class InteractionConditional : Conditional
 	}
 	
 	/// <summary>
-	/// Subscribing here creates the WorldInteractable if none is cached. Each interaction then
+	/// Subscribing here uses the GameObject's WorldInteractable, creating one if none exists. Each interaction then
 	/// checks conditions with no parameter.
 	/// </summary>
 	protected override void Start()
