@@ -135,12 +135,12 @@ public class Inventory : MonoBehaviour{
             foreach (ItemContainer c in inactiveContainers)
             {
                 // Each inactive container that already holds this id is offered the item, and the
-                // loop keeps going after a successful add.
+                // method returns after a successful add.
                 if (c.GetItemWithID(newItem.id))
                 {
                     NotifyInventoryChangeObservers();
 
-                    if(c.AddItem(newItem)) c.GetItemWithID(newItem.id).highlighted = true;
+                    if(c.AddItem(newItem)) { c.GetItemWithID(newItem.id).highlighted = true; return true; }
                 
                 
                 }
