@@ -55,8 +55,9 @@ public class IslandGenPossibleNode : IslandGenTreeNode
     /// </summary>
     public virtual bool WouldRunAtVirtualPos(Vector3 virtualPos)
     {
-        // The position is used unrounded here, unlike in Run.
-        RandomLibraryIterator checkRand = RandomLibraryIterator.CreateIterator(virtualPos, randomizeString);
+        // The position is rounded and Y dropped for the roll, as in Run.
+        Vector3 seedPos = new Vector3(Mathf.Round(virtualPos.x), 0, Mathf.Round(virtualPos.z));
+        RandomLibraryIterator checkRand = RandomLibraryIterator.CreateIterator(seedPos, randomizeString);
         float randCheck = checkRand.NextNormalized();
         if (randCheck <= runChance)
         {
