@@ -247,8 +247,8 @@ public partial class IslandGenerator : MonoBehaviour, ISavable
     {
 
         Vector3 pos = VirtualPositionTransformExtensions.GetVirtualPosition(transform);
-        // Seeded by the virtual x and y position, so the same spot always gets the same height.
-        float xRand = RandomLibrary.Range(pos.x, pos.y, 0, 1f);
+        // Seeded by the virtual x and z position, so the same spot always gets the same height.
+        float xRand = RandomLibrary.Range(pos.x, pos.z, 0, 1f);
         float height = heightChance.Evaluate(xRand);
         terrainDimensions = new Vector3(terrainDimensions.x, height, terrainDimensions.z);
     }
