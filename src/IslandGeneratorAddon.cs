@@ -46,9 +46,9 @@ public abstract class IslandGeneratorAddon : MonoBehaviour
             {
                 if (parentList.Contains(parent))
                 {
-                    // Stops the whole search once a known parent is met again, which also prevents
+                    // Skips a known parent met again, which also prevents
                     // repeat visits in diamond-shaped graphs.
-                    return;
+                    continue;
                 }
                 parentList.Add(parent);
             }
@@ -116,11 +116,11 @@ public abstract class IslandGeneratorAddon : MonoBehaviour
 
     public void Awake()
     {
-        // The transform parent is added on top of the parents set in the inspector.
+        // The transform parent is added on top of the parents set in the inspector, unless already listed there.
         if (transform.parent)
         {
             IslandGeneratorAddon parentAddon = transform.parent.GetComponent<IslandGeneratorAddon>();
-            if (parentAddon)
+            if (parentAddon && !parents.Contains(parentAddon))
             {
                 AddParent(parentAddon);
             }
