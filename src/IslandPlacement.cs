@@ -257,7 +257,7 @@ public class IslandPlacement : Conditional, ISavable {
 				// A large island rooted at the left, lower or lower-left cell already covers this
 				// cell. Each of those tests recurses further left and down. It stops at a cell
 				// that fails its threshold, at the origin, or outside maxSpawnDistance.
-				if (constraintsOther.size > 1)
+				if (constraintsOther != null && constraintsOther.size > 1)
 				{
 					return false;
 				}
@@ -268,7 +268,7 @@ public class IslandPlacement : Conditional, ISavable {
 			{
 				GridPosition testingPos = new GridPosition(x-1, y-1);
 				var constraintsOther = GetConstraintsForGridLoc(testingPos);
-				if (constraintsOther.size > 1)
+				if (constraintsOther != null && constraintsOther.size > 1)
 				{
 					return false;
 				}
@@ -279,7 +279,7 @@ public class IslandPlacement : Conditional, ISavable {
 			{
 				GridPosition testingPos = new GridPosition(x, y-1);
 				var constraintsOther = GetConstraintsForGridLoc(testingPos);
-				if (constraintsOther.size > 1)
+				if (constraintsOther != null && constraintsOther.size > 1)
 				{
 					return false;
 				}
@@ -294,7 +294,7 @@ public class IslandPlacement : Conditional, ISavable {
 				{
 					GridPosition testingPos = new GridPosition(x+1, y-1);
 					var constraintsOther = GetConstraintsForGridLoc(testingPos);
-					if (constraintsOther.size > 1)
+					if (constraintsOther != null && constraintsOther.size > 1)
 					{
 						return false;
 					}
@@ -303,7 +303,7 @@ public class IslandPlacement : Conditional, ISavable {
 				{
 					GridPosition testingPos = new GridPosition(x-1, y+1);
 					var constraintsOther = GetConstraintsForGridLoc(testingPos);
-					if (constraintsOther.size > 1)
+					if (constraintsOther != null && constraintsOther.size > 1)
 					{
 						return false;
 					}
@@ -380,6 +380,9 @@ public class IslandPlacement : Conditional, ISavable {
 	public void OnIslandGeneratorDone(IslandGenerator igen)
 	{
 		igen.terrainAddonsCompleteEvent -= OnIslandGeneratorDone;
+		// A full spawn still running keeps its handler when its terrain completes.
+		if (igen.spawned)
+			igen.OnSpawnCompleteObserver -= OnIslandGeneratorDone;
 		
 		islandsCurrentlySpawning--;
 		
@@ -769,7 +772,7 @@ public class IslandPlacement : Conditional, ISavable {
 				var islandCon = GetConstraintsForGridLoc(posRoot);
 				// Several cells can share one large root. The dictionary hands back the same
 				// generator, so each island is created once.
-				var dist = IslandDistanceToPoint(posRoot, worldPos, islandCon.size);
+				var dist = IslandDistanceToPoint(posRoot, worldPos, islandCon != null ? islandCon.size : 1);
 				
 				if (dist < modifiedGeneralThresholdMeters)
 				{
@@ -798,6 +801,10 @@ public class IslandPlacement : Conditional, ISavable {
 				{
 					islandsCurrentlySpawning++;
 					igen.OnSpawnCompleteObserver += OnFirstIslandGenDone;
+				}
+				else
+				{
+					SpawnRemainingIslandsAroundWorldPos(Player.instance.transform.position);
 				}
 			}
 			else if (stage == islandSpawnStage.Full)
