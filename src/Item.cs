@@ -128,7 +128,7 @@ public class Item : MonoBehaviour, IIntID, IItem, ISavableData, ISaveDataEvent, 
                 BroadcastMessage("OnActivateItem", SendMessageOptions.DontRequireReceiver);
             }
 
-            else if(value != _isActive)
+            else if(value == false && value != _isActive)
             {
                 _isActive = false;
                 onDeactivate.Notify();
