@@ -47,6 +47,10 @@ public class ItemClickHandheldEffect : ItemClickEffect
             {
                 _conditionsParam = handheld.model;
             }
+            else
+            {
+                _conditionsParam = _targetItem.transform;
+            }
         }
 		
 		// The click succeeds only with a target and at least one effect.
