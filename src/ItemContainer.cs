@@ -334,12 +334,19 @@ public class ItemContainer : Conditional {
 					changeStackSizeEvent ();
             }
 
-            if(container.AddItem (cloneItem)) {
+            Item stackedItem;
+            if(container.AddItem (cloneItem, out stackedItem)) {
                 RemoveItem (item, count);
                 return true;
             }
 
             else {
+                // A partial merge is taken back out of the target, so a refused transfer moves nothing.
+                int merged = count - cloneItem.stackSize;
+
+                if(merged > 0)
+                    stackedItem.ModifyStackSize (-merged);
+
                 Destroy (clone);
             }
         }
@@ -392,9 +399,11 @@ public class ItemContainer : Conditional {
 
 			else if (container.CanAddItem (item)) {
 				RemoveItem (item);
-				// The AddItem result is ignored, so a conditions failure or an overflow after a
-				// merge still reports success.
-				container.AddItem (item);
+				// A leftover the target cannot take after a merge is returned to this container.
+				if (!container.AddItem (item)) {
+					ForceAddItem (item);
+					return false;
+				}
 
 				OnTransferItemToContainer (item, container);
 
