@@ -65,6 +65,7 @@ public abstract class ItemHolder : Conditional, ISaveData
         {
             ItemHolderSavedData savedData = data as ItemHolderSavedData;
             GameObject referenceObject = SaveMaster.instance.itemReferenceTable.GetPrefab(savedData.itemID);
+            if (referenceObject == null) { return; }
             // The prefab is instantiated first so its own setup runs before the saved values are
             // laid over it.
             GameObject itemObject = GameObject.Instantiate(referenceObject) as GameObject;
