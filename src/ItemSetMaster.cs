@@ -86,7 +86,7 @@ public class ItemSetMaster : MonoBehaviour {
 					}
 				}
 				// activate set 
-				else if(isef.count + amount == isef.requiredSetCount)
+				else if(amount > 0 && isef.count + amount == isef.requiredSetCount)
 				{
 					var effectReferences = isef.effectsTransform.GetComponentsInChildren<Effect>();
 					foreach(Effect e in effectReferences)
