@@ -12,6 +12,12 @@ public class LoadMouseSensitivity : MonoBehaviour {
 		GameOptionsMaster.instance.onOptionsUpdated += OnOptionsUpdated;
 	}
 
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null) {
+			GameOptionsMaster.instance.onOptionsUpdated -= OnOptionsUpdated;
+		}
+	}
+
 	void OnOptionsUpdated () {
 		float x = GameOptionsMaster.instance.xSensitivity;
 		float y = GameOptionsMaster.instance.ySensitivity;
