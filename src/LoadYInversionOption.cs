@@ -9,6 +9,12 @@ public class LoadYInversionOption : MonoBehaviour {
 		GameOptionsMaster.instance.onOptionsUpdated += SyncWithSetting;
 	}
 
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null){
+			GameOptionsMaster.instance.onOptionsUpdated -= SyncWithSetting;
+		}
+	}
+
 	/// <summary>
 	/// Called on Start and on every options update, so both look components always follow the
 	/// current invert setting.
