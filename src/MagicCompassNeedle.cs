@@ -28,7 +28,7 @@ public class MagicCompassNeedle : MonoBehaviour
 
     public List<MagicCompassTarget> GetTrackableObjects()
     {
-        if(islandObject == null)
+        if(islandObject == null || IslandPlacement.instance)
         {
             islandObject = GetCurrentIslandObject();
         }
@@ -87,6 +87,11 @@ public class MagicCompassNeedle : MonoBehaviour
 
                 for (int i = 0; i < currentObjects.Count; i++)
                 {
+                    if (currentObjects[i] == null)
+                    {
+                        continue;
+                    }
+
                     float dist = Vector3.Distance(currentObjects[i].transform.position, transform.position);
 
                     if (dist < closestDist)
