@@ -37,7 +37,7 @@ public class MapTextureGenerator : MonoBehaviour
                 if(IslandPlacement.instance.IsIslandSpawnOrigin(w+startX, h+startY))
                 {
                     // Get the size of the island in grid locations
-                    var constraints = IslandPlacement.instance.GetConstraintsForGridLoc(new GridPosition(w, h));
+                    var constraints = IslandPlacement.instance.GetConstraintsForGridLoc(new GridPosition(w+startX, h+startY));
                     DrawIsland(w, h, constraints.size);
                 }
             }
@@ -54,7 +54,7 @@ public class MapTextureGenerator : MonoBehaviour
     void DrawPixel(int x, int y, Color c)
     {
         int location = y * textureWidth + x;
-        if (location < pix.Length)
+        if (x < textureWidth && location < pix.Length)
         {
             pix[location] = c;
         }
