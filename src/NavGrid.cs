@@ -95,9 +95,8 @@ public class NavGrid : MonoBehaviour
 		float z = gridPos.y * cellSize;
 		float y = 0;
 
-		// This bound uses the field width, not the cell count, and the index is not checked
-		// against the array's own dimensions.
-		if (cells != null && gridPos.y * width + gridPos.x < cells.Length)
+		// The index is checked against the grid's size in cells.
+		if (cells != null && IsValidGridPosition(gridPos))
 		{
 			y = cells[gridPos.x, gridPos.y].height;
 		}
