@@ -83,6 +83,7 @@ public class NavUnit : MonoBehaviour
 	public void Stop()
 	{
 		targetPosition = Vector3.zero;
+		_lastTargetPosition = Vector3.zero;
 		_movement.StopMoving();
 	}
 
@@ -217,6 +218,8 @@ public class NavUnit : MonoBehaviour
 		if (foundPathEvent != null)
 			foundPathEvent(true);
 
+		// OnReachRoutePos advances the index before moving, so step back one first.
+		routePos--;
 		OnReachRoutePos();
 	}
 
