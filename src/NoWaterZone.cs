@@ -4,12 +4,15 @@ using UnityEngine.EventSystems;
 [RequireComponent(typeof(Collider))]
 public class NoWaterZone : MonoBehaviour
 {
+	int playerCollidersInside;
+
 	public void OnTriggerEnter(Collider other)
 	{
 		// Both the player root and its parts count, so entering with several colliders adds the
 		// same zone once to PlayerSwim's set.
 		if (other.tag == "PlayerPart" || other.tag == "Player")
 		{
+			playerCollidersInside++;
 			SetWaterInteractionState(false);
 		}
 	}
@@ -18,7 +21,11 @@ public class NoWaterZone : MonoBehaviour
 	{
 		if (other.tag == "PlayerPart" || other.tag == "Player")
 		{
-			SetWaterInteractionState(true);
+			playerCollidersInside = Mathf.Max(0, playerCollidersInside - 1);
+			if (playerCollidersInside == 0)
+			{
+				SetWaterInteractionState(true);
+			}
 		}
 	}
 
