@@ -10,6 +10,12 @@ public class OceanShaderOption : MonoBehaviour {
 		GameOptionsMaster.instance.onOptionsUpdated += ChangeOceanShader;
 	}
 
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null){
+			GameOptionsMaster.instance.onOptionsUpdated -= ChangeOceanShader;
+		}
+	}
+
 	/// <summary>
 	/// Runs at Start and on every options change, swapping the whole material.
 	/// </summary>
