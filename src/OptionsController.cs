@@ -339,7 +339,7 @@ public class OptionsController : MonoBehaviour {
 		_masterVolume = GameOptionsMaster.instance.masterVolume;
 		_musicVolume = GameOptionsMaster.instance.musicVolume;
 		_invertYAxis = GameOptionsMaster.instance.invertYAxis;
-		_fieldOfView = GameOptionsMaster.instance.fieldOfView;
+		fieldOfView = GameOptionsMaster.instance.fieldOfView;
 		_controllerEnabled = GameOptionsMaster.instance.controllerEnabled;
 		_fastLoadMode = GameOptionsMaster.instance.fastLoadMode;
 		_islandSpawnDistance = GameOptionsMaster.instance.islandSpawnDistance;
