@@ -6,6 +6,7 @@ public class PeriodicallySparkActions : ActionSparker
     public float secondsInterval;
     public float variation;
     public bool prewarm;
+    private Coroutine intervalRoutine;
 
     protected override void Start()
     {
@@ -15,7 +16,11 @@ public class PeriodicallySparkActions : ActionSparker
     void OnEnable()
     {
         // Restarts on each enable and sparks at once again when prewarm is set.
-        StartCoroutine(IntervalCoroutine());
+        if(intervalRoutine != null)
+        {
+            StopCoroutine(intervalRoutine);
+        }
+        intervalRoutine = StartCoroutine(IntervalCoroutine());
     }
 
     IEnumerator IntervalCoroutine()
