@@ -41,6 +41,7 @@ public class PlayerMovement : MonoBehaviour {
 
     bool _isCrouching;
     bool _sprinting;
+    float _appliedSprintBonus;
     public CharacterMotor motor;
     CharacterMotorMovement _characterMovement;
     bool _lastGroundedVal = true;
@@ -173,7 +174,11 @@ public class PlayerMovement : MonoBehaviour {
 
                 _characterMovement.velocity = transform.forward * curMul * dodgePower + transform.right * sideMul * dodgePower;
                 // Invulnerability lasts dodgeInvulnerableTime; a second dodge in that window
-                // overwrites the field, so the first filter is never removed.
+                // removes the first filter before adding a new one.
+                if (_dodgeHitMessageFilter != null) {
+                    CancelInvoke("RemoveInvulnerability");
+                    RemoveInvulnerability();
+                }
                 _dodgeHitMessageFilter = Player.instance.gameObject.AddComponent<InvulnerabilityHitMessageFilter>();
                 _dodgeHitMessageFilter.audioClip = dodgeSound;
                 Player.gameUnit.hitMessageFilters.Add(_dodgeHitMessageFilter);
@@ -344,14 +349,15 @@ public class PlayerMovement : MonoBehaviour {
             if (_sprinting) {
                 // Sprint bonus is added here and removed in the else branch; backwards speed is
                 // left unchanged.
-                maxForwardSpeed += sprintBonus;
-                maxSidewaysSpeed += sprintBonus;
+                _appliedSprintBonus = sprintBonus;
+                maxForwardSpeed += _appliedSprintBonus;
+                maxSidewaysSpeed += _appliedSprintBonus;
                 _aiVisible.baseCheckFrequency += sprintConcealment;
                 // The coroutine stops on its own once the sprint ends, so one starts per sprint.
                 StartCoroutine(SprintWatchCoroutine());
             } else {
-                maxForwardSpeed -= sprintBonus;
-                maxSidewaysSpeed -= sprintBonus;
+                maxForwardSpeed -= _appliedSprintBonus;
+                maxSidewaysSpeed -= _appliedSprintBonus;
                 _aiVisible.baseCheckFrequency -= sprintConcealment;
             }
 

@@ -88,6 +88,15 @@ namespace UnityEngine
             }
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            foreach (EngineLoop.PendingInvoke inv in EngineLoop.invokes)
+            {
+                if (inv.owner == this && inv.method.Name == methodName)
+                    inv.done = true;
+            }
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);
