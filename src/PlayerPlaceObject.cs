@@ -348,11 +348,11 @@ public class PlayerPlaceObject : Conditional {
 			if(orientationDirection == OrientationDirection.Forward) {
 				if(orientationDirectionType == OrientationDirectionType.Normal) {
 					_refTransform.rotation = Quaternion.LookRotation(hit.normal, hit.transform.up);
-					_refTransform.Rotate(hit.normal, _rotationOffset);
+					_refTransform.Rotate(hit.normal, _rotationOffset, Space.World);
 				}
 				else {
 					_refTransform.rotation = Quaternion.LookRotation(hit.normal, hit.transform.up);
-					_refTransform.Rotate(hit.normal, _rotationOffset);
+					_refTransform.Rotate(hit.normal, _rotationOffset, Space.World);
 				}
 			}
 			else {
