@@ -8,9 +8,8 @@ public class RaycastHitPointUnderwaterCondition : Condition {
 			return false;
 		}
 		var hit = (RaycastHit)o;
-		// The ocean height at the hit point is compared with this object's own y, not with the hit
-		// point's y.
+		// The ocean height at the hit point is compared with the hit point's y.
 		var oceanHeight = OceanMaster.HeightAtGlobalLoc(hit.point);
-		return (oceanHeight > transform.position.y) ^ not;
+		return (oceanHeight > hit.point.y) ^ not;
 	}
 }
