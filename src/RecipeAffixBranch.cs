@@ -16,11 +16,12 @@ public class RecipeAffixBranch: CraftingTreeNode {
     // Returns false if the power of the passed in component does not meet the minimum power requirements
     // Returns false if additionalBranchController has a greater minimum
     public override bool OnSufficientPower(CraftingTreePassObject passObject) {
-        // This also disables itself, but it is already running, so its children still run this
+        // This also disables itself, but only after its children have run this
         // time; later calls are blocked until it is enabled again.
-        if (exclusive)
+        bool sufficient = base.OnSufficientPower(passObject);
+        if (exclusive && sufficient)
             DisableBranchesInGroup();
-        return base.OnSufficientPower(passObject);
+        return sufficient;
     }
 
     private void DisableBranchesInGroup() {
