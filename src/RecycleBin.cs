@@ -72,8 +72,8 @@ public class RecycleBin {
                 go.transform.parent = parent;
                 go.transform.localPosition = position;
                 go.transform.localScale = scale;
-                // eulerAngles is world rotation, while position here is local.
-                go.transform.eulerAngles = rotation;
+                // Rotation is local, like position here.
+                go.transform.localEulerAngles = rotation;
 
 
                 go.SetActive(true);
