@@ -96,12 +96,15 @@ public class SaveMaster : Conditional {
 
 		Load(currentSaveID.ToString ());
 
-		IslandPlacement.instance.ForceSpawn();
+		if (IslandPlacement.instance != null)
+		{
+			IslandPlacement.instance.ForceSpawn();
+		}
 
 
 		// All this stuff is here rather than in the allIslandSpawnedEvent callback because it'll break a lot of stuff depending on
 		// this instance (Menu listens for loadCompleteEvent and GameJolt discovery listens for loadCompleteEvent)
-		if (IslandPlacement.instance.areIslandsCurrentlySpawning)
+		if (IslandPlacement.instance != null && IslandPlacement.instance.areIslandsCurrentlySpawning)
 		{
 			GUIMaster.HideGUI();
 			CharacterMotor playerMotor = Player.instance.transform.GetComponent<CharacterMotor> ();
