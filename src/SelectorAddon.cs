@@ -27,6 +27,7 @@ public class SelectorAddon : AsyncTreeNode
         {
             _unrunOnRunComplete = false;
             UnRun();
+            return;
         }
 
         _childrenSelected = ChooseChildren(transform.GetVirtualPosition());
