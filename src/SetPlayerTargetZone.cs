@@ -8,6 +8,7 @@ public class SetPlayerTargetZone : MonoBehaviour {
     public GameUnit gameUnit;
 
     private Collider _playerCollider;
+    private int _playerCount;
 
     /************************************************************/
 
@@ -16,6 +17,7 @@ public class SetPlayerTargetZone : MonoBehaviour {
         // PlayerPart counts, not only the first one seen.
         if(other == _playerCollider || other.transform.tag == "Player" || other.transform.tag == "PlayerPart") {
             _playerCollider = other;
+            _playerCount++;
             if (gameUnit) {
                 PlayerTarget.instance.LockTarget(gameUnit);
             }
@@ -25,7 +27,8 @@ public class SetPlayerTargetZone : MonoBehaviour {
     private void OnTriggerExit(Collider other) {
         if (other == _playerCollider || other.transform.tag == "Player" || other.transform.tag == "PlayerPart") {
             _playerCollider = other;
-            if (gameUnit) {
+            _playerCount = Mathf.Max(0, _playerCount - 1);
+            if (gameUnit && _playerCount == 0) {
                 PlayerTarget.instance.UnlockTarget(gameUnit);
             }
         }
