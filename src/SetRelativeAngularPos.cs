@@ -9,9 +9,9 @@ public class SetRelativeAngularPos : MonoBehaviour
 	{
 		if (transform.parent != null) 
 		{
-			// Rotates the parent's Euler angles as a vector, so the offset depends on the parent's
-			// rotation values, not just degrees and distance.
-			Vector3 shift = Quaternion.Euler(0, degrees, 0) * transform.parent.eulerAngles * this.distance;
+			// Rotates the parent's forward direction by degrees about the parent's Y axis,
+			// then scales it by distance.
+			Vector3 shift = transform.parent.rotation * Quaternion.Euler(0, degrees, 0) * Vector3.forward * this.distance;
 			print("shift is " + shift);
 			transform.position = transform.parent.position + shift;
 		}
