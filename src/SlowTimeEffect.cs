@@ -7,13 +7,15 @@ public class SlowTimeEffect : DurationEffect {
 	/// </summary>
 	public float timescaleMod = -0.1f; 
 	protected override void OnApply() {
+		float previousScale = Time.timeScale;
 		Time.timeScale += timescaleMod;
-		// Adds the same offset to the physics step as to the time scale.
-		Time.fixedDeltaTime += timescaleMod;
+		// Scales the physics step in proportion to the time scale.
+		Time.fixedDeltaTime *= Time.timeScale / previousScale;
 	}
 
 	protected override void OnRemove() {
+		float previousScale = Time.timeScale;
 		Time.timeScale -= timescaleMod;
-		Time.fixedDeltaTime-= timescaleMod;
+		Time.fixedDeltaTime *= Time.timeScale / previousScale;
 	}
 }
