@@ -20,4 +20,13 @@ public class SparkActionsOnControllerActivated : ActionSparker
 
         InputMode.instance.gamepadActiveStateChangedEvent += OnGamepadActiveStateChanged;
     }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        if (InputMode.instance != null)
+        {
+            InputMode.instance.gamepadActiveStateChangedEvent -= OnGamepadActiveStateChanged;
+        }
+    }
 }
