@@ -34,6 +34,6 @@ public class SpawnGameObjectRandomSelector : SpawnGameObject
         }
         SpawnGameObject chosen = selector.Select(pickValue);
         // A chosen child that returns null gives null here, and no other child is tried.
-        return chosen.Spawn();
+        return chosen != null ? chosen.Spawn() : null;
     }
 }
