@@ -195,9 +195,8 @@ public class SpawnGroup : Conditional, ISavable
 
     public void OnDeleteSave(string prefix)
     {
-        // Removes a key built from prefix, name and "SGCount"; this is not the key layout that
-        // OnSave writes.
-        PlayerPrefs.DeleteKey(prefix + this.name + "SGCount");
+        // Removes the count that OnSave writes, from the same store.
+        SaveFlags.instance.RemoveInt("SGCount" + this.name + saveSpawnCountID.ToString());
     }
 
     protected override void Start()
