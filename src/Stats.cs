@@ -45,11 +45,11 @@ public class Stats : MonoBehaviour {
 
         //check if different
         if(newValue != oldValue) {
-            // Pre-change observers receive the old value, not the incoming one.
+            // Pre-change observers receive the incoming value.
             Action<float> preObs;
             if(_preChangeObersvers.TryGetValue(key, out preObs)) {
                 if(preObs != null) {
-                    preObs(oldValue);
+                    preObs(newValue);
                 }
             }
 
