@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class StunPlayerEffect : DurationEffect 
 {
+    private static int activeStuns;
 
     protected override void OnApply()
     {
@@ -9,15 +10,21 @@ public class StunPlayerEffect : DurationEffect
         fpsInput.enabled = false;
         Player.instance.SetMouseLookStates(false);
         // Stunned is counted, so overlapping stuns add up; the input and mouse-look toggles are
-        // not counted.
+        // restored only when the last active stun ends.
+        activeStuns++;
         Player.unitStats.AugmentStat(UnitStat.Stunned, 1f);
     }
 
     protected override void OnRemove()
     {
-        MonoBehaviour fpsInput = Player.instance.GetComponent<FPSInputController>();
-        fpsInput.enabled = true;
-        Player.instance.SetMouseLookStates(true);
+        activeStuns--;
+        if (activeStuns <= 0)
+        {
+            activeStuns = 0;
+            MonoBehaviour fpsInput = Player.instance.GetComponent<FPSInputController>();
+            fpsInput.enabled = true;
+            Player.instance.SetMouseLookStates(true);
+        }
         Player.unitStats.AugmentStat(UnitStat.Stunned, -1f);
     }
 }
