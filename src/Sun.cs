@@ -31,9 +31,12 @@ public class Sun : CelestialBody {
     }
 
     public override void afterUpdate() {
-        // afterUpdate needs both a Light and a LensFlare on this object.
-        gameObject.GetComponent<Light>().intensity = lightGraph.Evaluate(angleFromHorizon) * lightGraphScalar;
-        gameObject.GetComponent<LensFlare>().brightness = flareGraph.Evaluate(angleFromHorizon);
+        // The Light and the LensFlare on this object are each optional.
+        if (givesLight)
+            gameObject.GetComponent<Light>().intensity = lightGraph.Evaluate(angleFromHorizon) * lightGraphScalar;
+        LensFlare flare = gameObject.GetComponent<LensFlare>();
+        if (flare != null)
+            flare.brightness = flareGraph.Evaluate(angleFromHorizon);
     }
 
     public float sunLightIntensity {
