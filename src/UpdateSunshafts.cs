@@ -25,6 +25,7 @@ public class UpdateSunshafts : PeriodicUpdater {
 	protected override void OnUpdate () {
 		// Entries whose sun lookup failed have a null sun here.
 		foreach(Shaft shaft in shafts) {
+			if(shaft.sun == null) continue;
 			shaft.sunShaftScript.sunShaftIntensity = shaft.sun.getSunshaftIntensity();
 			shaft.sunShaftScript.sunColor = shaft.sun.shaftColor;
 		}
