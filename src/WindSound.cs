@@ -27,9 +27,9 @@ public class WindSound : MonoBehaviour
 	{
 		if(volumeFromWind)
 		{
-			// Strength 6 or below gives zero or a NaN volume with fractional ramps; maxVolume 0.5,
-			// ramp 2, strength 9 gives 0.0625.
-			float volume = Mathf.Pow((WindMaster.instance.currentStrength - 6) / (6 / maxVolume), volumeRampIntensity);
+			// Strength at or below minIntensityThreshold gives zero volume; maxVolume 0.5,
+			// ramp 2, threshold 6, strength 9 gives 0.0625.
+			float volume = Mathf.Pow(Mathf.Max(0f, (WindMaster.instance.currentStrength - minIntensityThreshold) / (6 / maxVolume)), volumeRampIntensity);
 			foreach(AudioSource windSound in windSounds)
 			{
 				windSound.volume = volume;
