@@ -20,7 +20,10 @@ public class PatchySmoothAddon : Addon
         print("running patchy smooth");
         // The message prints even when the addon is disabled.
         if (!addonEnabled)
+        {
+            RunComplete();
             return;
+        }
         var igen = IslandGenerator.Get(this);
         var tData = igen.terrainData;
         TerrainDataWrapper tDataWrapper = new TerrainDataWrapper(tData);
