@@ -112,9 +112,9 @@ public abstract class Addon : MonoBehaviour {
 		{
 			if (a is T)
 			{
-				// Stops at an ancestor already listed, which prevents revisiting shared ancestors.
+				// Skips an ancestor already listed, which prevents revisiting shared ancestors.
 				if (parentList.Contains(a))
-					return;
+					continue;
 				parentList.Add(a);
 			}
 			a.GetAncestorAddonsOfType<T>(parentList);
