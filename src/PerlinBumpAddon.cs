@@ -59,7 +59,7 @@ public class PerlinBumpAddon : IslandGenTreeNode
             for (int x = 0; x < _tDataWrapper.alphamapResolution; x++)
             {
                 float xMod = (x * localUnitsPerGridUnit) + position.x;
-                float yMod = (y * localUnitsPerGridUnit) + position.y;
+                float yMod = (y * localUnitsPerGridUnit) + position.z;
                 float sample1 = perlin1.SampleNormalizedNoise(xMod, yMod);
                 float sample2 = perlin2.SampleNormalizedNoise(xMod, yMod);
                 float maskSample = mixMask.SampleNormalizedNoise(xMod, yMod);

@@ -71,7 +71,7 @@ public class SimplexBumpAddon : IslandGenTreeNode
             for (int x = 0; x < _tDataWrapper.alphamapResolution; x++)
             {
                 float xMod = (x * localUnitsPerGridUnit) + position.x;
-                float yMod = (y * localUnitsPerGridUnit) + position.y;
+                float yMod = (y * localUnitsPerGridUnit) + position.z;
                 float sample1 = simplex1Params.NormalizedSimplexSampleValue(xMod, yMod);
                 float sample2 = simplex2Params.NormalizedSimplexSampleValue(xMod, yMod);
                 float maskSample = simplexMixMaskParams.NormalizedSimplexSampleValue(xMod, yMod);
