@@ -12,17 +12,18 @@ public class AddLootToGameUnitAction : MonoBehaviour, IAction
 
     public void DoAction(object o)
     {
-        if (targetGameUnit == null)
+        LootableGameUnit target = targetGameUnit;
+        if (target == null)
         {
-            // The found unit is cached in the field, so later calls ignore their argument.
-            targetGameUnit = o.GetOrFindComponent<LootableGameUnit>(searchParamParents, searchParamChildren);
+            // With no unit set, each call finds its unit from its own argument.
+            target = o.GetOrFindComponent<LootableGameUnit>(searchParamParents, searchParamChildren);
         }
 
-        if (targetGameUnit != null)
+        if (target != null)
         {
             Item[] items = loot.GenerateLootArray();
 
-            targetGameUnit.itemContainer.AddItems(items);
+            target.itemContainer.AddItems(items);
         }
     }
 }

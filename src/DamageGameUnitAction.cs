@@ -10,12 +10,13 @@ public class DamageGameUnitAction : MonoBehaviour, IAction
 
     public void DoAction(object o)
     {
-        // A found target is stored, so later calls keep hitting it regardless of the parameter.
-        if (target == null && o != null)
+        // With no target set, each call finds its unit from its own parameter.
+        GameUnit unit = target;
+        if (unit == null && o != null)
         {
-            target = ObjectExtensions.GetOrFindComponent<GameUnit>(o, findGameUnitInParentsOfParam, findGameUnitInChildrenOfParam);
+            unit = ObjectExtensions.GetOrFindComponent<GameUnit>(o, findGameUnitInParentsOfParam, findGameUnitInChildrenOfParam);
         }
-        if (target != null)
+        if (unit != null)
         {
             // The configured hit is copied so randomizing and crits never alter the template
             // shared by later calls.
@@ -24,7 +25,7 @@ public class DamageGameUnitAction : MonoBehaviour, IAction
             {
                 newHit.RandomizeAndCrit(critChance, critMuliplier);
             }
-            target.OnGameUnitHit(newHit);
+            unit.OnGameUnitHit(newHit);
         }
     }
 }
