@@ -17,4 +17,10 @@ public class ApplyPerformanceMasterOptions : MonoBehaviour
         // operations per frame.
         PerformanceMaster.instance.minOperationsPerFrame = GameOptionsMaster.instance.minIslandGenSpeed*7000;
     }
+
+    void OnDestroy () {
+        if (GameOptionsMaster.instance != null) {
+            GameOptionsMaster.instance.onOptionsUpdated -= ApplyOptions;
+        }
+    }
 }

@@ -27,4 +27,10 @@ public class FoliageOption : MonoBehaviour {
 		
 		GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 	}
+
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null) {
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
+	}
 }

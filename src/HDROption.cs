@@ -24,4 +24,10 @@ public class HDROption : MonoBehaviour {
 		
 		GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 	}
+
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null) {
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
+	}
 }

@@ -52,4 +52,10 @@ public class ShadowOption : MonoBehaviour {
 		
 		GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 	}
+
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null) {
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
+	}
 }

@@ -25,4 +25,10 @@ public class SunshaftsOption : MonoBehaviour {
 		
 		GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 	}
+
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null) {
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
+	}
 }

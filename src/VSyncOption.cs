@@ -17,4 +17,10 @@ public class VSyncOption : MonoBehaviour {
 		GameOptionsMaster.instance.onOptionsUpdated += updateGraphics;
 		updateGraphics();
 	}
+
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null) {
+			GameOptionsMaster.instance.onOptionsUpdated -= updateGraphics;
+		}
+	}
 }

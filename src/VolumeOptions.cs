@@ -24,4 +24,10 @@ public class VolumeOptions : MonoBehaviour
 		// Reapplies the values whenever sound options change.
 		GameOptionsMaster.instance.onSoundOptionsUpdated += updateOption;
 	}
+
+	void OnDestroy () {
+		if (GameOptionsMaster.instance != null) {
+			GameOptionsMaster.instance.onSoundOptionsUpdated -= updateOption;
+		}
+	}
 }
