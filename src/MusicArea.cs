@@ -8,11 +8,13 @@ public class MusicArea : Conditional
 {
 	public AudioClip music;
 	public bool loop = true;
+	int _playerCollidersInside;
     
     void OnTriggerEnter(Collider other)
     {
         if (other.tag == "Player" || other.tag == "PlayerPart")
         {
+            _playerCollidersInside++;
             if (CheckConditions())
             {
                 MusicMaster.instance.loop = loop;
@@ -25,6 +27,9 @@ public class MusicArea : Conditional
     {
         if (other.tag == "Player" || other.tag == "PlayerPart")
         {
+            _playerCollidersInside = Mathf.Max(0, _playerCollidersInside - 1);
+            if (_playerCollidersInside > 0)
+                return;
             MusicMaster.instance.loop = false;
             MusicMaster.FadeOut(music);
         }
