@@ -72,6 +72,11 @@ public class MenusInGameTests : GameTest {
         Play("press Escape", "hold Vertical2 0.5", "frames 4", "release Vertical2");
         Assert.Equal(0, Pitch, 1);
         Assert.Equal(34.9f, MouseTurn(), 1);
+        // A field of view tried on the slider and cancelled goes back to the applied one.
+        Play("press Escape", "click OptionsButton", "click FOVSlider", "press Horizontal");
+        Assert.Equal(80, Camera.main.fieldOfView);
+        Play("click OptionsCancelButton");
+        Assert.Equal(70, Camera.main.fieldOfView);
 
         EngineLoop.Reset();
         PlayerPrefs.Reload();
