@@ -18,7 +18,7 @@ public class ArrowCountGUI : MonoBehaviour
             Item itemWithTag = Inventory.instance.activeItemContainer.GetItemWithTag(ItemTag.Arrow);
             int num = 0;
             // No arrow item shows 0.
-            if((bool)itemWithTag)
+            if(itemWithTag)
             {
                 num = itemWithTag.stackSize;
             }

@@ -78,7 +78,7 @@ public class BookUI : UIElement
 		int nextPage;
 		
 		// With a right page present, a turn moves a whole spread of two pages, otherwise one page.
-		if( (bool)rightPageText )
+		if( rightPageText )
 			nextPage = _leftPageIndex + 2;		
 		else
 			nextPage = _leftPageIndex + 1;
@@ -94,7 +94,7 @@ public class BookUI : UIElement
 	public void TurnPageLeft() {
 		int nextPage;
 		
-		if( (bool)rightPageText )
+		if( rightPageText )
 			nextPage = _leftPageIndex - 2;		
 		else
 			nextPage = _leftPageIndex - 1;

@@ -67,7 +67,7 @@ public class ConditionalLootTree : ConditionTree, ILootGenerator {
         // Position-based trees use a generator seeded from the virtual x/z position, so the same
         // place repeats the same rolls. Start must have run first.
         if(positionBased)
-            return (float)rnd.NextRange (min, max);
+            return rnd.NextRange (min, max);
 
         return Random.Range (min, max);
     }

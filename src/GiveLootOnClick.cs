@@ -6,7 +6,7 @@ public class GiveLootOnClick : ItemClickEffect {
 	/// Each looted item gets its own message before all of them are added in one batch.
 	/// </summary>
 	protected override void OnApply() {
-		Lootable lootable = (Lootable)GetComponent<Lootable>();
+		Lootable lootable = GetComponent<Lootable>();
 		Item[] items = lootable.GenerateLootArray();
 		foreach(Item item in items) {
 			GUIMaster.ShowInfoText(item.ToString() + " received");

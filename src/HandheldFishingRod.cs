@@ -39,7 +39,7 @@ public class HandheldFishingRod : HandheldModel
         _drawing = false;
 
         float power = Mathf.Lerp(minCastForce, maxCastForce, (Time.time - _startDrawbackTime) / drawbackTime);
-        var go = (GameObject)VirtualPosition.InstantiateGlobal(bobberPrefab, transform.position, Framework.mainCamera.transform.rotation);
+        var go = VirtualPosition.InstantiateGlobal(bobberPrefab, transform.position, Framework.mainCamera.transform.rotation);
         go.SetActive(true);
         go.GetComponent<Rigidbody>().AddForce(go.transform.forward * power);
 

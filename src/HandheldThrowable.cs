@@ -34,7 +34,7 @@ public class HandheldThrowable : HandheldModel
 
         if (transform && prefab)
         {
-            var go = (GameObject)VirtualPosition.InstantiateGlobal(prefab, transform.position, Framework.mainCamera.transform.rotation);
+            var go = VirtualPosition.InstantiateGlobal(prefab, transform.position, Framework.mainCamera.transform.rotation);
             go.SetActive(true);
 
             var messages = go.GetInterfacesInChildren<IHitMessageSource>();

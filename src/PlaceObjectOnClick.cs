@@ -6,7 +6,7 @@ public class PlaceObjectOnClick : ItemClickEffect {
     /// This only starts placement. Completion is handled by PlayerPlaceObject.
     /// </summary>
     protected override void OnApply() {
-		PlayerPlaceObject playerPlaObj = (PlayerPlaceObject)this.GetComponent<PlayerPlaceObject>();
+		PlayerPlaceObject playerPlaObj = this.GetComponent<PlayerPlaceObject>();
 		playerPlaObj.StartPlacement();
 	}
 }

@@ -34,7 +34,7 @@ public class PlayerWindZone : MonoBehaviour {
     }
     public void AdjustWindStrength(float strength) {
         // Example: strength 50 times 0.02 gives windMain 1.
-        windZone.windMain = strength * (float)windStrengthMultiplier;
+        windZone.windMain = strength * windStrengthMultiplier;
     }
     public void AdjustWindDirection(Vector3 direction) {
         // Direction is read as Euler angles in degrees, not as a direction vector.

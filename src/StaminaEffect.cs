@@ -64,7 +64,7 @@ public class StaminaEffect : MonoBehaviour, ISavable, IDescription {
     }
 
     virtual protected StaminaEffect AddCopyToGO(GameObject go) {
-        return go.AddComponent<StaminaEffect>() as StaminaEffect;
+        return go.AddComponent<StaminaEffect>();
     }
 
     public void OnSave(string prefix) {

@@ -29,7 +29,7 @@ public class StatIncreaseFood : StaminaEffect {
     }
 
     override protected StaminaEffect AddCopyToGO(GameObject go) {
-        var effect = go.AddComponent<StatIncreaseFood>() as StatIncreaseFood;
+        var effect = go.AddComponent<StatIncreaseFood>();
         // The array is shared by reference with the source effect.
         effect.stats = stats;
         return effect;

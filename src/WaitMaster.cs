@@ -61,7 +61,7 @@ public class WaitMaster : MonoBehaviour {
         // we divide by realMinutesPerDay here so we can decouple
         // total resting time and time passage rate
 
-		float targetTimeSpeedMultiplier = _waitSpeed * (float)length.primaryTime / (float)TimeMaster.instance.realMinutesPerDay;
+		float targetTimeSpeedMultiplier = _waitSpeed * (float)length.primaryTime / TimeMaster.instance.realMinutesPerDay;
 
 		// Example: a 3600 second rest gives 0.6 * 60 / 3600 = 0.01. A length of 0 divides by zero.
 		float _acceleration = 0.6f * (60 / (float)length.primaryTime);
