@@ -107,7 +107,7 @@ public class FreeMapMarks : MonoBehaviour
             
 
         //order by distance from origin
-        GridPosition origin = new GridPosition(0, 0);
+        GridPosition origin = GridPosition.zero;
         // Nearest first, so the marks taken go to the islands closest to the origin.
         MapNode[] nodesOrderedByDistance = largerNeededNodes.OrderBy(pos => pos.position.SquareDistance(origin)).ToArray();
 

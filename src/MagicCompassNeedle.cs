@@ -24,7 +24,7 @@ public class MagicCompassNeedle : MonoBehaviour
     float targetAngle;
     float velocity;
 
-    GridPosition currentGridPos = new GridPosition(0,0);
+    GridPosition currentGridPos = GridPosition.zero;
 
     public List<MagicCompassTarget> GetTrackableObjects()
     {
