@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 namespace Play {
     /// <summary>
-    /// What each scene holds: the objects, project components and field values that the jobs need,
+    /// What each scene holds: the objects, project components and field values that the game needs,
     /// built as the engine would build them from a scene file.
     /// </summary>
     public static class Scenes {
