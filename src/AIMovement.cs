@@ -136,10 +136,10 @@ public class AIMovement : MonoBehaviour
 		if(gameUnit.isDead == false)
 		{
 			//move
-			MoveCoroutine();
+			UpdateMovement();
 			
 			//turn
-			TurnCoroutine();
+			UpdateTurning();
 		}
 	}
 
@@ -147,7 +147,7 @@ public class AIMovement : MonoBehaviour
 		VirtualPosition.instance.postRepositionEvent -= OnWorldShift;
 	}
 
-	void MoveCoroutine() {
+	void UpdateMovement() {
 		if ( !_moving || !_characterController || !_characterController.enabled ) { return; }
 		
 		// move to target position
@@ -172,7 +172,7 @@ public class AIMovement : MonoBehaviour
 		}
 	}
 
-	void TurnCoroutine() {
+	void UpdateTurning() {
 		// Vector3.zero doubles as "no look position", so a real look target at the world origin is
 		// never turned toward.
 		if (_lookPos != Vector3.zero) {

@@ -3,7 +3,7 @@ using UnityEngine;
 public class AddChildItemsToContainer : MonoBehaviour 
 {
 	public ItemContainer ic;
-	private Item lastItem;
+	private Item firstItem;
 	// Use this for initialization
 	void Start () 
 	{
@@ -18,8 +18,8 @@ public class AddChildItemsToContainer : MonoBehaviour
 			ic.AddItem(item);
 			
 			// Keeps the first added item.
-			if (!lastItem)
-				lastItem = item;
+			if (!firstItem)
+				firstItem = item;
 		}
 	}
 }

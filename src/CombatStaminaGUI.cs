@@ -16,14 +16,14 @@ public class CombatStaminaGUI : MonoBehaviour
 
     void RefreshGUI(float oldVal, float currentStamina)
     {
-        float maxHealth = Player.unitStats.GetStat(UnitStat.MaxCombatStamina);
+        float maxStamina = Player.unitStats.GetStat(UnitStat.MaxCombatStamina);
 
         //Prevent divide by zero errors
-        if (maxHealth != 0)
+        if (maxStamina != 0)
         {
-            float healthPercent = currentStamina/maxHealth;
+            float staminaPercent = currentStamina/maxStamina;
 
-            bar.percent = healthPercent;
+            bar.percent = staminaPercent;
         }
     }
 }

@@ -17,9 +17,9 @@ public static class FactionStatFriendlyNames
 	/// </summary>
 	public static string GetName(FactionType factionType)
 	{
-		string unitType;
-		if (factionNames.TryGetValue (factionType, out unitType)) {
-			return unitType;
+		string friendlyName;
+		if (factionNames.TryGetValue (factionType, out friendlyName)) {
+			return friendlyName;
 		}
 
 		return factionType.ToString ();

@@ -82,9 +82,9 @@ public partial class IslandGenerator : MonoBehaviour, ISavable
         }
         _stage = islandGenerationStage.TerrainRunning;
         
-        Vector3 grdP = VirtualPositionTransformExtensions.GetVirtualPosition(transform);
+        Vector3 virtualPos = VirtualPositionTransformExtensions.GetVirtualPosition(transform);
         // The rounded position is not used further down this method.
-        grdP = new Vector3(Mathf.Round(grdP.x), Mathf.Round(grdP.y), Mathf.Round(grdP.z));
+        virtualPos = new Vector3(Mathf.Round(virtualPos.x), Mathf.Round(virtualPos.y), Mathf.Round(virtualPos.z));
         
         if (randomize)
         {

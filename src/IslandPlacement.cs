@@ -858,14 +858,14 @@ public class IslandPlacement : Conditional, ISavable {
 				Vector3 globalPos = GridToWorld(gridLoc);
 				Vector3 spawnPos  = VirtualPosition.VirtualToWorld(globalPos);
 				
-			   	GameObject instance = Instantiate(prefab, spawnPos, Quaternion.identity) as GameObject;
+			   	GameObject islandObject = Instantiate(prefab, spawnPos, Quaternion.identity) as GameObject;
 				
-				instance.AddComponent<VirtualPositionGameObject>();
+				islandObject.AddComponent<VirtualPositionGameObject>();
 				
-				instance.name += gridLoc.ToString();
-				instance.transform.parent = _islandFolder.transform;
+				islandObject.name += gridLoc.ToString();
+				islandObject.transform.parent = _islandFolder.transform;
 				
-				igenScript = instance.GetComponent<IslandGenerator>();
+				igenScript = islandObject.GetComponent<IslandGenerator>();
 				
 				_islands.Add(gridLoc, igenScript);
 				
@@ -967,14 +967,14 @@ public class IslandPlacement : Conditional, ISavable {
 			thresh = remainder;
 		}
 
-		// A plain distance in cells, not a squared one.
-		float sqrDistance = (new Vector2(x, y)).magnitude;
+		// A distance in cells.
+		float distance = (new Vector2(x, y)).magnitude;
 		
-		if (sqrDistance < startAreaRadius) 
+		if (distance < startAreaRadius) 
 		{
 			// The curve is read at 0..1 across the start area, and the larger of it and the noise
 			// chance wins.
-			thresh = Mathf.Max(startAreaChanceDropoff.Evaluate(sqrDistance/startAreaRadius), thresh);
+			thresh = Mathf.Max(startAreaChanceDropoff.Evaluate(distance/startAreaRadius), thresh);
 		}
 		
 		return thresh;

@@ -45,11 +45,11 @@ public abstract class ItemHolder : Conditional, ISaveData
             
             //we are saving the object to the ItemHolderSavedData, because if we directly save the item it will have the same problem as saving an item directly normally
             //it will be instantiated as a prefab rather than an instance of the prefab, so that must be handled by ISaveData.
-            ISaveData item = _placedItem.gameObject.GetInterface<ISaveData>();
-            if (item != null)
+            ISaveData itemSave = _placedItem.gameObject.GetInterface<ISaveData>();
+            if (itemSave != null)
             {
                 // Null when the item has no ISaveData. The load then keeps the prefab defaults.
-                savedData.data = item.GetSaveData();
+                savedData.data = itemSave.GetSaveData();
             }
             return savedData;
         }

@@ -76,10 +76,10 @@ public class KeyTreeNode : MonoBehaviour, IDictionarySaveData
     {
         for (Transform node = transform.parent; node != null; node = node.parent)
         {
-            KeyTreeNode rootNode = node.GetComponent<KeyTreeNode>();
-            if (rootNode != null)
+            KeyTreeNode parentNode = node.GetComponent<KeyTreeNode>();
+            if (parentNode != null)
             {
-                rootNode.nodeActive = true;
+                parentNode.nodeActive = true;
             }
             else
             {

@@ -72,19 +72,17 @@ public class MapGridCoordinateVisualController : MonoBehaviour
             // C# % keeps the sign, so negative multiples of 5 such as -10 also pass.
             if (i % 5 == 0)
             {
-                // Despite the name, true means an indicator already exists for this coordinate,
-                // and none is created.
-                bool createNewOne = false;
+                bool alreadyExists = false;
                 for (int j = 0; j < currentCoordinateIndicators.Count; j++)
                 {
                     if (currentCoordinateIndicators[j].side == CoordinateIndicator.indicatorSide.Top && currentCoordinateIndicators[j].axisCoordinate == i)
                     {
-                        createNewOne = true;
+                        alreadyExists = true;
                         break;
                     }
                 }
 
-                if (!createNewOne)
+                if (!alreadyExists)
                 {
                     //increase bin capacity
                     var newIndicatorObj = _coordinateIndicatorBin.Add();
@@ -127,17 +125,17 @@ public class MapGridCoordinateVisualController : MonoBehaviour
         {
             if (i % 5 == 0)
             {
-                bool createNewOne = false;
+                bool alreadyExists = false;
                 for (int j = 0; j < currentCoordinateIndicators.Count; j++)
                 {
                     if (currentCoordinateIndicators[j].side == CoordinateIndicator.indicatorSide.Left && currentCoordinateIndicators[j].axisCoordinate == i)
                     {
-                        createNewOne = true;
+                        alreadyExists = true;
                         break;
                     }
                 }
 
-                if (!createNewOne)
+                if (!alreadyExists)
                 {
                     //increase bin capacity
                     var newIndicatorObj = _coordinateIndicatorBin.Add();

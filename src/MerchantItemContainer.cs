@@ -17,21 +17,21 @@ public class MerchantItemContainer : ItemContainer
     public int AffordableCount(Item item)
     {
         ItemCount[] trades = GetTradeForItem(item, 1, true);
-        float whole = float.MaxValue;
+        float minAffordable = float.MaxValue;
 
         foreach (ItemCount ic in trades)
         {
             Item i = Inventory.instance.GetItemByPrefab(ic.itemPrefab);
             int stackSize = i == null ? 0 : i.stackSize;
-            float modulo = (float)stackSize / (float)ic.count;
+            float affordable = (float)stackSize / (float)ic.count;
 
-            if (modulo < whole)
+            if (affordable < minAffordable)
             {
-                whole = modulo;
+                minAffordable = affordable;
             }
         }
 
-        return Mathf.FloorToInt(whole);
+        return Mathf.FloorToInt(minAffordable);
     }
 
     /// <summary>

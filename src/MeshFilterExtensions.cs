@@ -9,7 +9,7 @@ public static class MeshFilterExtensions
 	{
 		Mesh mesh = meshFilter.mesh;
 		float dis = float.PositiveInfinity;
-		Vector3 vertDis = Vector3.zero;
+		Vector3 nearestVertex = Vector3.zero;
 		foreach(Vector3 v in mesh.vertices)
 		{
 			Vector3 temp = pos - v;
@@ -17,9 +17,9 @@ public static class MeshFilterExtensions
 			if(tDis < dis)
 			{
 				dis = tDis;
-				vertDis = v;
+				nearestVertex = v;
 			}
 		}
-		return vertDis;			
+		return nearestVertex;			
 	}
 }

@@ -157,9 +157,9 @@ public class NodeEditPanel : MonoBehaviour {
             bool found = false;
 			IslandIcon iconObj = b.GetComponentInChildren<IslandIcon>();
 			// Icons the node already has are shown at half alpha, all others at full.
-			foreach (IslandIcon tex in selectedGridNode.guiMapNode.islandIcons)
+			foreach (IslandIcon nodeIcon in selectedGridNode.guiMapNode.islandIcons)
 			{
-                if (iconObj.iconID == tex.iconID)
+                if (iconObj.iconID == nodeIcon.iconID)
                 {
                     found = true;
 				}

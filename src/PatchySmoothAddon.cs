@@ -55,13 +55,13 @@ public class PatchySmoothAddon : Addon
         {
             float totalHeight = 0;
             float totalHeightCount = 0;
-            for (int localX = y - radius; localX <= y + radius; localX++)
+            for (int localY = y - radius; localY <= y + radius; localY++)
             {
-                for (int localY = x - radius; localY <= x + radius; localY++)
+                for (int localX = x - radius; localX <= x + radius; localX++)
                 {
-                    if(localY >= 0 && localY <= size - 1 && localX >= 0 && localX <= size - 1)
+                    if(localX >= 0 && localX <= size - 1 && localY >= 0 && localY <= size - 1)
                     {
-                        totalHeight += grid[localY, localX];
+                        totalHeight += grid[localX, localY];
                         totalHeightCount++;
                     }
                 }

@@ -150,9 +150,9 @@ public class PlayerSwim : MonoBehaviour
 			return;
 		}
 
-		float sandHeight = OceanMaster.HeightAtGlobalLoc(transform.position);
+		float oceanHeight = OceanMaster.HeightAtGlobalLoc(transform.position);
 
-		float diff = sandHeight - transform.position.y; // amt from sand.
+		float diff = oceanHeight - transform.position.y; // amt from ocean surface.
 
 		// Past this depth below the surface the motor is forced ungrounded; floating only starts
 		// past floatPointOffset.
@@ -171,7 +171,7 @@ public class PlayerSwim : MonoBehaviour
 				_motor.movingPlatform.activePlatform = null;
 			}
 
-			FloatAndMove(sandHeight);
+			FloatAndMove(oceanHeight);
 		}
 		else if (inWater)
 		{

@@ -17,14 +17,14 @@ public class ReflectionIntensityController : MonoBehaviour {
 
 	private void UpdateReflectionIntensity(){
 		
-		float _reflectionIntensity = 0f;
+		float totalIntensity = 0f;
 
 		for (int i = 0; i < celestialBodies.Length; i++) {
-			_reflectionIntensity += celestialBodies[i].reflectionIntensity;
+			totalIntensity += celestialBodies[i].reflectionIntensity;
 		}
 
 		// The sum is clamped to 0..1 before scaling, so overlapping bodies never push reflections
 		// above the scale.
-		RenderSettings.reflectionIntensity = Mathf.Clamp01(_reflectionIntensity) * scale;
+		RenderSettings.reflectionIntensity = Mathf.Clamp01(totalIntensity) * scale;
 	}
 }

@@ -18,7 +18,7 @@ public class SavableJournalSectionContainer : JournalSectionContainer, ISavable
 
             string json = JsonConvert.SerializeObject(rootSection, Formatting.None, settings);
 
-            string filePath = saveFolderName;
+            string filePath = saveFilePath;
             FileInfo file = new FileInfo(filePath);
             file.Directory.Create();
 
@@ -30,7 +30,7 @@ public class SavableJournalSectionContainer : JournalSectionContainer, ISavable
     {
         try
         {
-            string filePath = saveFolderName;
+            string filePath = saveFilePath;
             string json = File.ReadAllText(filePath);
 
             var settings = new JsonSerializerSettings
@@ -58,7 +58,7 @@ public class SavableJournalSectionContainer : JournalSectionContainer, ISavable
     {
         try
         {
-            string filePath = saveFolderName;
+            string filePath = saveFilePath;
             FileInfo file = new FileInfo(filePath);
             file.Directory.Delete(true);
         }
@@ -74,7 +74,7 @@ public class SavableJournalSectionContainer : JournalSectionContainer, ISavable
         SaveMaster.RegisterSavable(this);
     }
 
-    string saveFolderName
+    string saveFilePath
     {
         get
         {

@@ -519,16 +519,16 @@ public class SaveMaster : Conditional {
 
 	private void BuildPrioritySavableArray()
 	{
-		var _prioritySavableInterfaces = new List<ISavable>();
+		var prioritySavableInterfaces = new List<ISavable>();
 
 		if (prioritySavables!=null)
 		{
 			foreach (GameObject go in prioritySavables)
 			{
-				_prioritySavableInterfaces.AddRange(go.GetInterfaces<ISavable>());
+				prioritySavableInterfaces.AddRange(go.GetInterfaces<ISavable>());
 			}
 
-			_prioritySavables = _prioritySavableInterfaces.ToArray ();
+			_prioritySavables = prioritySavableInterfaces.ToArray ();
 		}
 	}
 

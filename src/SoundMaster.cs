@@ -66,7 +66,7 @@ public class SoundMaster : MonoBehaviour
         GameObject subGO = new GameObject();
         subGO.transform.position = location;
 
-        DestroyAfterTime analysis = subGO.AddComponent<DestroyAfterTime>();
+        DestroyAfterTime destroyTimer = subGO.AddComponent<DestroyAfterTime>();
 
         AudioSource newSource = subGO.AddComponent<AudioSource>();
         newSource.outputAudioMixerGroup = mixerGroup;
@@ -78,8 +78,8 @@ public class SoundMaster : MonoBehaviour
         newSource.Play();
 
         // clip must not be null, since its length is read here.
-        analysis.lifetime = clip.length + 1f;
-        analysis.StartCounting();
+        destroyTimer.lifetime = clip.length + 1f;
+        destroyTimer.StartCounting();
     }
 
     public static void PlayAtLoc (AudioClip clip, Vector3 location)

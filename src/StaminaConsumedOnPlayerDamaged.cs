@@ -26,9 +26,9 @@ public class StaminaConsumedOnPlayerDamaged : Effect
 
     private void OnPlayerHit(HitMessage hit)
     {
-        float preDamageStam = hit.totalPower;
+        float hitPower = hit.totalPower;
         // Stamina used is total hit power times the rate: 20 power at 0.5 uses 10.
-        float stamUsed = preDamageStam * staminaConsumedPerDamage;
+        float stamUsed = hitPower * staminaConsumedPerDamage;
         Player.combatStaminaController.UsePartialStamina(stamUsed);
 
         if (applyEffectsOnNoStamina)

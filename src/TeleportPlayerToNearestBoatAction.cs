@@ -32,7 +32,7 @@ public class TeleportPlayerToNearestBoatAction : Condition, IAction
 	{
 		Vector3 playerLoc = Player.instance.transform.position;
 		GameObject nearestBoat = null;
-		float dist = float.MaxValue;
+		float nearestSqrDistance = float.MaxValue;
 		foreach (BoatPrefabReference bpr in BoatMaster.instance.boatPrefabReferences)
 		{
 			// Prefab entries without a spawned boat are skipped; if none are spawned the result is
@@ -42,10 +42,10 @@ public class TeleportPlayerToNearestBoatAction : Condition, IAction
 				// Squared distance keeps the same ordering as true distance and avoids a square
 				// root per boat.
 				float sqrDistance = (bpr.currentlySpawnedBoat.transform.position - playerLoc).sqrMagnitude;
-				if (sqrDistance < dist)
+				if (sqrDistance < nearestSqrDistance)
 				{
 					nearestBoat = bpr.currentlySpawnedBoat;
-					dist = sqrDistance;
+					nearestSqrDistance = sqrDistance;
 				}
 			}
 		}

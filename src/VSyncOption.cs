@@ -1,9 +1,9 @@
 using UnityEngine;
 
 public class VSyncOption : MonoBehaviour {
-	void SetOption (bool bloomVal){
+	void SetOption (bool vSyncOn){
 		// True means one vsync per frame, false disables vsync.
-		if (bloomVal){
+		if (vSyncOn){
 			QualitySettings.vSyncCount = 1;
 		} else {
 			QualitySettings.vSyncCount = 0;

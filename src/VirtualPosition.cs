@@ -33,13 +33,13 @@ public class VirtualPosition : Conditional, ISavable{
 	/// world-space position is set after parenting, so it lands where asked.
 	/// </summary>
 	public static GameObject InstantiateGlobal(GameObject go, Vector3 position, Quaternion rotation){
-		GameObject instance = (GameObject)GameObject.Instantiate(go);
+		GameObject clone = (GameObject)GameObject.Instantiate(go);
 		
-		instance.transform.parent = VirtualPosition.instance.transform;
-		instance.transform.position = position;
-		instance.transform.rotation = rotation;
+		clone.transform.parent = VirtualPosition.instance.transform;
+		clone.transform.position = position;
+		clone.transform.rotation = rotation;
 		
-		return instance;
+		return clone;
 	}
 	
 	public static GameObject InstantiateGlobal(GameObject go){

@@ -59,15 +59,15 @@ public class WindMaster : MonoBehaviour
             float x = (float)(TimeMaster.primaryTime % 315360000);
 
             // Noise in 0..1 times 3 gives up to three turns, so the angle rarely wraps back.
-            float windDirection = 3 * Mathf.PerlinNoise(x * directionTransitionVolatility, 0);
+            float directionTurns = 3 * Mathf.PerlinNoise(x * directionTransitionVolatility, 0);
 
-            float _x = Mathf.Sin(windDirection * 2 * 3.141592f);
-            float _z = Mathf.Cos(windDirection * 2 * 3.141592f);
+            float _x = Mathf.Sin(directionTurns * 2 * 3.141592f);
+            float _z = Mathf.Cos(directionTurns * 2 * 3.141592f);
 
             _windDirection = Vector3.Normalize(new Vector3(_x, 0, _z));
 
             // Can reach 1080 degrees; Euler angles accept it as the same heading.
-            _windDirectionDegrees = windDirection * 360;   
+            _windDirectionDegrees = directionTurns * 360;   
 
             // Base strength slowly changing plus a fast gust; different noise rows keep them
             // uncorrelated.
