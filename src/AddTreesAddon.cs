@@ -56,7 +56,7 @@ public class AddTreesAddon : Addon
 		{
 			_terrainData = IslandGenerator.Get(this).terrainData;
 
-			GenerateTrees2();
+			GenerateTrees();
 		}
 		else
 		{
@@ -64,7 +64,7 @@ public class AddTreesAddon : Addon
 		}
 	}
 
-	void GenerateTrees2()
+	void GenerateTrees()
 	{
 		/* important note: you can't access unity functions from 
 		   inside the new thread. global variables are allowed to get

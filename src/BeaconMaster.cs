@@ -34,11 +34,11 @@ public class BeaconMaster : MonoBehaviour
 
             if (beaconTargetPrefab)
             {
-                GameObject go2 = Instantiate(beaconTargetPrefab) as GameObject;
-                go2.GetComponentInChildren<StayAtDistance>().anchor = transform;
+                GameObject beacon = Instantiate(beaconTargetPrefab) as GameObject;
+                beacon.GetComponentInChildren<StayAtDistance>().anchor = transform;
 
-                go2.transform.SetVirtualPosition(islandCenter);
-                currentBeacons.Add(go2);
+                beacon.transform.SetVirtualPosition(islandCenter);
+                currentBeacons.Add(beacon);
             }
         }
 

@@ -208,9 +208,9 @@ public class BoatMaster : MonoBehaviour, ISavable {
             }
             foreach (var upgrade in boatSaveData.upgrades) {
                 if (upgrade.data != null) {
-                    ObjectUpgrade.ObjectUpgradeSaveData gr = upgrade.data as ObjectUpgrade.ObjectUpgradeSaveData;
-                    if (gr != null && gr.data != null) {
-                        ItemHolder.ItemHolderSavedData ihs = gr.data as ItemHolder.ItemHolderSavedData;
+                    ObjectUpgrade.ObjectUpgradeSaveData upgradeSaveData = upgrade.data as ObjectUpgrade.ObjectUpgradeSaveData;
+                    if (upgradeSaveData != null && upgradeSaveData.data != null) {
+                        ItemHolder.ItemHolderSavedData ihs = upgradeSaveData.data as ItemHolder.ItemHolderSavedData;
                         if (ihs != null) {
                             if (ihs.itemID == itemID) {
                                 return true;
@@ -220,7 +220,7 @@ public class BoatMaster : MonoBehaviour, ISavable {
                                 break;  //We have only one item total per hotbar
                             }
                         }
-                        ItemContainerSavable.ItemContainerItemSaveData[] inventory = gr.data as ItemContainerSavable.ItemContainerItemSaveData[];
+                        ItemContainerSavable.ItemContainerItemSaveData[] inventory = upgradeSaveData.data as ItemContainerSavable.ItemContainerItemSaveData[];
                         if (inventory != null) {
                             foreach(var item in inventory) {
                                 if(item.itemID == itemID) {
@@ -237,16 +237,16 @@ public class BoatMaster : MonoBehaviour, ISavable {
     }
 
     private void UpdateAllBoatSaveData() {
-        foreach (var brofab in boatPrefabReferences) {
-            UpdateBoatSaveData(brofab.boatItemID);
+        foreach (var reference in boatPrefabReferences) {
+            UpdateBoatSaveData(reference.boatItemID);
         }
     }
 
 
     private BoatPrefabReference GetBoatPrefabReference(int boatItemID) {
-        foreach (var brofab in boatPrefabReferences) {
-            if (brofab.boatItemID == boatItemID) {
-                return brofab;
+        foreach (var reference in boatPrefabReferences) {
+            if (reference.boatItemID == boatItemID) {
+                return reference;
             }
         }
         print("returned null on boat prefab reference of item " + boatItemID);

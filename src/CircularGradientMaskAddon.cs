@@ -113,9 +113,9 @@ public class CircularGradientMaskAddon : IslandGenTreeNode
         float edgeHeight = rand.NextRange(minEdgeHeight, maxEdgeHeight);
         // A higher edge height widens the radius. For example, radius 128, edge 150 and terrain
         // 600 give 128/0.75 ≈ 170.7, which yields a scalar of 170.7/256 ≈ 0.67.
-        float importRadius = radius / (1.0f - (edgeHeight / terrainHeight));
-        float importScalar = (importRadius) / (radius * 2);
-        return importScalar;
+        float safeRadius = radius / (1.0f - (edgeHeight / terrainHeight));
+        float safeRadiusScalar = (safeRadius) / (radius * 2);
+        return safeRadiusScalar;
     }
 
     private void ApplyCustomGradient(float[,] grid, int gridSize, AnimationCurve animCurve)

@@ -53,23 +53,23 @@ public class HashLearn : MonoBehaviour
 				// Maps noise from -1 to 1 into 0 to 1 before the threshold; a threshold of 0.5
 				// splits roughly half the pixels.
 				float val = (Noise(x, zz, z)+1)/2f;
-				float yeah;
-				float meh;
+				float red;
+				float green;
 				
 				if (val > threshhold)
 				{
-					yeah = 0;
-					meh = 0;
+					red = 0;
+					green = 0;
 				}
 				else
 				{
-					yeah = 1;
-					meh = 1;
+					red = 1;
+					green = 1;
 				}
 				
 				// Pixels above the threshold become blue, others white; rows are zz, so index is
 				// row times width plus column.
-				colorMap[zz * newTex.width+x] = new Color(yeah, meh, 1);
+				colorMap[zz * newTex.width+x] = new Color(red, green, 1);
 			}
 		}
 		

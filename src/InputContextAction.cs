@@ -12,20 +12,20 @@ public class InputContextAction : MonoBehaviour, IAction
     /// </summary>
     public void DoAction(object o)
     {
-        InputContext theinput = context;
-        if (theinput == null)
+        InputContext inputContext = context;
+        if (inputContext == null)
         {
-            theinput = GetComponent<InputContext>();
+            inputContext = GetComponent<InputContext>();
         }
-        if (theinput != null)
+        if (inputContext != null)
         {
             if (setContext)
             {
-                SaltInputManager.instance.AddContext(theinput);
+                SaltInputManager.instance.AddContext(inputContext);
             }
             else
             {
-                SaltInputManager.instance.RemoveContext(theinput);
+                SaltInputManager.instance.RemoveContext(inputContext);
             }
         }
         else

@@ -14,15 +14,15 @@ public class IslandFlagCondition : Condition
             saveKey = name;
         }
 
-        GridPosition tempPos = IslandPlacement.instance.WorldToGrid(transform.GetVirtualPosition());
-        GridPosition outPos;
-        if (IslandPlacement.instance.DoesContainIsland(tempPos.x, tempPos.y, out outPos))
+        GridPosition gridPos = IslandPlacement.instance.WorldToGrid(transform.GetVirtualPosition());
+        GridPosition islandRoot;
+        if (IslandPlacement.instance.DoesContainIsland(gridPos.x, gridPos.y, out islandRoot))
         {
 
             // Grid x and y are packed into x and z of a Vector3 key for the positional save.
-            Vector3 tempV3 = new Vector3(outPos.x, 0, outPos.y);
+            Vector3 islandKey = new Vector3(islandRoot.x, 0, islandRoot.y);
 
-            return StaticPositionalSaveMaster.instance.HasPosition(saveKey, tempV3) ^ not;
+            return StaticPositionalSaveMaster.instance.HasPosition(saveKey, islandKey) ^ not;
         }
 
         // Off an island it logs an error and fails, whatever not is set to.

@@ -75,9 +75,9 @@ public class LocationChooserAddon : IslandGenPossibleNode
 		}
 		else
 		{
-			var epInIG = islandGenScript.GetComponent<ExclusivePositions>();
-			if (epInIG)
-				radPosList = epInIG.positions;
+			var islandExclusivePositions = islandGenScript.GetComponent<ExclusivePositions>();
+			if (islandExclusivePositions)
+				radPosList = islandExclusivePositions.positions;
 		}
 		
 		int spawnPointCount = rand.NextRange(minSpawnPointCount, maxSpawnPointCount);
@@ -117,8 +117,8 @@ public class LocationChooserAddon : IslandGenPossibleNode
 						if (!valid)
 							continue;
 					
-						var nlr = new LocRot();
-						nlr.rotation = Vector3.zero;
+						var locRot = new LocRot();
+						locRot.rotation = Vector3.zero;
 						if (orientToSlope)
 						{
 							var normal = hc.NormalAtLocal(value);
@@ -131,32 +131,32 @@ public class LocationChooserAddon : IslandGenPossibleNode
 								// Spin happens after the tilt, so it turns about the slope normal.
 								lookRot *= Quaternion.AngleAxis(rand.NextNormalized() * (360f), Vector3.up);
 							}
-							nlr.rotation = lookRot.eulerAngles;
+							locRot.rotation = lookRot.eulerAngles;
 						}
 						else if (randomizeRotation)
 						{ 
 							// Lean is a random tilt on X and Z scaled by leanScalar. 0 leaves pure
 							// yaw.
-							nlr.rotation += new Vector3(rand.NextNormalDistribution()*leanScalar, rand.NextNormalized() * (360f), rand.NextNormalDistribution()*leanScalar);
+							locRot.rotation += new Vector3(rand.NextNormalDistribution()*leanScalar, rand.NextNormalized() * (360f), rand.NextNormalDistribution()*leanScalar);
 						}
 					
-						nlr.location = new Vector3(value.x, height, value.z);
-						nlr.location += spawnLocOffset;
+						locRot.location = new Vector3(value.x, height, value.z);
+						locRot.location += spawnLocOffset;
 						if (exclusiveRadius > 0f)
 						{
-							var newRadPos = new RadiusPosition(nlr.location, exclusiveRadius);
+							var newRadPos = new RadiusPosition(locRot.location, exclusiveRadius);
 							// Even when other radii are ignored, this point's radius is still
 							// recorded for later checks.
 							if (ignoreOtherExclusiveRadii || !newRadPos.Intersects(radPosList))
 							{
-								_spawnPointLocRots.Add(nlr);
+								_spawnPointLocRots.Add(locRot);
 								radPosList.Add(newRadPos);
 								break;
 							}
 						}
 						else
 						{
-							_spawnPointLocRots.Add(nlr);
+							_spawnPointLocRots.Add(locRot);
 							break;
 						}
 					}

@@ -60,17 +60,17 @@ public class MapMouseInteraction : MonoBehaviour
     {
         Vector2 newMouseGridPosition = GetMouseGridPosition();
         // Floored, so a negative position such as -0.5 falls in cell -1, the cell the button is put on.
-        GridPosition conversion = new GridPosition(Mathf.FloorToInt(newMouseGridPosition.x), Mathf.FloorToInt(newMouseGridPosition.y));
+        GridPosition mouseCell = new GridPosition(Mathf.FloorToInt(newMouseGridPosition.x), Mathf.FloorToInt(newMouseGridPosition.y));
         //if changed
-        if (conversion != currentMouseGridPosition)
+        if (mouseCell != currentMouseGridPosition)
         {
             //make sure the button is in the proper position
             GridPosition oldMouseGridPosition = _currentMouseGridPosition;
-            _currentMouseGridPosition = conversion;
+            _currentMouseGridPosition = mouseCell;
             // Kept as the last sibling so it draws above nodes created since.
             addNodeButton.SetAsLastSibling();
             // The button is hidden over an existing node, so a cell never gets two islands.
-            if (gridController.nodes.ContainsKey(conversion))
+            if (gridController.nodes.ContainsKey(mouseCell))
             {
                 buttonUIElement.Hide();
             }

@@ -17,10 +17,10 @@ public class MapTextureGenerator : MonoBehaviour
     // Use this for initialization
     void Start () 
     {
-        GetComponent<Renderer>().material.mainTexture = SetTexture2();
+        GetComponent<Renderer>().material.mainTexture = BuildMapTexture();
     }
 
-    Texture2D SetTexture2()
+    Texture2D BuildMapTexture()
     {
         textureWidth = islandResolution * mapSize;
         Texture2D myTexture = new Texture2D(textureWidth, textureWidth);

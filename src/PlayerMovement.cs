@@ -156,13 +156,13 @@ public class PlayerMovement : MonoBehaviour {
             // using a front of 1. doesn't take into account standard forward speed?
             // dunno what the deal is either; just back off a bit
             if (front < .7f && forward.magnitude > 0 && Player.combatStaminaController.UseStamina(dodgeStaminaConsumption)) {
-                float curMul = 0;
+                float forwardMul = 0;
                 // Input is reduced to its sign on each axis, so a diagonal dodge is √2 times
                 // dodgePower.
                 if (front > 0) {
-                    curMul = 1;
+                    forwardMul = 1;
                 } else if (front < 0) {
-                    curMul = -1;
+                    forwardMul = -1;
                 }
                 float sideMul = 0;
 
@@ -172,7 +172,7 @@ public class PlayerMovement : MonoBehaviour {
                     sideMul = -1;
                 }
 
-                _characterMovement.velocity = transform.forward * curMul * dodgePower + transform.right * sideMul * dodgePower;
+                _characterMovement.velocity = transform.forward * forwardMul * dodgePower + transform.right * sideMul * dodgePower;
                 // Invulnerability lasts dodgeInvulnerableTime; a second dodge in that window
                 // removes the first filter before adding a new one.
                 if (_dodgeHitMessageFilter != null) {

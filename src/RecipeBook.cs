@@ -11,8 +11,8 @@ public class RecipeBook : MonoBehaviour {
             // The list is built once, on first access, so recipes added to the children later are
             // not seen.
             if (_recipeList == null) {
-                var reR = GetComponentsInChildren<CraftingRecipe>();
-                _recipeList = new List<CraftingRecipe>(reR);
+                var recipes = GetComponentsInChildren<CraftingRecipe>();
+                _recipeList = new List<CraftingRecipe>(recipes);
             }
             return _recipeList;
         }

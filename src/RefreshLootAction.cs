@@ -16,11 +16,11 @@ public class RefreshLootAction : MonoBehaviour, IAction {
 		}
 
 		ItemContainer currentContainer = lootable.itemContainer;
-		var branch1 = currentContainer.transferContainer;
+		var savedTransferContainer = currentContainer.transferContainer;
 		// Transfer links are detached while the container is cleared and refilled, then restored
 		// at the end, so the removal and new loot do not pass through them.
 		currentContainer.transferContainer = null;
-		var branch2 = currentContainer.tempTransferContainer;
+		var savedTempTransferContainer = currentContainer.tempTransferContainer;
 		currentContainer.tempTransferContainer = null;
 
 		Item[] containerItems = currentContainer.RemoveAll();
@@ -33,8 +33,8 @@ public class RefreshLootAction : MonoBehaviour, IAction {
 		lootable.GenerateLoot();
 
 
-        currentContainer.transferContainer = branch1;
-		currentContainer.tempTransferContainer = branch2;
+        currentContainer.transferContainer = savedTransferContainer;
+		currentContainer.tempTransferContainer = savedTempTransferContainer;
 
 	}
 

@@ -31,15 +31,15 @@ public class SaveGridControllerOffset : MonoBehaviour, ISavable {
 
 	public void OnLoad(string prefix)
 	{
-		int dummy;
+		int savedOffset;
 		// A missing key leaves the current offset as it is.
-		if(SaveFlags.instance.GetInt(saveKey + "x", out dummy))
+		if(SaveFlags.instance.GetInt(saveKey + "x", out savedOffset))
 		{
-			_gc.globalOffsetX = dummy;
+			_gc.globalOffsetX = savedOffset;
 		}
-		if(SaveFlags.instance.GetInt(saveKey + "y", out dummy))
+		if(SaveFlags.instance.GetInt(saveKey + "y", out savedOffset))
 		{
-			_gc.globalOffsetY = dummy;
+			_gc.globalOffsetY = savedOffset;
 		}
 	}
 

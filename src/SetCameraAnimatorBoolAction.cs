@@ -12,8 +12,8 @@ public class SetCameraAnimatorBoolAction : MonoBehaviour, IAction
     {
         if(Player.instance && Player.instance.cameraAnimator)
         {
-            var animate = Player.instance.cameraAnimator;
-            animate.SetBool(varName, val);
+            var animator = Player.instance.cameraAnimator;
+            animator.SetBool(varName, val);
         }
     }
 }

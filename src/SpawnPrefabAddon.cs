@@ -30,8 +30,8 @@ public class SpawnPrefabAddon : LocationChooserAddon
 				if (scaleNormalDistScalar != 0f)
 				{
 					// Uniform scale factor around 1. A scalar of 0 keeps the prefab's own scale.
-					var sRX = 1f + rand.NextNormalDistribution() * scaleNormalDistScalar;
-					scale *= sRX;
+					var scaleFactor = 1f + rand.NextNormalDistribution() * scaleNormalDistScalar;
+					scale *= scaleFactor;
 				}
 
 				// Space.Self places each location relative to _prefabFolder, which sits at this

@@ -43,9 +43,9 @@ public class StarfieldTexture : MonoBehaviour {
 		if(perlinOnly)
 			SetPerlinTexture();
 		else
-			SetTexture2(starCount);
+			SetStarTexture(starCount);
 	}
-	void SetTexture2(int count)
+	void SetStarTexture(int count)
 	{
 		Texture2D tex = new Texture2D(texSize,texSize);
 		Color[] cArray = new Color[tex.width * tex.height];

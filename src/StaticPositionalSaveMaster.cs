@@ -4,17 +4,17 @@ using UnityEngine;
 public class StaticPositionalSaveMaster : MonoBehaviour, ISavable{
 
 	public static StaticPositionalSaveMaster instance;
-	Dictionary<string, List<SimpleVector3> > d = new Dictionary<string, List <SimpleVector3>>();
+	Dictionary<string, List<SimpleVector3> > _positionsByKey = new Dictionary<string, List <SimpleVector3>>();
 
 	public void AddPosition(string key, Vector3 position)
 	{
-		if (!d.ContainsKey(key))
+		if (!_positionsByKey.ContainsKey(key))
 		{
-			d[key]=new List<SimpleVector3>();
+			_positionsByKey[key]=new List<SimpleVector3>();
 		}
-		if (!d[key].Contains(new SimpleVector3(position)))
+		if (!_positionsByKey[key].Contains(new SimpleVector3(position)))
 		{
-			d[key].Add(new SimpleVector3(position));
+			_positionsByKey[key].Add(new SimpleVector3(position));
 		}
 		SaveMaster.Save (this);
 	}
@@ -29,7 +29,7 @@ public class StaticPositionalSaveMaster : MonoBehaviour, ISavable{
 
 	public bool HasPosition(string key, Vector3 position)
 	{
-		if (d.ContainsKey(key) && d[key].Contains(new SimpleVector3(position)))
+		if (_positionsByKey.ContainsKey(key) && _positionsByKey[key].Contains(new SimpleVector3(position)))
 		{
 			return true;
 		}
@@ -38,9 +38,9 @@ public class StaticPositionalSaveMaster : MonoBehaviour, ISavable{
 
 	public void OnSave(string prefix)
 	{
-		if (d != null)
+		if (_positionsByKey != null)
 		{
-			SaveSerializer.Save(d, prefix + "SPDictionary");
+			SaveSerializer.Save(_positionsByKey, prefix + "SPDictionary");
 		}
 		else
 		{
@@ -51,11 +51,11 @@ public class StaticPositionalSaveMaster : MonoBehaviour, ISavable{
 	public void OnLoad(string prefix)
 	{
 		//Deserialize the data and copy it to our variable.
-		d = SaveSerializer.Load<Dictionary<string, List <SimpleVector3>>>(prefix + "SPDictionary");
+		_positionsByKey = SaveSerializer.Load<Dictionary<string, List <SimpleVector3>>>(prefix + "SPDictionary");
 
-		if (d == null)
+		if (_positionsByKey == null)
 		{
-			d=new Dictionary<string, List<SimpleVector3>>();
+			_positionsByKey=new Dictionary<string, List<SimpleVector3>>();
 		}
 
 	}

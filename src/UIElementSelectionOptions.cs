@@ -32,14 +32,14 @@ public class UIElementSelectionOptions : MonoBehaviour
                 _previousSelection = EventSystem.current.currentSelectedGameObject;
             }
             //disable all selected elements
-            foreach (var element1 in disableInteractionWhileShown)
+            foreach (var group in disableInteractionWhileShown)
             {
                 // Groups that were already non-interactive are not recorded, so hiding never
                 // enables something this script did not disable.
-                if (element1.interactable)
+                if (group.interactable)
                 {
-                    element1.interactable = false;
-                    _disabledElements.Add(element1);
+                    group.interactable = false;
+                    _disabledElements.Add(group);
                 }
             }                      
 
@@ -55,9 +55,9 @@ public class UIElementSelectionOptions : MonoBehaviour
                 EventSystem.current.SetSelectedGameObject(_previousSelection);
             }
             //enable all disabled elements
-            foreach (var element1 in _disabledElements)
+            foreach (var group in _disabledElements)
             {
-                element1.interactable = true;
+                group.interactable = true;
             }
             _disabledElements.Clear();
         }
