@@ -37,16 +37,15 @@ public class EffectIcon : GUIObject
 
             _details = value;
 
-            var newValue = value;
-            if (newValue)
+            if (value)
             {
-                appearance.texture = newValue.iconTexture;
+                appearance.texture = value.iconTexture;
 
                 var oldSize = position.pixelInset;
                 // Size is forced to 48 by 48 pixels, keeping the position.
                 position.pixelInset = new Rect(oldSize.x, oldSize.y, 48f, 48f);
 
-                appearance.textureColor = newValue.color;
+                appearance.textureColor = value.color;
             }
             else
             {

@@ -6,8 +6,7 @@ public class GlobalStateIntCondition : WorldStateCondition
     public override bool OnCheckCondition(object o)
     {
         // Reads GlobalState using the inherited keys and compareType.
-        int temp = GlobalState.instance.GetInt(keys);
-        if (CompareHelper.Compare(temp, threshold, compareType))
+        if (CompareHelper.Compare(GlobalState.instance.GetInt(keys), threshold, compareType))
         {
             return true;
         }

@@ -69,9 +69,7 @@ public class MagicCompassNeedle : MonoBehaviour
         // a target due east gives +90 and due west gives -90.
         float sign = Mathf.Sign(Vector3.Dot(Vector3.up, Vector3.Cross(Vector3.forward, toTarget)));
 
-        float directionOffset = angle * sign;
-            
-        return directionOffset;
+        return angle * sign;
     }
 
     public MagicCompassTarget SelectTrackableObject()

@@ -6,7 +6,6 @@ public class PlaceObjectOnClick : ItemClickEffect {
     /// This only starts placement. Completion is handled by PlayerPlaceObject.
     /// </summary>
     protected override void OnApply() {
-		PlayerPlaceObject playerPlaObj = this.GetComponent<PlayerPlaceObject>();
-		playerPlaObj.StartPlacement();
+		GetComponent<PlayerPlaceObject>().StartPlacement();
 	}
 }

@@ -33,8 +33,7 @@ public class PrefabRefTable : MonoBehaviour {
 	/// by GetPrefab.
 	/// </summary>
 	public void Add (GameObject newGO) {
-		GameObject[] temp = new GameObject[]{newGO};
-		prefabs2 = prefabs2.Concat(temp).ToArray();
+		prefabs2 = prefabs2.Concat(new GameObject[]{newGO}).ToArray();
 	}
 
 	/// <summary>

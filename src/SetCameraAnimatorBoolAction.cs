@@ -12,8 +12,7 @@ public class SetCameraAnimatorBoolAction : MonoBehaviour, IAction
     {
         if(Player.instance && Player.instance.cameraAnimator)
         {
-            var animator = Player.instance.cameraAnimator;
-            animator.SetBool(varName, val);
+            Player.instance.cameraAnimator.SetBool(varName, val);
         }
     }
 }

@@ -26,8 +26,7 @@ public class TimeMaster : MonoBehaviour, ISavable {
 	public static TimeObject GetTime(){
 		// Returns a copy, so callers cannot move the clock by changing the returned object. The
 		// sub-second part is not carried over.
-		var toTemp = new TimeObject(instance.time.primaryTime);
-		return toTemp;
+		return new TimeObject(instance.time.primaryTime);
 	}
 
 	public static TimeMaster GetInstance(){
