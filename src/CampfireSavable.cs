@@ -5,6 +5,7 @@ public class CampfireSavable : RotPosSavable {
 
 	private const string HOURS_DURATION_KEY = "CampfireData";
 	private const string HAS_TIMER_KEY = "HasTimer";
+	private const string TIMER_ELAPSED_KEY = "TimerElapsed";
 
 	public Campfire campfire;
 
@@ -16,6 +17,7 @@ public class CampfireSavable : RotPosSavable {
 		{
 			castedData.Add(HOURS_DURATION_KEY, campfire.hoursDuration);
 			castedData.Add(HAS_TIMER_KEY, campfire.campfireTimer == null ? false : true);
+			castedData.Add(TIMER_ELAPSED_KEY, campfire.campfireTimer == null ? null : campfire.campfireTimer.elapsedTime);
 		}
 		return castedData;
 	}
@@ -39,6 +41,11 @@ public class CampfireSavable : RotPosSavable {
 				if ((bool)hasTimerData)
 				{
 					campfire.makeTimeLimited(true);
+					object elapsedData;
+					if (castedData.TryGetValue(TIMER_ELAPSED_KEY, out elapsedData) && elapsedData is TimeObject)
+					{
+						campfire.campfireTimer.elapsedTime = (TimeObject)elapsedData;
+					}
 				}
 			}
 		}

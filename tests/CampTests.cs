@@ -40,11 +40,14 @@ public class CampTests : GameTest {
         Assert.Contains("5 hours later...", output.ToString());
 
         // Saved, and in a new run the campfire is where it was put.
-        Play("click SaveButton", "click DialogYes");
+        Play("click SaveButton", "click DialogYes", "quit");
         EngineLoop.Reset();
         PlayerPrefs.Reload();
         EnterGame(new global::Play.Session(output), 0);
-        Assert.True(Vector3.Distance(put, Object.FindObjectsOfType<Campfire>().Single().GetVirtualPosition()) < 0.1f);
+        var again = Object.FindObjectsOfType<Campfire>().Single();
+        Assert.True(Vector3.Distance(put, again.GetVirtualPosition()) < 0.1f);
+        // It has burnt the 5 hours rested at it, not started its 24 hours again.
+        Assert.InRange(again.campfireTimer.elapsedTime.primaryTime, 5 * 3600 - 600, 5 * 3600 + 600);
     }
 
     static Transform Boat {
