@@ -10,10 +10,8 @@ public class BeaconSpawned : MonoBehaviour
 
     void Start()
     {
-        // Runs before staticVirtualPosition is set, so this first call uses the default zero
-        // vector.
-        SetFakeBeaconActive(false);
         staticVirtualPosition = transform.GetVirtualPosition();
+        SetFakeBeaconActive(false);
 
         if (SaveMaster.isLoading)
         {
