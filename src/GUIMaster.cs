@@ -55,8 +55,8 @@ public class GUIMaster : MonoBehaviour {
 	public static void UnregisterGUIFunction(Action guiFunction, int depth) {
 		if (instance) {
 			// An emptied depth keeps its key with a null delegate, which OnGUI skips.
-			instance.onGUIEvents[depth] -= guiFunction;
 			if (instance.onGUIEvents.ContainsKey(depth)) {
+				instance.onGUIEvents[depth] -= guiFunction;
 				instance.BuildKeyOrder();
 			}
 		}
