@@ -110,12 +110,10 @@ public class Arrow : InteractionReceiver, IDescription
             LootableGameUnit lootable = hit.transform.GetComponentInAncestors<LootableGameUnit>();
             if (lootable)
             {
-                GameObject newItem = GameObject.Instantiate(itemPrefab) as GameObject;
-
-                Item item = newItem.GetComponent<Item>();
-
                 if (Random.value <= retrievableChance)
                 {
+                    GameObject newItem = GameObject.Instantiate(itemPrefab) as GameObject;
+                    Item item = newItem.GetComponent<Item>();
                     lootable.itemContainer.AddItem(item, out _arrowInInventoryItem);
                     if (_arrowInInventoryItem)
                     {
