@@ -22,6 +22,15 @@ public class SparkActionOnInputCommand : ActionSparker
         context.Register(command, OnCommand);
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        if (context)
+        {
+            context.Unregister(command, OnCommand);
+        }
+    }
+
     void OnCommand(InputData data)
     {
 		// One command fires for each press type, so only the configured press type sparks.
