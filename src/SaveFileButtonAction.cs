@@ -19,9 +19,8 @@ public class SaveFileButtonAction : MonoBehaviour
         }
         else
         {
-            // The slot's label is stored as the save prefix before the scene loads, for the loaded
-            // scene to read.
-            PlayerPrefs.SetString("SavePrefix", scr.text.text);
+            // The slot becomes the current save before the scene loads, for the loaded scene to read.
+            SaveMaster.currentSaveID = saveFileID;
             SceneManager.LoadScene("DevTestScene");
         }
     }
